@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Telbera.Cloud.General.Collection.Forms
+{
+    /// <summary>
+    /// Shared font table, factory and enum helpers for form tools.
+    /// </summary>
+    public static class WelralinToolTypeSet
+    {
+        /// <summary>
+        /// Keys are display names. Each value holds an id and a "file.ttf#family" path. Ids 1 to 6
+        /// must stay stable if they are stored.
+        /// </summary>
+        public static readonly Dictionary<string, WelralinFont> WelralinFontTypes =
+            new Dictionary<string, WelralinFont>
+            {
+                {
+                    "micra bold scan3",
+                    new WelralinFont {FontId = 1, FontName = "micra-bold-scan3.ttf#micra-bold-scan3"}
+                },
+                {
+                    "Pacifico",
+                    new WelralinFont {FontId = 2, FontName = "Pacifico.ttf#Pacifico"}
+                },
+                {
+                    "glyphicons halflings regular",
+                    new WelralinFont {FontId = 3, FontName = "glyphicons-halflings-regular.ttf#glyphicons-halflings-regular"}
+                },
+                {
+                    "Merriweather-Regular",
+                    new WelralinFont {FontId = 4, FontName = "Merriweather-Regular.ttf#Merriweather-Regular"}
+                },
+                {
+                    "OpenSans-Bold",
+                    new WelralinFont {FontId = 5, FontName = "OpenSans-Bold.ttf#OpenSans-Bold"}
+                },
+                {
+                    "OpenSans-Regular",
+                    new WelralinFont {FontId = 6, FontName = "OpenSans-Regular.ttf#OpenSans-Regular"}
+                }
+            };
+
+        /// <summary>
+        /// Creates an empty tool with default settings for the given type. Any type not listed,
+        /// including WelralinYesNoOption-style types without a case, falls back to a blank panel
+        /// instead of throwing.
+        /// </summary>
+        public static IWelralinTool SetWelralinTool(ToolType toolType)
+        {
+            switch (toolType)
+            {
+                case ToolType.WelralinTextBox:
+                    return new WelralinTextBoxTool();
+                case ToolType.WelralinLabel:
+                    return new WelralinLabelTool();
+                case ToolType.WelralinButton:
+                    return new WelralinButtonTool();
+                case ToolType.WelralinListButton:
+                    return new WelralinListButtonTool();
+                case ToolType.WelralinSendMail:
+                    return new WelralinSendMailTool();
+                case ToolType.WelralinSearchBox:
+                    return new WelralinSearchBoxTool();
+                case ToolType.WelralinSearchBox2:
+                    return new WelralinSearchBox2Tool();
+                case ToolType.WelralinComboBox:
+                    return new WelralinComboBoxTool();
+                case ToolType.WelralinOrderBy:
+                    return new WelralinOrderByTool();
+                case ToolType.WelralinDetailLabel:
+                    return new WelralinDetailLabelTool();
+                case ToolType.WelralinHeaderLabel:
+                    return new WelralinHeaderLabelTool();
+                case ToolType.WelralinHeaderImage:
+                    return new WelralinHeaderImageTool();
+                case ToolType.WelralinHiddenLabel:
+                    return new WelralinHiddenLabelTool();
+                case ToolType.WelralinPhoneCallButton:
+                    return new WelralinPhoneCallButtonTool();
+                case ToolType.WelralinRiskQuestion:
+                    return new WelralinRiskQuestionTool();
+                case ToolType.WelralinRiskEvaluation:
+                    return new WelralinRiskEvaluationTool();
+                default:
+                    return new WelralinBlankPanelTool();
+            }
+        }
+
+        /// <summary>
+        /// Direct cast. A tool of another type throws InvalidCastException, and null passes through
+        /// as null.
+        /// </summary>
+        public static T ToWelralinTool<T>(this IWelralinTool welralinTool)  where T : class
+        {
+            return (T)welralinTool;
+        }
+
+        /// <summary>
+        /// Returns the enum member names in declaration order, for example
+        /// ["Left","Center","Right"] for WelralinTextAlignment.
+        /// </summary>
+        public static List<string> GetEnumAsList<T>()
+        {
+            return System.Enum.GetValues(typeof(T)).Cast<T>().Select(x => x.ToString()).ToList();
+        }
+
+        #region ItemActive Enum Functions
+
+        /// <summary>
+        /// Maps Active to 1 and every other value to 0.
+        /// </summary>
+        public static byte GetActiveCode(ItemActive active)
+        {
+            return active.Equals(ItemActive.Active) ? System.Convert.ToByte(1) : System.Convert.ToByte(0);
+        }
+
+        public static ItemActive GetActiveCode(byte active)
+        {
+            // Only the byte 1 maps to Active. 0, 2 and 255 all map to Inactive.
+            return active.Equals(1) ? ItemActive.Active : ItemActive.Inactive;
+        }
+        #endregion
+    }
+}

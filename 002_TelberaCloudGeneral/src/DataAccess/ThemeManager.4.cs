@@ -1,0 +1,16 @@
+using Telbera.Cloud.Mobile.DataAccess;
+using Telbera.MobileAction.DAL;
+
+namespace Telbera.Cloud.General.DataAccess
+{
+	public partial class ThemeManager
+	{
+        /// <summary>
+        /// Empty parameterless constructor; creating a ThemeManager sets no state here.
+        /// </summary>
+        public ThemeManager()
+        {
+
+        }
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Windows;
+
+namespace Telbera.Cloud.General.Elements.Static
+{
+    /// <summary>
+    /// Enum ApplicationStatus
+    /// </summary>
+    public enum ApplicationStatus { New, Active, Inactive, Updated, Deleted, Hidden }
+}

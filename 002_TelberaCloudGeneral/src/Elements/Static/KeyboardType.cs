@@ -1,0 +1,7 @@
+namespace Telbera.Cloud.General.Elements.Static
+{
+    /// <summary>
+    /// Enum KeyboardTypes
+    /// </summary>
+    public enum KeyboardType { Default, Numeric }
+}

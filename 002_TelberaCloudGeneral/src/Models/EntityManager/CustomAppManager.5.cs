@@ -1,0 +1,102 @@
+using Telbera.Cloud.General.Collection;
+using Telbera.Cloud.General.Models.DB;
+using Telbera.Cloud.General.Properties;
+using System.Collections.Generic;
+using System.Data.Entity.Core;
+using System.Linq;
+using Welralin.Fnd.Base;
+
+namespace Telbera.Cloud.General.Models.EntityManager
+{
+    public partial class CustomAppManager : IDbManager
+    {
+        /// <summary>
+        /// Returns a populated page only when the page id joins to an existing app; otherwise, or
+        /// on an EntityException, returns a new empty WelralinPageItem, so callers cannot tell "not
+        /// found" from "failed" except through ErrorMessage.
+        /// </summary>
+        public WelralinPageItem GetPage(long pageId, bool allDetails = true)
+        {
+            // Cleared first so a message from an earlier call never survives a successful or
+            // not-found lookup.
+            ErrorMessage = string.Empty;
+
+            try
+            {
+                using (var db = new DBWelralinAppConfigEntities(ConnectionString))
+                {
+                    var item =
+                        (from page in db.WelralinPages
+                         join app in db.WelralinApps on page.WelralinAppId equals app.WelralinAppId
+                         where page.WelralinPageId == pageId
+                         select new
+                         {
+                             app.WelralinAppId,
+                             app.WelralinAppName,
+                             app.IFSUserGroupCode,
+                             page.WelralinPageName,
+                             page.WelralinPageTitle,
+                             page.WelralinPageTitle2,
+                             page.WelralinPageHelp,
+                             page.WelralinPageType,
+                             page.BackEndCode,
+                             page.DbOption,
+                             page.FontSize,
+                             page.FontSizeOption
+                         }).FirstOrDefault();
+
+                    if (item != null)
+                    {
+                        WelralinBackEndItem welralinBackEndItem = new WelralinBackEndItem();
+
+                        // The logic lookup is skipped when allDetails is false or the page has no
+                        // BackEndCode; BackEndItems is then an empty WelralinBackEndItem, never
+                        // null.
+                        if (allDetails && !string.IsNullOrEmpty(item.BackEndCode))
+                        {
+                            // Matches on the untrimmed code as stored; only the returned copy is
+                            // trimmed.
+                            var dbBackEnd =
+                                db.WelralinPageLogics.FirstOrDefault(backEnd => backEnd.BackEndCode == item.BackEndCode);
+
+                            if (dbBackEnd != null)
+                            {
+                                welralinBackEndItem = new WelralinBackEndItem
+                                {
+                                    BackEndCode = dbBackEnd.BackEndCode.SafeTrim(),
+                                    BackEndLogic = dbBackEnd.BackEndLogic
+                                };
+                            }
+                        }
+
+                        // BackEndCode here is left untrimmed, unlike BackEndItems.BackEndCode.
+                        return new WelralinPageItem
+                        {
+                            WelralinAppId = item.WelralinAppId,
+                            WelralinAppName = item.WelralinAppName.SafeTrim(),
+                            IFSUserGroupCode = item.IFSUserGroupCode.SafeTrim(),
+                            WelralinPageName = item.WelralinPageName.SafeTrim(),
+                            WelralinPageTitle = item.WelralinPageTitle.SafeTrim(),
+                            WelralinPageTitle2 = item.WelralinPageTitle2.SafeTrim(),
+                            WelralinPageHelp = item.WelralinPageHelp.SafeTrim(),
+                            WelralinPageType = CustomEnums.ToEnum<PageType>(item.WelralinPageType.SafeTrim()),
+                            WelralinPageId = pageId,
+                            BackEndItems = welralinBackEndItem,
+                            BackEndCode = item.BackEndCode,
+                            DbOption = item.DbOption.GetValueOrDefault(),
+                            FontSize = item.FontSize.GetValueOrDefault(),
+                            FontSizeOption = item.FontSizeOption.GetValueOrDefault()
+                        };
+                    }
+                }
+            }
+            catch (EntityException ex)
+            {
+                // Only EntityException is caught; other exceptions reach the caller.
+                ErrorMessage = ex.Message;
+            }
+
+            return new WelralinPageItem();
+        }
+    }
+}

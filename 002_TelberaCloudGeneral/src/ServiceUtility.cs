@@ -1,0 +1,9 @@
+namespace Telbera.Cloud.General
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class ServiceUtility
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace Telbera.MobileAction.Common_Features
+{
+    public class ThemeLabel : LongClickLabel
+    {
+        public ThemeLabel()
+        {
+            // Read once at construction and not as a dynamic resource, so a later theme change
+            // does not recolour existing labels; the key must exist or the lookup throws.
+            TextColor = (Microsoft.Maui.Graphics.Color)Application.Current.Resources["LabelTextColor"];
+            FontAutoScalingEnabled = false;
+        }
+    }
+
+}

@@ -1,0 +1,14 @@
+namespace Telbera.MobileAction.CustomControls;
+
+public class CustomSeparator : BoxView
+{
+    /// <summary>
+    /// A one unit tall light grey BoxView used as a thin horizontal divider line.
+    /// </summary>
+    public CustomSeparator()
+    {
+        // Set the height and color of the separator
+        this.HeightRequest = 1;
+        this.Color = Color.FromArgb("#F0F0F0");
+    }
+}

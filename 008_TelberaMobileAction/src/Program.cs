@@ -1,0 +1,19 @@
+using ObjCRuntime;
+using System;
+using UIKit;
+
+namespace Telbera.MobileAction;
+
+/// <summary>
+/// UIKit takes over here, with AppDelegate receiving lifecycle callbacks.
+/// </summary>
+public class Program
+{
+    // This is the main entry point of the application.
+    static void Main(string[] args)
+    {
+        // if you want to use a different Application Delegate class from "AppDelegate"
+        // you can specify it here.
+        UIApplication.Main(args, null, typeof(AppDelegate));
+    }
+}

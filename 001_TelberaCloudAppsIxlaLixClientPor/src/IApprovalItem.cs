@@ -1,0 +1,9 @@
+namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
+{
+	/// <summary>
+	/// Marks a resource that goes through an approval flow.
+	/// </summary>
+	public interface IApprovalItem
+	{
+	}
+}

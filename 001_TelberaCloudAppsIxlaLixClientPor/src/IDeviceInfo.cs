@@ -1,0 +1,9 @@
+namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
+{
+	/// <summary>
+	/// Marks a resource that is kept on the device.
+	/// </summary>
+	public interface IDeviceInfo
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
+{
+	/// <summary>
+	/// The state of a document template.
+	/// </summary>
+	public enum TemplateStatus
+	{
+	}
+}

@@ -10,10 +10,10 @@ namespace Telbera.MobileAction.DAL
         /// <summary>
         /// An empty or null string falls back to the named connection in the config file. Any other
         /// value is wrapped as an EF entity connection string that loads the model metadata from
-        /// embedded resources and uses the SQL Server provider.
+        /// embedded resources and uses the SQLite provider.
         /// </summary>
         public MobileActionDbEntities(string connectionString)
-            : base(string.IsNullOrEmpty(connectionString)? "name=MobileActionDbEntities" : "metadata=res://*/MobileActionModel.csdl|res://*/MobileActionModel.ssdl|res://*/MobileActionModel.msl;provider=System.Data.SqlClient;provider connection string=\"" + connectionString + "\"")
+            : base(string.IsNullOrEmpty(connectionString)? "name=MobileActionDbEntities" : "metadata=res://*/MobileActionModel.csdl|res://*/MobileActionModel.ssdl|res://*/MobileActionModel.msl;provider=System.Data.SQLite.EF6;provider connection string=\"" + connectionString + "\"")
         {
         }
         /// <summary>

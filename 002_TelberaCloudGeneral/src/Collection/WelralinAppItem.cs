@@ -11,22 +11,22 @@ namespace Telbera.Cloud.General.Collection
         /// validation.
         /// </summary>
         [Key]
-        public int WelralinAppId { get; set; }
+        public int AddoAppId { get; set; }
         [Required, Display(Name = "App Name")]
-        public string WelralinAppName { get; set; }
+        public string AddoAppName { get; set; }
         /// <summary>
         /// Required on an int never fails, because zero is a valid value and counts as present.
         /// </summary>
         [Required, Display(Name = "Main Page Font Size")]
         public int MainPageFontSize { get; set; }
-        public short WelralinAppSort { get; set; }
+        public short AddoAppSort { get; set; }
         public string AppMainPage { get; set; }
         public string AppGuidId { get; set; }
         public List<WelralinPageItem> Pages { get; set; }
         public List<string> SelectedGroups { get; set; }
         public bool isActive { get; set; }
         [Display(Name = "Main Page Title")]
-        public string WelralinAppMainPageTitle { get; set; }
+        public string AddoAppMainPageTitle { get; set; }
         /// <summary>
         /// Access stays granted unless something sets this flag.
         /// </summary>

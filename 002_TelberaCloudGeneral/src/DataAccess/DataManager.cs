@@ -1,4 +1,3 @@
-using Addo.Fnd.Base;
 using Telbera.Cloud.General.Elements;
 using Telbera.Cloud.General.Elements.Static;
 using Telbera.Cloud.General.Properties;

@@ -1,4 +1,3 @@
-using Telbera.Cloud.Mobile.DataAccess;
 using Telbera.MobileAction.DAL;
 
 namespace Telbera.Cloud.General.DataAccess

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using Addo.Fnd.Base;
 using Telbera.Cloud.General.Properties;
 using Telbera.MobileAction.DAL;
 using Telbera.MobileAction.DAL.DataManagers;
@@ -242,7 +241,7 @@ namespace Telbera.Cloud.General.DataAccess
             {
                 status = DataManager.UpdateSupportLanguages(connectionString, GetSupportLanguages());
                 isSuccess = status.IsSuccess ? isSuccess : false;
-                errMsg += status.IsSuccess ? "" : status.ErrorMessage + Environment.NewLine;
+                errMsg += status.IsSuccess ? "" : status.ErrorMessage + System.Environment.NewLine;
             }
 
             return new ReturnValue { IsSuccess = isSuccess, ErrorMessage = errMsg };
@@ -561,7 +560,7 @@ namespace Telbera.Cloud.General.DataAccess
                             {
                                 if (!context.PageTypes.Any(e => e.PageTypeName.Trim().Equals(pageType.PageTypeName)))
                                 {
-                                    context.PageTypes.Add(new PageType
+                                    context.PageTypes.Add(new Telbera.MobileAction.DAL.PageType
                                     {
                                         PageTypeName = pageType.PageTypeName,
                                         PageTypeCategory = pageType.PageTypeCategory,

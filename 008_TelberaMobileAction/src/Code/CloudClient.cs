@@ -1,8 +1,11 @@
 using System;
+using System.Net.Http;
+using System.Threading.Tasks;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models;
 using Telbera.Common.Code;
+using Telbera.MobileAction.Models;
 using Telbera.MobileAction.Properties;
 using Xamarin.Forms;
 
@@ -86,6 +89,18 @@ namespace Telbera.MobileAction.Code
         /// <c>true</c> if this instance is service mode on; otherwise, <c>false</c>.
         /// </value>
         public bool IsServiceModeOn { get; set; }
+
+        /// <summary>
+        /// Registers the device's push installation with the cloud.
+        /// </summary>
+        public Task<string> RegisterDevice(DeviceInstallation installation)
+            => SendAsync<string>(HttpMethod.Put, "api/notifications/installations", installation, throwError: true);
+
+        /// <summary>
+        /// Removes the device's push installation from the cloud.
+        /// </summary>
+        public Task<string> DeregisterDevice(string installationId)
+            => SendAsync<string>(HttpMethod.Delete, "api/notifications/installations/" + installationId, throwError: true);
 
         /// <summary>
         /// Called when error occured.

@@ -2,44 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
-using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.Properties;
-using Telbera.MobileAction.ViewModels;
 using Xamarin.Forms;
 
 namespace Telbera.MobileAction.Code
 {
-    /// <summary>
-    /// Paging state for one list; Elements, Results and the view model stay null until assigned.
-    /// </summary>
-    public class PageGrid
-    {
-        public List<RowItem> Elements { get; set; }
-
-        /// <summary>
-        /// it should be organized per page
-        /// </summary>
-        public List<ActionReturnResult> Results { get; set; }
-
-        public int CurrentPageIndex { get; set; }
-
-        public string PageName { get; set; }
-
-        /// <summary>
-        /// total number of records
-        /// </summary>
-        public int RecordCount { get; set; }
-
-        public int PageSize { get; set; }
-
-        public CustomPageViewModel CustomPageViewModel { get; set; }
-
-        /// <summary>
-        /// what this list return in a list select
-        /// </summary>
-        public bool IsSelectAll { get; set; }
-    }
-
     public class FormatStatus
     {
         public string BindingName { get; set; }

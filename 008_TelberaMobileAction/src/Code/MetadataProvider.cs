@@ -1,11 +1,6 @@
 using System.Security.Cryptography;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Action;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.EntitiesV2;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ModeMetadata;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ModeType;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.DataModels.LocalEntity;
-using Telbera.MobileAction.DataModels.Mapper;
 using Telbera.MobileAction.DependencyService;
 using Microsoft.EntityFrameworkCore;
 using Xamarin.Essentials;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Enumerations;
 using Telbera.Common.Code;
 using Telbera.Common.Extensions;
 using Telbera.Common.Models;

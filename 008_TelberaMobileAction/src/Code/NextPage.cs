@@ -1,14 +1,5 @@
 using System;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Action;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Common;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Enumerations;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.EntitiesV2;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Menu;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ModeMetadata;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.QueryReports;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.TabulatedLists;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Workflow;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;

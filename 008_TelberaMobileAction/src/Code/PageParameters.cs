@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Action;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Common;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.MobileAction.DataModels.LocalEntity;
 

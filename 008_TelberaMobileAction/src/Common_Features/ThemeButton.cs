@@ -1,4 +1,6 @@
-namespace Telbera.MobileAction.Common_Features
+using Xamarin.Forms;
+
+namespace Telbera.MobileAction.Controls
 {
     public class ThemeButton : Button
     {
@@ -12,8 +14,6 @@ namespace Telbera.MobileAction.Common_Features
             SetDynamicResource(FontAttributesProperty, "ButtonFontAttributes");
             SetDynamicResource(TextColorProperty, "ButtonTextColor");
             SetDynamicResource(BackgroundColorProperty, "ButtonBackgroundColor");
-            // Disabling auto-scaling keeps text size independent of the system font setting.
-            FontAutoScalingEnabled = false;
         }
     }
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Telbera.Common.Code;
 using Telbera.Common.Code.MVVM;
-using Plugin.InputKit.Shared.Layouts;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

@@ -1,5 +1,3 @@
-using Telbera.MobileAction.Interface;
-
 namespace Telbera.MobileAction.Controls
 {
     /// <summary>

@@ -2,20 +2,14 @@ using System;
 using System.Linq;
 using System.Windows.Input;
 using Telbera.Common.Code;
-using Maui.NullableDateTimePicker;
-using Microsoft.Maui;
-using Microsoft.Maui.ApplicationModel;
-using Microsoft.Maui.Controls;
-using Microsoft.Maui.Controls.Shapes;
-using Microsoft.Maui.Controls.Xaml;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using Telbera.Common.Controls;
 using System.Diagnostics.CodeAnalysis;
 using Telbera.MobileAction.Code;
-using Telbera.MobileAction.Common_Features;
 using Telbera.MobileAction.Services;
-using Microsoft.Maui.Graphics;
 
-namespace Telbera.MobileAction.CustomControls;
+namespace Telbera.MobileAction.Controls;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class AutoCompleteView : StackLayout
@@ -93,12 +87,12 @@ public partial class AutoCompleteView : StackLayout
     {
         InitializeComponent();
         LoadingText = Properties.Resources.Loading;
-        SearchBar.CancelButtonColor = Colors.Black;
+        SearchBar.CancelButtonColor = Color.Black;
         SearchBar.TextChanged += OnDataRequested;
         ResultsListView.ItemTapped += OnItemSelected;
-        var theme = Microsoft.Maui.Controls.Application.Current.RequestedTheme;
+        var theme = Xamarin.Forms.Application.Current.RequestedTheme;
         string alternateBoxColor = ThemeSettingsService.Instance.GetSetting("TextBoxBackgroundColor","");
-        Microsoft.Maui.Graphics.Color BoxColor ;
+        Color BoxColor ;
         // A non-empty theme setting overrides the app resource colour and must be a valid
         // six-digit hex string, otherwise the constructor throws.
         if(!string.IsNullOrEmpty(alternateBoxColor))
@@ -112,9 +106,9 @@ public partial class AutoCompleteView : StackLayout
 
         // In dark theme the theme setting and resource colour are ignored and the box is always
         // dark grey.
-        if (theme == AppTheme.Dark)
+        if (theme == OSAppTheme.Dark)
         {
-            SearchBar.BackgroundColor = Colors.DarkGray;
+            SearchBar.BackgroundColor = Color.DarkGray;
         }
         else
         {
@@ -127,7 +121,7 @@ public partial class AutoCompleteView : StackLayout
     /// r=26, g=43, b=60, each divided by 255. Non-hex digits make Convert.ToByte throw
     /// FormatException.
     /// </summary>
-    public static Microsoft.Maui.Graphics.Color FromHexString(string hex)
+    public static Color FromHexString(string hex)
     {
         if (string.IsNullOrEmpty(hex))
         {
@@ -146,7 +140,7 @@ public partial class AutoCompleteView : StackLayout
         byte g = System.Convert.ToByte(hex.Substring(2, 2), 16);
         byte b = System.Convert.ToByte(hex.Substring(4, 2), 16);
 
-        return new Microsoft.Maui.Graphics.Color(r / 255f, g / 255f, b / 255f);
+        return new Color(r / 255f, g / 255f, b / 255f);
     }
 
     public void SetFocus()

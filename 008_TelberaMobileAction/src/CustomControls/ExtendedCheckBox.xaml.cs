@@ -1,7 +1,8 @@
+using System;
 using System.ComponentModel;
-using Microsoft.Maui.Graphics.Text;
+using Xamarin.Forms;
 
-namespace Telbera.MobileAction.CustomControls;
+namespace Telbera.MobileAction.Controls.CustomControls;
 
 public partial class ExtendedCheckBox : ContentView, INotifyPropertyChanged
 {
@@ -17,12 +18,12 @@ public partial class ExtendedCheckBox : ContentView, INotifyPropertyChanged
     /// The label is drawn one point smaller than the value set here (see FontSizePropertyChanged).
     /// </summary>
     public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(
-        "FontSize", typeof(double), typeof(ExtendedCheckBox), Microsoft.Maui.Font.Default.Size,
+        "FontSize", typeof(double), typeof(ExtendedCheckBox), Font.Default.FontSize,
         BindingMode.OneWay,
         propertyChanged: FontSizePropertyChanged);
 
     public static readonly BindableProperty FontColorProperty = BindableProperty.Create(
-        "FontColor", typeof(Color), typeof(ExtendedCheckBox), Colors.Black,
+        "FontColor", typeof(Color), typeof(ExtendedCheckBox), Color.Black,
         BindingMode.OneWay,
         propertyChanged: FontColorPropertyChanged);
 
@@ -315,11 +316,11 @@ public partial class ExtendedCheckBox : ContentView, INotifyPropertyChanged
         {
             if (IsChecked)
             {
-                CheckBoxImage.BackgroundColor = Colors.Transparent;
+                CheckBoxImage.BackgroundColor = Color.Transparent;
             }
             else
             {
-                CheckBoxImage.BackgroundColor = Colors.Transparent;
+                CheckBoxImage.BackgroundColor = Color.Transparent;
             }
         }
     }
@@ -328,11 +329,11 @@ public partial class ExtendedCheckBox : ContentView, INotifyPropertyChanged
     {
         if (IsChecked)
         {
-            CheckBoxImage.BackgroundColor = Colors.Transparent;
+            CheckBoxImage.BackgroundColor = Color.Transparent;
         }
         else
         {
-            CheckBoxImage.BackgroundColor = Colors.Transparent;
+            CheckBoxImage.BackgroundColor = Color.Transparent;
         }
     }
 }

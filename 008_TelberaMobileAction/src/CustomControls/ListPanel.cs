@@ -1,11 +1,11 @@
 using Telbera.MobileAction.Code;
-using Microsoft.Maui.Controls;
+using Xamarin.Forms;
 using System.Collections.Generic;
 using Telbera.MobileAction.Properties;
 
-namespace Telbera.MobileAction.CustomControls;
+namespace Telbera.MobileAction.Controls.CustomControls;
 
-public partial class ListPanel : StackLayout
+public partial class ListPanel : ContentView
 {
 	string _noRecordsMessage;
 

@@ -1,8 +1,8 @@
-using Microsoft.Maui.Controls;
-using Microsoft.Maui.Controls.Xaml;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using Telbera.MobileAction.Code;
 
-namespace Telbera.MobileAction.CustomControls;
+namespace Telbera.MobileAction.Controls.CustomControls;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class SelectionPanel : Grid

@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Forms;
-using Telbera.MobileAction.DataModels.LocalEntity.EquipmentInspection;
 
 namespace Telbera.MobileAction.DependencyService
 {

@@ -5,7 +5,6 @@ using Telbera.Common;
 using Telbera.Common.Code;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.Code;
-using Telbera.MobileAction.Factories;
 using Telbera.MobileAction.Models;
 using Telbera.MobileAction.Properties;
 using System;

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud;
 
 namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 {
 	/// <summary>
 	/// Request and result for filling a PDF; the field values arrive as a child list.
 	/// </summary>
-	public class PDFInfo
+	public class PdfRequest
 	{
 		[Field("FILENAME")]
 		public string FileName { get; set; }
@@ -31,8 +32,9 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 		[Field("ISSUCCESS")]
 		public bool IsSuccess { get; set; } = true;
 		[ChildResourceField]
-		public List<PdfFieldParameter> FieldParameters { get; set; }
+		public List<PdfParameter> FieldParameters { get; set; }
 		[Field("CONDITIONPARAMETERS")]
-		public ActionResult ConditionParameters { get; set; }
+		public ActionRequest ConditionParameters { get; set; }
+		public ServiceModeStatus ServiceModeStatus { get; set; }
 	}
 }

@@ -3,7 +3,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 	/// <summary>
 	/// A single PDF form field to fill in, with optional size and color.
 	/// </summary>
-	public class PdfFieldParameter
+	public class PdfParameter
 	{
 		[Field("FIELDNAME")]
 		public string FieldName { get; set; }

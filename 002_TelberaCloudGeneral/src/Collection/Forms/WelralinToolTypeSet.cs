@@ -12,7 +12,7 @@ namespace Telbera.Cloud.General.Collection.Forms
         /// Keys are display names. Each value holds an id and a "file.ttf#family" path. Ids 1 to 6
         /// must stay stable if they are stored.
         /// </summary>
-        public static readonly Dictionary<string, WelralinFont> WelralinFontTypes =
+        public static readonly Dictionary<string, WelralinFont> AddoFontTypes =
             new Dictionary<string, WelralinFont>
             {
                 {
@@ -46,41 +46,41 @@ namespace Telbera.Cloud.General.Collection.Forms
         /// including WelralinYesNoOption-style types without a case, falls back to a blank panel
         /// instead of throwing.
         /// </summary>
-        public static IWelralinTool SetWelralinTool(ToolType toolType)
+        public static IWelralinTool SetAddoTool(ToolType toolType)
         {
             switch (toolType)
             {
-                case ToolType.WelralinTextBox:
+                case ToolType.AddoTextBox:
                     return new WelralinTextBoxTool();
-                case ToolType.WelralinLabel:
+                case ToolType.AddoLabel:
                     return new WelralinLabelTool();
-                case ToolType.WelralinButton:
+                case ToolType.AddoButton:
                     return new WelralinButtonTool();
-                case ToolType.WelralinListButton:
+                case ToolType.AddoListButton:
                     return new WelralinListButtonTool();
-                case ToolType.WelralinSendMail:
+                case ToolType.AddoSendMail:
                     return new WelralinSendMailTool();
-                case ToolType.WelralinSearchBox:
+                case ToolType.AddoSearchBox:
                     return new WelralinSearchBoxTool();
-                case ToolType.WelralinSearchBox2:
+                case ToolType.AddoSearchBox2:
                     return new WelralinSearchBox2Tool();
-                case ToolType.WelralinComboBox:
+                case ToolType.AddoComboBox:
                     return new WelralinComboBoxTool();
-                case ToolType.WelralinOrderBy:
+                case ToolType.AddoOrderBy:
                     return new WelralinOrderByTool();
-                case ToolType.WelralinDetailLabel:
+                case ToolType.AddoDetailLabel:
                     return new WelralinDetailLabelTool();
-                case ToolType.WelralinHeaderLabel:
+                case ToolType.AddoHeaderLabel:
                     return new WelralinHeaderLabelTool();
-                case ToolType.WelralinHeaderImage:
+                case ToolType.AddoHeaderImage:
                     return new WelralinHeaderImageTool();
-                case ToolType.WelralinHiddenLabel:
+                case ToolType.AddoHiddenLabel:
                     return new WelralinHiddenLabelTool();
-                case ToolType.WelralinPhoneCallButton:
+                case ToolType.AddoPhoneCallButton:
                     return new WelralinPhoneCallButtonTool();
-                case ToolType.WelralinRiskQuestion:
+                case ToolType.AddoRiskQuestion:
                     return new WelralinRiskQuestionTool();
-                case ToolType.WelralinRiskEvaluation:
+                case ToolType.AddoRiskEvaluation:
                     return new WelralinRiskEvaluationTool();
                 default:
                     return new WelralinBlankPanelTool();
@@ -91,7 +91,7 @@ namespace Telbera.Cloud.General.Collection.Forms
         /// Direct cast. A tool of another type throws InvalidCastException, and null passes through
         /// as null.
         /// </summary>
-        public static T ToWelralinTool<T>(this IWelralinTool welralinTool)  where T : class
+        public static T ToAddoTool<T>(this IWelralinTool welralinTool)  where T : class
         {
             return (T)welralinTool;
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Telbera.Cloud.General.Collection.Forms;
-using Telbera.Cloud.General.Elements.Tools;
 using Newtonsoft.Json;
 
 namespace Telbera.Cloud.General.Elements.Static
@@ -317,7 +316,7 @@ namespace Telbera.Cloud.General.Elements.Static
         /// </summary>
         private static IAddoTool GetValueFromGuid(IAddoTool tool, ToolType toolType)
         {
-            QuickAccess.IsActionableTool(toolType);
+            QuickAccess.IsActionableTool(toolType.ToString().ToEnum(Collection.Forms.ToolType.AddoBlankPanel));
             return tool;
         }
 

@@ -13,12 +13,12 @@ namespace Telbera.Cloud.General.Models.DB
     /// Entity Framework context for the configuration database. The model comes from the EDMX
     /// resources named in the connection string; code-first building is refused.
     /// </summary>
-    public class DBWelralinAppConfigEntities : DbContext
+    public class DBAddoAppConfigEntities : DbContext
     {
         /// <summary>
         /// Uses the named connection string from the configuration file.
         /// </summary>
-        public DBWelralinAppConfigEntities()
+        public DBAddoAppConfigEntities()
             : base("name=DBWelralinAppConfigEntities")
         {
         }
@@ -31,13 +31,13 @@ namespace Telbera.Cloud.General.Models.DB
             throw new UnintentionalCodeFirstException();
         }
 
-        public virtual DbSet<WelralinApp> WelralinApps { get; set; }
-        public virtual DbSet<WelralinClient> WelralinClients { get; set; }
-        public virtual DbSet<WelralinColumn> WelralinColumns { get; set; }
-        public virtual DbSet<WelralinPageLogic> WelralinPageLogics { get; set; }
-        public virtual DbSet<WelralinPageRow> WelralinPageRows { get; set; }
-        public virtual DbSet<WelralinToolLogic> WelralinToolLogics { get; set; }
-        public virtual DbSet<WelralinToolType> WelralinToolTypes { get; set; }
+        public virtual DbSet<AddoApp> AddoApps { get; set; }
+        public virtual DbSet<AddoClient> AddoClients { get; set; }
+        public virtual DbSet<AddoColumn> AddoColumns { get; set; }
+        public virtual DbSet<AddoPageLogic> AddoPageLogics { get; set; }
+        public virtual DbSet<AddoPageRow> AddoPageRows { get; set; }
+        public virtual DbSet<AddoToolLogic> AddoToolLogics { get; set; }
+        public virtual DbSet<AddoToolType> AddoToolTypes { get; set; }
         public virtual DbSet<AspNetRole> AspNetRoles { get; set; }
         public virtual DbSet<AspNetUserClaim> AspNetUserClaims { get; set; }
         public virtual DbSet<AspNetUserLogin> AspNetUserLogins { get; set; }
@@ -47,7 +47,7 @@ namespace Telbera.Cloud.General.Models.DB
         public virtual DbSet<LIBRARY_TAB> LIBRARY_TAB { get; set; }
 
         public virtual DbSet<QUESTION_TAB> QUESTION_TAB { get; set; }
-        public virtual DbSet<WelralinPage> WelralinPages { get; set; }
+        public virtual DbSet<AddoPage> AddoPages { get; set; }
         public virtual DbSet<AspNetUser> AspNetUsers { get; set; }
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace Telbera.Cloud.General.Models.DB
         /// </summary>
         /// <param name="connectionString">Connection string for the database</param>
 
-        public DBWelralinAppConfigEntities(string connectionString)
-            : base(string.IsNullOrEmpty(connectionString) ? "name=DBWelralinAppConfigEntities" : @"metadata=res://*/Models.DB.ServiceMgtModel.csdl|res://*/Models.DB.ServiceMgtModel.ssdl|res://*/Models.DB.ServiceMgtModel.msl;provider=System.Data.SqlClient;provider connection string=""" + connectionString + @"""")
+        public DBAddoAppConfigEntities(string connectionString)
+            : base(string.IsNullOrEmpty(connectionString) ? "name=DBWelralinAppConfigEntities" : @"metadata=res://*/Models.DB.ServiceMgtModel.csdl|res://*/Models.DB.ServiceMgtModel.ssdl|res://*/Models.DB.ServiceMgtModel.msl;provider=System.Data.SQLite.EF6;provider connection string=""" + connectionString + @"""")
         {
         }
     }
@@ -65,53 +65,53 @@ namespace Telbera.Cloud.General.Models.DB
 
     #region ENTITIES
     /// <summary>
-    /// One app of a client. ParentId links it to a parent app through WelralinApp1, and WelralinApps1
+    /// One app of a client. ParentId links it to a parent app through AddoApp1, and AddoApps1
     /// holds its child apps.
     /// </summary>
-    public class WelralinApp
+    public class AddoApp
     {
         /// <summary>
         /// Collections start empty rather than null, so navigation properties can be added to
         /// before loading.
         /// </summary>
-        public WelralinApp()
+        public AddoApp()
         {
             this.IFSUserGroups = new HashSet<IFSUserGroup>();
-            this.WelralinPages = new HashSet<WelralinPage>();
-            this.WelralinApps1 = new HashSet<WelralinApp>();
+            this.AddoPages = new HashSet<AddoPage>();
+            this.AddoApps1 = new HashSet<AddoApp>();
         }
 
-        public int WelralinAppId { get; set; }
+        public int AddoAppId { get; set; }
         public int ClientId { get; set; }
-        public string WelralinAppName { get; set; }
+        public string AddoAppName { get; set; }
         public string IFSUserGroupCode { get; set; }
         /// <summary>
         /// Sort position of the app among its client's apps.
         /// </summary>
-        public short WelralinAppsSort { get; set; }
+        public short AddoAppsSort { get; set; }
         /// <summary>
         /// Kept as a byte, not a bool, to match the column type.
         /// </summary>
         public byte AppActive { get; set; }
         public int FontSize { get; set; }
-        public string WelralinMainPageTitle { get; set; }
+        public string AddoMainPageTitle { get; set; }
         public Nullable<int> ParentId { get; set; }
         /// <summary>
         /// Stored as a 64-bit number.
         /// </summary>
         public long VersionNumber { get; set; }
 
-        public virtual WelralinClient WelralinClient { get; set; }
+        public virtual AddoClient AddoClient { get; set; }
         public virtual ICollection<IFSUserGroup> IFSUserGroups { get; set; }
-        public virtual ICollection<WelralinPage> WelralinPages { get; set; }
-        public virtual ICollection<WelralinApp> WelralinApps1 { get; set; }
-        public virtual WelralinApp WelralinApp1 { get; set; }
+        public virtual ICollection<AddoPage> AddoPages { get; set; }
+        public virtual ICollection<AddoApp> AddoApps1 { get; set; }
+        public virtual AddoApp AddoApp1 { get; set; }
     }
-    public class WelralinClient
+    public class AddoClient
     {
-        public WelralinClient()
+        public AddoClient()
         {
-            this.WelralinApps = new HashSet<WelralinApp>();
+            this.AddoApps = new HashSet<AddoApp>();
 
         }
 
@@ -124,114 +124,114 @@ namespace Telbera.Cloud.General.Models.DB
         public string AppOwner { get; set; }
         public Nullable<int> MenuFontSize { get; set; }
 
-        public virtual ICollection<WelralinApp> WelralinApps { get; set; }
+        public virtual ICollection<AddoApp> AddoApps { get; set; }
     }
-    public class WelralinColumn
+    public class AddoColumn
     {
-        public WelralinColumn()
+        public AddoColumn()
         {
-            this.WelralinToolLogics = new HashSet<WelralinToolLogic>();
+            this.AddoToolLogics = new HashSet<AddoToolLogic>();
         }
 
         /// <summary>
-        /// Ties a tool type to a position in a page row. WelralinColumnSort orders the columns
+        /// Ties a tool type to a position in a page row. AddoColumnSort orders the columns
         /// within their row.
         /// </summary>
-        public long WelralinColumnId { get; set; }
-        public long WelralinRowId { get; set; }
+        public long AddoColumnId { get; set; }
+        public long AddoRowId { get; set; }
         public int ToolTypeId { get; set; }
         /// <summary>
         /// Tool settings kept in a single text column.
         /// </summary>
-        public string WelralinToolProperty { get; set; }
-        public int WelralinColumnSort { get; set; }
+        public string AddoToolProperty { get; set; }
+        public int AddoColumnSort { get; set; }
 
-        public virtual WelralinPageRow WelralinPageRow { get; set; }
-        public virtual WelralinToolType WelralinToolType { get; set; }
-        public virtual ICollection<WelralinToolLogic> WelralinToolLogics { get; set; }
+        public virtual AddoPageRow AddoPageRow { get; set; }
+        public virtual AddoToolType AddoToolType { get; set; }
+        public virtual ICollection<AddoToolLogic> AddoToolLogics { get; set; }
     }
-    public class WelralinPage
+    public class AddoPage
     {
-        public WelralinPage()
+        public AddoPage()
         {
-            this.WelralinPageLogics = new HashSet<WelralinPageLogic>();
-            this.WelralinPageRows = new HashSet<WelralinPageRow>();
+            this.AddoPageLogics = new HashSet<AddoPageLogic>();
+            this.AddoPageRows = new HashSet<AddoPageRow>();
             this.IFSUserGroups = new HashSet<IFSUserGroup>();
         }
 
-        public long WelralinPageId { get; set; }
-        public int WelralinAppId { get; set; }
-        public string WelralinPageName { get; set; }
-        public string WelralinPageTitle { get; set; }
-        public string WelralinPageType { get; set; }
+        public long AddoPageId { get; set; }
+        public int AddoAppId { get; set; }
+        public string AddoPageName { get; set; }
+        public string AddoPageTitle { get; set; }
+        public string AddoPageType { get; set; }
         public string BackEndCode { get; set; }
         /// <summary>
         /// PageActive and MainPage are bytes that hold the same kind of flag as AppActive.
         /// </summary>
         public byte PageActive { get; set; }
         public byte MainPage { get; set; }
-        public string WelralinPageHelp { get; set; }
+        public string AddoPageHelp { get; set; }
         public Nullable<bool> DbOption { get; set; }
-        public string WelralinPageTitle2 { get; set; }
+        public string AddoPageTitle2 { get; set; }
         public Nullable<int> FontSize { get; set; }
         public Nullable<bool> FontSizeOption { get; set; }
 
-        public virtual WelralinApp WelralinApp { get; set; }
-        public virtual ICollection<WelralinPageLogic> WelralinPageLogics { get; set; }
-        public virtual ICollection<WelralinPageRow> WelralinPageRows { get; set; }
+        public virtual AddoApp AddoApp { get; set; }
+        public virtual ICollection<AddoPageLogic> AddoPageLogics { get; set; }
+        public virtual ICollection<AddoPageRow> AddoPageRows { get; set; }
         public virtual ICollection<IFSUserGroup> IFSUserGroups { get; set; }
     }
     /// <summary>
     /// Logic text for a page, keyed together with BackEndCode.
     /// </summary>
-    public class WelralinPageLogic
+    public class AddoPageLogic
     {
         public string BackEndCode { get; set; }
-        public long WelralinPageId { get; set; }
+        public long AddoPageId { get; set; }
         public string BackEndLogic { get; set; }
 
-        public virtual WelralinPage WelralinPage { get; set; }
+        public virtual AddoPage AddoPage { get; set; }
     }
-    public class WelralinPageRow
+    public class AddoPageRow
     {
-        public WelralinPageRow()
+        public AddoPageRow()
         {
-            this.WelralinColumns = new HashSet<WelralinColumn>();
+            this.AddoColumns = new HashSet<AddoColumn>();
         }
 
         /// <summary>
-        /// Rows of a page; RowSort orders them within WelralinPageId.
+        /// Rows of a page; RowSort orders them within AddoPageId.
         /// </summary>
-        public long WelralinRowId { get; set; }
-        public long WelralinPageId { get; set; }
+        public long AddoRowId { get; set; }
+        public long AddoPageId { get; set; }
         public short RowSort { get; set; }
 
-        public virtual ICollection<WelralinColumn> WelralinColumns { get; set; }
-        public virtual WelralinPage WelralinPage { get; set; }
+        public virtual ICollection<AddoColumn> AddoColumns { get; set; }
+        public virtual AddoPage AddoPage { get; set; }
     }
     /// <summary>
     /// Logic text for one column, keyed together with BackEndCode.
     /// </summary>
-    public class WelralinToolLogic
+    public class AddoToolLogic
     {
         public string BackEndCode { get; set; }
-        public long WelralinColumnId { get; set; }
+        public long AddoColumnId { get; set; }
         public string BackEndLogic { get; set; }
 
-        public virtual WelralinColumn WelralinColumn { get; set; }
+        public virtual AddoColumn AddoColumn { get; set; }
     }
 
-    public class WelralinToolType
+    public class AddoToolType
     {
-        public WelralinToolType()
+        public AddoToolType()
         {
-            this.WelralinColumns = new HashSet<WelralinColumn>();
+            this.AddoColumns = new HashSet<AddoColumn>();
         }
 
         public int ToolTypeId { get; set; }
         public string ToolTypeCode { get; set; }
 
-        public virtual ICollection<WelralinColumn> WelralinColumns { get; set; }
+        public virtual ICollection<AddoColumn> AddoColumns { get; set; }
     }
     /// <summary>
     /// Role Id is a string. The user-manager code gives Id "3" a special meaning.
@@ -362,16 +362,16 @@ namespace Telbera.Cloud.General.Models.DB
     {
         public IFSUserGroup()
         {
-            this.WelralinApps = new HashSet<WelralinApp>();
-            this.WelralinPages = new HashSet<WelralinPage>();
+            this.AddoApps = new HashSet<AddoApp>();
+            this.AddoPages = new HashSet<AddoPage>();
         }
 
         public int IFSUserGroupId { get; set; }
         public string IFSUserGroupName { get; set; }
         public byte GroupActive { get; set; }
 
-        public virtual ICollection<WelralinApp> WelralinApps { get; set; }
-        public virtual ICollection<WelralinPage> WelralinPages { get; set; }
+        public virtual ICollection<AddoApp> AddoApps { get; set; }
+        public virtual ICollection<AddoPage> AddoPages { get; set; }
     }
     /// <summary>
     /// A library document. The file content is held in BINARY, along with its file name and format.

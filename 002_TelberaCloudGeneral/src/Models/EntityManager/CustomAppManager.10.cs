@@ -4,7 +4,6 @@ using System.Data.Entity;
 using System.Linq;
 using Telbera.Cloud.General.Models.DB;
 using Telbera.Cloud.General.Models.Items;
-using Welralin.Fnd.Base;
 
 namespace Telbera.Cloud.General.Models.EntityManager
 {
@@ -229,7 +228,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
             {
                 using (var adc = new DBWelralinAppConfigEntities(ConnectionString))
                 {
-                    var welralinApp = adc.WelralinApps.FirstOrDefault(e => e.WelralinAppId == appId);
+                    var welralinApp = adc.AddoApps.FirstOrDefault(e => e.AddoAppId == appId);
                     // An unknown app yields an empty list rather than null, so only a database
                     // error returns null from this overload.
                     results = welralinApp?.IFSUserGroups.ToList() ?? new List<IFSUserGroup>();
@@ -261,8 +260,8 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     results = adc.IFSUserGroups.Select(e => new
                     {
                         e.IFSUserGroupName,
-                        e.WelralinApps
-                    }).Where(e => e.WelralinApps.Any(i => i.WelralinAppId == appId)).Select(e => e.IFSUserGroupName.Trim()).ToList();
+                        e.AddoApps
+                    }).Where(e => e.AddoApps.Any(i => i.AddoAppId == appId)).Select(e => e.IFSUserGroupName.Trim()).ToList();
                 }
             }
             catch (System.Data.Entity.Core.EntityException ex)
@@ -282,7 +281,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
             {
                 using (var adc = new DBWelralinAppConfigEntities(ConnectionString))
                 {
-                    var welralinPage = adc.WelralinPages.FirstOrDefault(e => e.WelralinPageId == pageId);
+                    var welralinPage = adc.AddoPages.FirstOrDefault(e => e.AddoPageId == pageId);
                     // An unknown page gives null, the same as a database error, unlike the app
                     // overload which returns an empty list.
                     results = welralinPage?.IFSUserGroups.Select(e => e.IFSUserGroupName.Trim()).ToList();

@@ -5,8 +5,6 @@ using System.Linq;
 using Telbera.Cloud.General.Collection;
 using Telbera.Cloud.General.Collection.Forms;
 using Telbera.Cloud.General.Models.DB;
-using Ifs.Fnd.ApplicationForms;
-using IFS_Composite_Model.Lists;
 
 namespace Telbera.Cloud.General.Models.EntityManager
 {

@@ -1,7 +1,5 @@
-using Welralin.Fnd.Base;
 using Telbera.Cloud.General.Collection;
 using Telbera.Cloud.General.Elements.Static;
-using Telbera.Cloud.General.Major.EntityManager;
 using Telbera.Cloud.General.Models.DB;
 using Telbera.Cloud.General.Properties;
 using System;
@@ -30,16 +28,16 @@ namespace Telbera.Cloud.General.Models.EntityManager
             {
                 using (DBWelralinAppConfigEntities context = new DBWelralinAppConfigEntities(ConnectionString))
                 {
-                    var welralinApps = context.WelralinApps.Where(e =>
+                    var welralinApps = context.AddoApps.Where(e =>
                  e.ClientId == userProfile.ClientId
                 && e.AppActive == 1)
                 .Select(e => new WelralinAppItem()
                 {
-                    WelralinAppId = e.WelralinAppId,
+                    AddoAppId = e.AddoAppId,
                     AppVersion = e.VersionNumber,
-                    WelralinAppSort = e.WelralinAppsSort
+                    AddoAppSort = e.AddoAppsSort
                 })
-                .OrderBy(e => e.WelralinAppSort)?
+                .OrderBy(e => e.AddoAppSort)?
                      .ToList();
                     List<SMAppVersionInfo> result = new List<SMAppVersionInfo>();
                     if (welralinApps != null)
@@ -58,15 +56,15 @@ namespace Telbera.Cloud.General.Models.EntityManager
                                 // is missing from the active list or when the user shares no group
                                 // with it.
                                 ApplicationStatus status = ApplicationStatus.Deleted;
-                                var app = welralinApps.FirstOrDefault(e => e.WelralinAppId == appVersion.ApplicationId);
+                                var app = welralinApps.FirstOrDefault(e => e.AddoAppId == appVersion.ApplicationId);
                                 if (app != null)
                                 {
                                     // Each app needs a second query, with its user groups loaded,
                                     // so the cost grows with the number of apps. If the app row or
                                     // its groups are null, Intersect throws and the whole call
                                     // returns an empty list.
-                                    var group = context.WelralinApps.Include(nameof(WelralinApp.IFSUserGroups))?
-                                        .FirstOrDefault(e => e.WelralinAppId == app.WelralinAppId)?
+                                    var group = context.AddoApps.Include(nameof(AddoApp.IFSUserGroups))?
+                                        .FirstOrDefault(e => e.AddoAppId == app.AddoAppId)?
                                         .IFSUserGroups?
                                         .Select(j => j.IFSUserGroupName.Trim().ToLower());
                                     // An app found in the active list but outside the user's
@@ -86,16 +84,16 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         // Checking the result, and not the installed list alone, stops an app that
                         // was already given a status from also being added as New.
                         foreach (var app in welralinApps)
-                            if (!(result.Any(e => app.WelralinAppId == e.ApplicationId)))
+                            if (!(result.Any(e => app.AddoAppId == e.ApplicationId)))
                             {
-                                var group = context.WelralinApps.Include(nameof(WelralinApp.IFSUserGroups))?
-                                       .FirstOrDefault(e => e.WelralinAppId == app.WelralinAppId)?
+                                var group = context.AddoApps.Include(nameof(AddoApp.IFSUserGroups))?
+                                       .FirstOrDefault(e => e.AddoAppId == app.AddoAppId)?
                                        .IFSUserGroups?
                                        .Select(j => j.IFSUserGroupName.Trim().ToLower());
                                 if (myUserRole.Intersect(group).Any())//If the latest version in the database is not found in the existing ones
                                     result.Add(new SMAppVersionInfo()
                                     {
-                                        ApplicationId = app.WelralinAppId,
+                                        ApplicationId = app.AddoAppId,
                                         AppVersion = app.AppVersion,
                                         Status = ApplicationStatus.New
                                     });
@@ -146,7 +144,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         foreach (var appVersion in welralinAppConfigs.AppVersions)
                             if (appVersion.Status == ApplicationStatus.New || appVersion.Status == ApplicationStatus.Updated)
                             {
-                                var app = context.WelralinApps.FirstOrDefault(a => a.WelralinAppId == appVersion.ApplicationId);
+                                var app = context.AddoApps.FirstOrDefault(a => a.AddoAppId == appVersion.ApplicationId);
                                 if (app != null)
                                     welralinAppConfigs.AppList.Add(GetWelralinAppItem(app, appActive, false, userProfile.UserRoles));
                             }
@@ -172,7 +170,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
             {
                 using (DBWelralinAppConfigEntities context = new DBWelralinAppConfigEntities(ConnectionString))
                 {
-                    var app = context.WelralinApps.FirstOrDefault(a => a.WelralinAppId == appId);
+                    var app = context.AddoApps.FirstOrDefault(a => a.AddoAppId == appId);
                     if (app != null)
                         return GetWelralinAppItem(app, allDetails: allDetails);
                     else
@@ -195,16 +193,16 @@ namespace Telbera.Cloud.General.Models.EntityManager
         {
             return new WelralinAppItem()
             {
-                WelralinAppId = app.WelralinAppId,
-                WelralinAppName = app.WelralinAppName.SafeTrim(),
+                AddoAppId = app.AddoAppId,
+                AddoAppName = app.AddoAppName.SafeTrim(),
                 IFSUserGroupCode = app.IFSUserGroupCode.SafeTrim(),
-                WelralinAppSort = app.WelralinAppsSort,
+                AddoAppSort = app.AddoAppsSort,
                 ClientId = app.ClientId,
-                ClientName = app.WelralinClient.ClientName.SafeTrim(),
-                Pages = GetPagesList(app.WelralinAppId, allDetails, groups),
+                ClientName = app.AddoClient.ClientName.SafeTrim(),
+                Pages = GetPagesList(app.AddoAppId, allDetails, groups),
                 isActive = (app.AppActive == appActive),
                 MainPageFontSize = app.FontSize,
-                WelralinAppMainPageTitle = app.WelralinMainPageTitle.SafeTrim(),
+                AddoAppMainPageTitle = app.AddoMainPageTitle.SafeTrim(),
                 ParentId = app.ParentId,
                 AppVersion = app.VersionNumber
             };
@@ -225,8 +223,8 @@ namespace Telbera.Cloud.General.Models.EntityManager
                 {
                     // No AppActive filter is applied, so inactive apps are included. isActive only
                     // flags them against appActive.
-                    var query = context.WelralinApps.Where(a => a.ClientId == clientId)
-                                .OrderBy(a => a.WelralinAppsSort);
+                    var query = context.AddoApps.Where(a => a.ClientId == clientId)
+                                .OrderBy(a => a.AddoAppsSort);
                     List<WelralinAppItem> itemList = new List<WelralinAppItem>();
                     // Reading WelralinClient inside this loop runs a separate lookup for each app
                     // unless the navigation is already loaded.
@@ -234,14 +232,14 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     {
                         itemList.Add(new WelralinAppItem()
                         {
-                            WelralinAppId = app.WelralinAppId,
-                            WelralinAppName = app.WelralinAppName,
+                            AddoAppId = app.AddoAppId,
+                            AddoAppName = app.AddoAppName,
                             IFSUserGroupCode = app.IFSUserGroupCode,
-                            WelralinAppSort = app.WelralinAppsSort,
+                            AddoAppSort = app.AddoAppsSort,
                             ClientId = app.ClientId,
-                            ClientName = app.WelralinClient.ClientName,
+                            ClientName = app.AddoClient.ClientName,
                             isActive = (app.AppActive == appActive),
-                            WelralinAppMainPageTitle = app.WelralinMainPageTitle,
+                            AddoAppMainPageTitle = app.AddoMainPageTitle,
                             ParentId = app.ParentId,
                         });
                     }
@@ -270,35 +268,35 @@ namespace Telbera.Cloud.General.Models.EntityManager
                 {
                     // The inner join drops any app whose ClientId has no matching client row, and
                     // then the default item is returned.
-                    var app = (from a in context.WelralinApps
-                               join c in context.WelralinClients on a.ClientId equals c.ClientId
-                               where a.WelralinAppId == appId
+                    var app = (from a in context.AddoApps
+                               join c in context.AddoClients on a.ClientId equals c.ClientId
+                               where a.AddoAppId == appId
                                select new
                                {
-                                   WelralinAppName = a.WelralinAppName,
+                                   AddoAppName = a.AddoAppName,
                                    WelralinAppGroup = a.IFSUserGroupCode,
                                    ClientId = a.ClientId,
                                    ClientName = c.ClientName,
-                                   WelralinAppSort = a.WelralinAppsSort,
+                                   AddoAppSort = a.AddoAppsSort,
                                    AppActive = a.AppActive,
                                    FontSize = a.FontSize,
-                                   MainPageTitle = a.WelralinMainPageTitle,
+                                   MainPageTitle = a.AddoMainPageTitle,
                                    ParentId = a.ParentId
                                })
                                 .FirstOrDefault();
                     if (app != null)
                         return new WelralinAppItem()
                         {
-                            WelralinAppId = appId,
-                            WelralinAppName = app.WelralinAppName.Trim(),
+                            AddoAppId = appId,
+                            AddoAppName = app.AddoAppName.Trim(),
                             IFSUserGroupCode = app.WelralinAppGroup.Trim(),
                             ClientId = app.ClientId,
                             ClientName = app.ClientName.Trim(),
-                            WelralinAppSort = app.WelralinAppSort,
+                            AddoAppSort = app.AddoAppSort,
                             isActive = (app.AppActive == appActive),
                             AppMainPage = GetAppMainPage(appId),
                             MainPageFontSize = app.FontSize,
-                            WelralinAppMainPageTitle = app.MainPageTitle,
+                            AddoAppMainPageTitle = app.MainPageTitle,
                             ParentId = app.ParentId
                         };
                 }
@@ -324,9 +322,9 @@ namespace Telbera.Cloud.General.Models.EntityManager
                 {
                     // Pages are marked as main with MainPage == 1. If more than one page has the
                     // flag, FirstOrDefault takes any one of them, because no order is given.
-                    var appPage = (from p in context.WelralinPages
-                                   where p.WelralinAppId == appId && p.MainPage == 1
-                                   select p.WelralinPageName.Trim())
+                    var appPage = (from p in context.AddoPages
+                                   where p.AddoAppId == appId && p.MainPage == 1
+                                   select p.AddoPageName.Trim())
                         .FirstOrDefault();
                     if (appPage != null)
                         return appPage;

@@ -1,4 +1,3 @@
-using Addo.Fnd.Base;
 using Telbera.Cloud.General.Collection;
 using Telbera.Cloud.General.Collection.Forms;
 using Telbera.Cloud.General.Models.DB;

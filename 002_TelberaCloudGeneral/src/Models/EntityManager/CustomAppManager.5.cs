@@ -4,7 +4,6 @@ using Telbera.Cloud.General.Properties;
 using System.Collections.Generic;
 using System.Data.Entity.Core;
 using System.Linq;
-using Welralin.Fnd.Base;
 
 namespace Telbera.Cloud.General.Models.EntityManager
 {
@@ -26,19 +25,19 @@ namespace Telbera.Cloud.General.Models.EntityManager
                 using (var db = new DBWelralinAppConfigEntities(ConnectionString))
                 {
                     var item =
-                        (from page in db.WelralinPages
-                         join app in db.WelralinApps on page.WelralinAppId equals app.WelralinAppId
-                         where page.WelralinPageId == pageId
+                        (from page in db.AddoPages
+                         join app in db.AddoApps on page.AddoAppId equals app.AddoAppId
+                         where page.AddoPageId == pageId
                          select new
                          {
-                             app.WelralinAppId,
-                             app.WelralinAppName,
+                             app.AddoAppId,
+                             app.AddoAppName,
                              app.IFSUserGroupCode,
-                             page.WelralinPageName,
-                             page.WelralinPageTitle,
-                             page.WelralinPageTitle2,
-                             page.WelralinPageHelp,
-                             page.WelralinPageType,
+                             page.AddoPageName,
+                             page.AddoPageTitle,
+                             page.AddoPageTitle2,
+                             page.AddoPageHelp,
+                             page.AddoPageType,
                              page.BackEndCode,
                              page.DbOption,
                              page.FontSize,
@@ -57,7 +56,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                             // Matches on the untrimmed code as stored; only the returned copy is
                             // trimmed.
                             var dbBackEnd =
-                                db.WelralinPageLogics.FirstOrDefault(backEnd => backEnd.BackEndCode == item.BackEndCode);
+                                db.AddoPageLogics.FirstOrDefault(backEnd => backEnd.BackEndCode == item.BackEndCode);
 
                             if (dbBackEnd != null)
                             {
@@ -72,15 +71,15 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         // BackEndCode here is left untrimmed, unlike BackEndItems.BackEndCode.
                         return new WelralinPageItem
                         {
-                            WelralinAppId = item.WelralinAppId,
-                            WelralinAppName = item.WelralinAppName.SafeTrim(),
+                            AddoAppId = item.AddoAppId,
+                            AddoAppName = item.AddoAppName.SafeTrim(),
                             IFSUserGroupCode = item.IFSUserGroupCode.SafeTrim(),
-                            WelralinPageName = item.WelralinPageName.SafeTrim(),
-                            WelralinPageTitle = item.WelralinPageTitle.SafeTrim(),
-                            WelralinPageTitle2 = item.WelralinPageTitle2.SafeTrim(),
-                            WelralinPageHelp = item.WelralinPageHelp.SafeTrim(),
-                            WelralinPageType = CustomEnums.ToEnum<PageType>(item.WelralinPageType.SafeTrim()),
-                            WelralinPageId = pageId,
+                            AddoPageName = item.AddoPageName.SafeTrim(),
+                            AddoPageTitle = item.AddoPageTitle.SafeTrim(),
+                            AddoPageTitle2 = item.AddoPageTitle2.SafeTrim(),
+                            AddoPageHelp = item.AddoPageHelp.SafeTrim(),
+                            AddoPageType = CustomEnums.ToEnum<PageType>(item.AddoPageType.SafeTrim()),
+                            AddoPageId = pageId,
                             BackEndItems = welralinBackEndItem,
                             BackEndCode = item.BackEndCode,
                             DbOption = item.DbOption.GetValueOrDefault(),

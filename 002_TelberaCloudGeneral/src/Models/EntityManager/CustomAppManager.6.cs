@@ -1,8 +1,5 @@
-using Addo.Fnd.Base;
-using Addo.Fnd.Base.Custom;
 using Telbera.Cloud.General.Collection;
 using Telbera.MobileAction.DAL;
-using Ifs.Cloud.ObjectModel;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Data;
@@ -12,7 +9,6 @@ using System.Data.Entity.Core.EntityClient;
 using System.Linq;
 using Telbera.Cloud.General.Models.DB;
 using Telbera.Cloud.General.Collection.Forms;
-using Telbera.Cloud.General.Extensions;
 
 namespace Telbera.Cloud.General.Models.EntityManager
 {

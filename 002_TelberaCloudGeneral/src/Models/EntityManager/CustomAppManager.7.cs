@@ -19,7 +19,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
         /// Malformed JSON makes ReadObject throw, and nothing here catches it, so the exception
         /// reaches the caller.
         /// </summary>
-        public IWelralinTool GetWelralinTool(DBWelralinAppConfigEntities db, ToolType toolType, string prop)
+        public IWelralinTool GetAddoTool(DBWelralinAppConfigEntities db, ToolType toolType, string prop)
         {
             IWelralinTool aTool;
             // This first stream is replaced in every branch by one that holds prop's UTF-8 bytes.
@@ -28,12 +28,12 @@ namespace Telbera.Cloud.General.Models.EntityManager
             stream1.Position = 0;
             switch (toolType)
             {
-                case ToolType.WelralinTextBox:
+                case ToolType.AddoTextBox:
                     DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(WelralinTextBoxTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinTextBoxTool)ser.ReadObject(stream1);
                     break;
-                case ToolType.WelralinSearchBox:
+                case ToolType.AddoSearchBox:
                     DataContractJsonSerializer ser1 = new DataContractJsonSerializer(typeof(WelralinSearchBoxTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinSearchBoxTool)ser1.ReadObject(stream1);
@@ -50,14 +50,14 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         // The result of GetBackLogicCode is converted back to the search box type
                         // before the paging properties are set. That is why aTool is reassigned
                         // from the converted value.
-                        var searchBoxTool = WelralinToolTypeSet.ToWelralinTool<WelralinSearchBoxTool>(aTool);
+                        var searchBoxTool = AddoToolTypeSet.ToAddoTool<AddoSearchBoxTool>(aTool);
                         searchBoxTool.DisablePaging = false;
                         searchBoxTool.PageSize = 20;
                         searchBoxTool.MaxPage = 5;
                         aTool = searchBoxTool;
                     }
                     break;
-                case ToolType.WelralinSearchBox2:
+                case ToolType.AddoSearchBox2:
                     DataContractJsonSerializer ser17 = new DataContractJsonSerializer(typeof(WelralinSearchBox2Tool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinSearchBox2Tool)ser17.ReadObject(stream1);
@@ -66,14 +66,14 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     aTool = GetBackLogicCode(aTool, toolType);
                     if (!IsPagingSupport(prop))
                     {
-                        var searchBoxTool = WelralinToolTypeSet.ToWelralinTool<WelralinSearchBox2Tool>(aTool);
+                        var searchBoxTool = AddoToolTypeSet.ToAddoTool<AddoSearchBox2Tool>(aTool);
                         searchBoxTool.DisablePaging = false;
                         searchBoxTool.PageSize = 20;
                         searchBoxTool.MaxPage = 5;
                         aTool = searchBoxTool;
                     }
                     break;
-                case ToolType.WelralinSearchBar:
+                case ToolType.AddoSearchBar:
                     DataContractJsonSerializer ser13 = new DataContractJsonSerializer(typeof(WelralinSearchBarTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinSearchBarTool)ser13.ReadObject(stream1);
@@ -83,7 +83,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
 
                     if (!IsPagingSupport(prop))
                     {
-                        var searchBoxTool = WelralinToolTypeSet.ToWelralinTool<WelralinSearchBarTool>(aTool);
+                        var searchBoxTool = AddoToolTypeSet.ToAddoTool<AddoSearchBarTool>(aTool);
                         searchBoxTool.DisablePaging = false;
                         searchBoxTool.PageSize = 20;
                         searchBoxTool.MaxPage = 5;
@@ -92,12 +92,12 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     break;
                 // The search header gets neither the back-logic pass nor paging defaults, unlike
                 // the other search controls.
-                case ToolType.WelralinSearchHeader:
+                case ToolType.AddoSearchHeader:
                     DataContractJsonSerializer ser21 = new DataContractJsonSerializer(typeof(WelralinSearchHeaderTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinSearchHeaderTool)ser21.ReadObject(stream1);
                     break;
-                case ToolType.WelralinComboBox:
+                case ToolType.AddoComboBox:
                     DataContractJsonSerializer ser2 = new DataContractJsonSerializer(typeof(WelralinComboBoxTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinComboBoxTool)ser2.ReadObject(stream1);
@@ -106,92 +106,92 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     // Combo boxes use the same paging defaults as the search controls.
                     if (!IsPagingSupport(prop))
                     {
-                        var comboBoxTool = WelralinToolTypeSet.ToWelralinTool<WelralinComboBoxTool>(aTool);
+                        var comboBoxTool = AddoToolTypeSet.ToAddoTool<AddoComboBoxTool>(aTool);
                         comboBoxTool.DisablePaging = false;
                         comboBoxTool.PageSize = 20;
                         comboBoxTool.MaxPage = 5;
                         aTool = comboBoxTool;
                     }
                     break;
-                case ToolType.WelralinNumberBox:
+                case ToolType.AddoNumberBox:
                     DataContractJsonSerializer ser3 = new DataContractJsonSerializer(typeof(WelralinNumberBoxTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinNumberBoxTool)ser3.ReadObject(stream1);
                     break;
-                case ToolType.WelralinDetailDatePicker:
+                case ToolType.AddoDetailDatePicker:
                     DataContractJsonSerializer ser4 = new DataContractJsonSerializer(typeof(WelralinDetailDatePickerTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinDetailDatePickerTool)ser4.ReadObject(stream1);
                     break;
-                case ToolType.WelralinYesNoOption:
+                case ToolType.AddoYesNoOption:
                     DataContractJsonSerializer serYesNo = new DataContractJsonSerializer(typeof(WelralinYesNoOptionTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinYesNoOptionTool)serYesNo.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinCheckBox:
+                case ToolType.AddoCheckBox:
                     DataContractJsonSerializer ser44 = new DataContractJsonSerializer(typeof(WelralinCheckBoxTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinCheckBoxTool)ser44.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinSwitch:
+                case ToolType.AddoSwitch:
                     DataContractJsonSerializer switchSer = new DataContractJsonSerializer(typeof(WelralinSwitchTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinSwitchTool)switchSer.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinSignature:
+                case ToolType.AddoSignature:
                     DataContractJsonSerializer ser32 = new DataContractJsonSerializer(typeof(WelralinSignatureTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinSignatureTool)ser32.ReadObject(stream1);
                     break;
-                case ToolType.WelralinLabel:
+                case ToolType.AddoLabel:
                     DataContractJsonSerializer ser5 = new DataContractJsonSerializer(typeof(WelralinLabelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinLabelTool)ser5.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinDetailLabel:
+                case ToolType.AddoDetailLabel:
                     DataContractJsonSerializer ser25 = new DataContractJsonSerializer(typeof(WelralinDetailLabelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinDetailLabelTool)ser25.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinActionDetailLabel:
+                case ToolType.AddoActionDetailLabel:
                     DataContractJsonSerializer serAActionL = new DataContractJsonSerializer(typeof(WelralinActionDetailLabelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinActionDetailLabelTool)serAActionL.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinHeaderLabel:
+                case ToolType.AddoHeaderLabel:
                     DataContractJsonSerializer ser6 = new DataContractJsonSerializer(typeof(WelralinHeaderLabelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinHeaderLabelTool)ser6.ReadObject(stream1);
                     break;
-                case ToolType.WelralinFormat:
+                case ToolType.AddoFormat:
                     DataContractJsonSerializer ser7 = new DataContractJsonSerializer(typeof(WelralinFormatTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinFormatTool)ser7.ReadObject(stream1);
                     break;
-                case ToolType.WelralinHeaderImage:
+                case ToolType.AddoHeaderImage:
                     DataContractJsonSerializer ser8 = new DataContractJsonSerializer(typeof(WelralinHeaderImageTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinHeaderImageTool)ser8.ReadObject(stream1);
                     break;
-                case ToolType.WelralinHiddenLabel:
+                case ToolType.AddoHiddenLabel:
                     DataContractJsonSerializer ser10 = new DataContractJsonSerializer(typeof(WelralinHiddenLabelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinHiddenLabelTool)ser10.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinInfoLabel:
+                case ToolType.AddoInfoLabel:
                     DataContractJsonSerializer ser11 = new DataContractJsonSerializer(typeof(WelralinInfoLabelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinInfoLabelTool)ser11.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinButton:
+                case ToolType.AddoButton:
                     DataContractJsonSerializer ser12 = new DataContractJsonSerializer(typeof(WelralinButtonTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinButtonTool)ser12.ReadObject(stream1);
@@ -207,23 +207,23 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         aTool = welralinButtonSource;
                     }
                     break;
-                case ToolType.WelralinListButton:
+                case ToolType.AddoListButton:
                     DataContractJsonSerializer ser29 = new DataContractJsonSerializer(typeof(WelralinListButtonTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinListButtonTool)ser29.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinSendMail:
+                case ToolType.AddoSendMail:
                     DataContractJsonSerializer ser18 = new DataContractJsonSerializer(typeof(WelralinSendMailTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinSendMailTool)ser18.ReadObject(stream1);
                     break;
-                case ToolType.WelralinGPS:
+                case ToolType.AddoGPS:
                     DataContractJsonSerializer ser19 = new DataContractJsonSerializer(typeof(WelralinGPSTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinGPSTool)ser19.ReadObject(stream1);
                     break;
-                case ToolType.WelralinAttachment:
+                case ToolType.AddoAttachment:
                     DataContractJsonSerializer ser22 = new DataContractJsonSerializer(typeof(WelralinAttachmentTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinAttachmentTool)ser22.ReadObject(stream1);
@@ -238,122 +238,122 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         aTool = welralinAttanchmentSource;
                     }
                     break;
-                case ToolType.WelralinScanner:
+                case ToolType.AddoScanner:
                     DataContractJsonSerializer ser23 = new DataContractJsonSerializer(typeof(WelralinScannerTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinScannerTool)ser23.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinOrderBy:
+                case ToolType.AddoOrderBy:
                     DataContractJsonSerializer ser24 = new DataContractJsonSerializer(typeof(WelralinOrderByTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinOrderByTool)ser24.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinDatePicker:
+                case ToolType.AddoDatePicker:
                     DataContractJsonSerializer ser26 = new DataContractJsonSerializer(typeof(WelralinDatePickerTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinDatePickerTool)ser26.ReadObject(stream1);
                     break;
-                case ToolType.WelralinRiskCategoryPicker:
+                case ToolType.AddoRiskCategoryPicker:
                     DataContractJsonSerializer ser30 = new DataContractJsonSerializer(typeof(WelralinRiskCategoryPickerTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinRiskCategoryPickerTool)ser30.ReadObject(stream1);
                     break;
-                case ToolType.WelralinRiskElementControl:
+                case ToolType.AddoRiskElementControl:
                     DataContractJsonSerializer ser31 = new DataContractJsonSerializer(typeof(WelralinRiskElementControlTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinRiskElementControlTool)ser31.ReadObject(stream1);
                     break;
-                case ToolType.WelralinEmailSendTo:
+                case ToolType.AddoEmailSendTo:
                     DataContractJsonSerializer ser34 = new DataContractJsonSerializer(typeof(WelralinEmailSendToTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinEmailSendToTool)ser34.ReadObject(stream1);
                     break;
-                case ToolType.WelralinPhoneCallButton:
+                case ToolType.AddoPhoneCallButton:
                     DataContractJsonSerializer ser36 = new DataContractJsonSerializer(typeof(WelralinPhoneCallButtonTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinPhoneCallButtonTool)ser36.ReadObject(stream1);
                     break;
-                case ToolType.WelralinPictureBox:
+                case ToolType.AddoPictureBox:
                     DataContractJsonSerializer serPictureBox = new DataContractJsonSerializer(typeof(WelralinPictureBoxTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinPictureBoxTool)serPictureBox.ReadObject(stream1);
                     break;
-                case ToolType.WelralinLineSeparator:
+                case ToolType.AddoLineSeparator:
                     DataContractJsonSerializer serLine = new DataContractJsonSerializer(typeof(WelralinLineSeparatorTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinLineSeparatorTool)serLine.ReadObject(stream1);
                     break;
-                case ToolType.WelralinFileTypePicture:
+                case ToolType.AddoFileTypePicture:
                     DataContractJsonSerializer serFilePicture = new DataContractJsonSerializer(typeof(WelralinFileTypePictureTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinFileTypePictureTool)serFilePicture.ReadObject(stream1);
                     break;
-                case ToolType.WelralinRiskQuestion:
+                case ToolType.AddoRiskQuestion:
                     DataContractJsonSerializer ser37 = new DataContractJsonSerializer(typeof(WelralinRiskQuestionTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinRiskQuestionTool)ser37.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinRiskEvaluation:
+                case ToolType.AddoRiskEvaluation:
                     DataContractJsonSerializer ser38 = new DataContractJsonSerializer(typeof(WelralinRiskEvaluationTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinRiskEvaluationTool)ser38.ReadObject(stream1);
                     break;
-                case ToolType.WelralinListPanel:
+                case ToolType.AddoListPanel:
                     DataContractJsonSerializer ser42 = new DataContractJsonSerializer(typeof(WelralinListPanelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinListPanelTool)ser42.ReadObject(stream1);
                     break;
-                case ToolType.WelralinAutoFillePanel:
+                case ToolType.AddoAutoFillePanel:
                     DataContractJsonSerializer serPanel = new DataContractJsonSerializer(typeof(WelralinAutoFillePanelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinAutoFillePanelTool)serPanel.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinPdfButton:
+                case ToolType.AddoPdfButton:
                     DataContractJsonSerializer serPDF = new DataContractJsonSerializer(typeof(WelralinPdfButtonTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinPdfButtonTool)serPDF.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinFileDownload:
+                case ToolType.AddoFileDownload:
                     DataContractJsonSerializer serFileD = new DataContractJsonSerializer(typeof(WelralinFileDownloadTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinFileDownloadTool)serFileD.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinFolderButton:
+                case ToolType.AddoFolderButton:
                     DataContractJsonSerializer serFolderB = new DataContractJsonSerializer(typeof(WelralinFolderButtonTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinFolderButtonTool)serFolderB.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinFileButton:
+                case ToolType.AddoFileButton:
                     DataContractJsonSerializer serFileB = new DataContractJsonSerializer(typeof(WelralinFileButtonTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinFileButtonTool)serFileB.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinDocBoxPanel:
+                case ToolType.AddoDocBoxPanel:
                     DataContractJsonSerializer serDocBox = new DataContractJsonSerializer(typeof(WelralinDoxBoxPanelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinDoxBoxPanelTool)serDocBox.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinFileUpload:
+                case ToolType.AddoFileUpload:
                     DataContractJsonSerializer serFUpload = new DataContractJsonSerializer(typeof(WelralinFileUploadTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinFileUploadTool)serFUpload.ReadObject(stream1);
                     aTool = GetBackLogicCode(aTool, toolType);
                     break;
-                case ToolType.WelralinImageButton:
+                case ToolType.AddoImageButton:
                     DataContractJsonSerializer serImageB = new DataContractJsonSerializer(typeof(WelralinImageButtonTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinImageButtonTool)serImageB.ReadObject(stream1);
                     break;
-                case ToolType.WelralinFileExplorerPanel:
+                case ToolType.AddoFileExplorerPanel:
                     DataContractJsonSerializer serFileExplorer = new DataContractJsonSerializer(typeof(WelralinFileExplorerPanelTool));
                     stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(prop));
                     aTool = (WelralinFileExplorerPanelTool)serFileExplorer.ReadObject(stream1);

@@ -5,7 +5,6 @@ using System.Linq;
 using Telbera.Cloud.General.Collection;
 using Telbera.Cloud.General.Collection.Forms;
 using Telbera.Cloud.General.Models.DB;
-using Addo.Fnd.Base;
 
 namespace Telbera.Cloud.General.Models.EntityManager
 {
@@ -210,8 +209,8 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         page.AddoPageName = newPageName;
                     }
 
-                    // A page with the default PageType is stored as Input.
-                    page.AddoPageType = page.AddoPageType != default(PageType) ? page.AddoPageType : PageType.Input;
+                    // A page with the default PageType is stored as Regular.
+                    page.AddoPageType = page.AddoPageType != default(PageType) ? page.AddoPageType : PageType.Regular;
                     var pageReturn = this.AddPage(page, includeMainPage);
                     if (pageReturn.ActionReturn.IsSuccess)
                     {
@@ -264,7 +263,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     {
                         foreach (var pageRow in page.Rows)
                         {
-                            rowId = rowId > 0 ? rowId + 1 : this.GetNextRowId(db);
+                            rowId = rowId > 0 ? rowId + 1 : GetNextRowId(db);
                             var row = new AddoPageRow
                             {
                                 AddoRowId = rowId,
@@ -278,7 +277,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                                 // Column ids follow the same rule: one lookup for the first
                                 // column, then one more for each column after it, across all rows
                                 // of the page.
-                                columnId = columnId > 0 ? columnId + 1 : this.GetNextColumnId(db);
+                                columnId = columnId > 0 ? columnId + 1 : GetNextColumnId(db);
                                 var column = columnT;
                                 var toolLogic = columnT.BackEndItem;
                                 var listOfBackend = columnT.ListOfBackEnd;

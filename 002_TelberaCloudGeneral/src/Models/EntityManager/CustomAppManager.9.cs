@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Addo.Fnd.Base;
 using Telbera.Cloud.General.Collection;
 using Telbera.Cloud.General.Collection.Forms;
 using Telbera.Cloud.General.Models.DB;

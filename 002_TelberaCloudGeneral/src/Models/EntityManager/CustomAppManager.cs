@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
 using Telbera.Cloud.General.Collection.Forms;
-using Addo.Fnd.Base;
 using Telbera.Cloud.General.Collection;
 using Telbera.Cloud.General.Models.DB;
 using EntityState = System.Data.Entity.EntityState;

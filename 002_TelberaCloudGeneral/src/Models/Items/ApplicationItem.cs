@@ -1,7 +1,5 @@
 using Telbera.Cloud.General.Collection;
-using Telbera.Cloud.General.Collection.Code;
 using Telbera.Cloud.General.Elements.Static;
-using AddoFndWPF.Metadata.ModelItems;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Telbera.Cloud.General.Collection;
 using Telbera.Cloud.General.Collection.Forms;
-using Telbera.Cloud.General.Elements.Tools;
 
 namespace Telbera.Cloud.General.Models.Items
 {

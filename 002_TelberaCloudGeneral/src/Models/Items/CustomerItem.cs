@@ -1,5 +1,3 @@
-using Telbera.Cloud.General.Collection.Code;
-using AddoFndWPF.Metadata.ModelItems;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 

@@ -1,7 +1,5 @@
 using Telbera.Cloud.General.Collection;
-using Telbera.Cloud.General.Collection.Code;
 using Telbera.Cloud.General.Collection.Forms;
-using AddoFndWPF.Metadata.ModelItems;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Newtonsoft.Json;

@@ -1,6 +1,4 @@
-using Telbera.Cloud.General.Collection.Code;
 using Telbera.Cloud.General.Elements.Static;
-using AddoFndWPF.Metadata.ModelItems;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,3 @@
-using AddoFndWPF.Metadata.ModelItems;
 using System;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Telbera.Cloud.General.Collection.Code;
 
 namespace Telbera.Cloud.General.Models.Items
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Telbera.Cloud.General.Collection.Code;
 
 namespace Telbera.Cloud.General.Models.Items
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using Telbera.Cloud.General.Collection.Code;
 
 namespace Telbera.Cloud.General.Models.Items
 {

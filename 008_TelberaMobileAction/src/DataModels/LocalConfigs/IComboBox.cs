@@ -1,5 +1,3 @@
-using Telbera.MobileAction.Toolsv2;
-
 namespace Telbera.MobileAction.DataModels.LocalConfigs
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using Telbera.Common.Enums;
-
 namespace Telbera.MobileAction.DataModels.LocalConfigs
 {
     /// <summary>

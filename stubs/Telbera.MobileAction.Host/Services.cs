@@ -1,0 +1,117 @@
+// Stand in for the platform services 005 implements on Android (DependencyService/FileService,
+// NotificationService, DeviceInstallationService, AdalAuthenticator), on this machine's file system
+// and console.
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Telbera.MobileAction.Code;
+using Telbera.MobileAction.DependencyService;
+using Telbera.MobileAction.Models;
+using Xamarin.Forms;
+
+namespace Telbera.MobileAction.Host
+{
+    /// <summary>
+    /// Files in the data folder, where the SQLite database and documents live; relative paths are
+    /// taken from there. No recorder or file picker app is on this machine, so those give null, as on
+    /// an Android device without one.
+    /// </summary>
+    public class FileService : IFileService
+    {
+        public FileService(string documentsPath) => DocumentsPath = documentsPath;
+
+        public string DocumentsPath { get; }
+
+        string Full(string path) => Path.Combine(DocumentsPath, path.StartsWith("file://") ? path.Substring("file://".Length) : path);
+
+        public string GetDatabasePath(string databaseName) => Path.Combine(DocumentsPath, databaseName);
+
+        public void Save(string filePath, Stream stream)
+        {
+            filePath = Full(filePath);
+            Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+            using (var file = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                stream.CopyTo(file);
+        }
+
+        public Stream Load(string filePath) => new FileStream(Full(filePath), FileMode.Open, FileAccess.Read);
+        public Stream Create(string filePath) => new FileStream(Full(filePath), FileMode.Create, FileAccess.ReadWrite);
+        public byte[] ConvertVideo(string filePath) => File.ReadAllBytes(Full(filePath));
+        public void Open(string filePath) => Console.WriteLine($"(opens {Full(filePath)} in its viewer)");
+        public bool Exists(string filePath) => File.Exists(Full(filePath));
+        public void Delete(string filePath) => File.Delete(Full(filePath));
+        public void CreateDirectory(string path) => Directory.CreateDirectory(Full(path));
+        public DateTime GetLastWriteTime(string filePath) => File.GetLastWriteTime(Full(filePath));
+        public Task<AudioRecorderResult> OpenAudioRecorder() => Task.FromResult<AudioRecorderResult>(null);
+        public Task<Attachment> OpenFilePicker() => Task.FromResult<Attachment>(null);
+
+        public void DeleteDirectory(string path)
+        {
+            if (Directory.Exists(Full(path)))
+                Directory.Delete(Full(path), true);
+        }
+    }
+
+    /// <summary>
+    /// Local notifications, printed on the console.
+    /// </summary>
+    public class NotificationService : INotificationService
+    {
+        int messageId = -1;
+
+        public event EventHandler NotificationReceived;
+
+        public void Initialize()
+        {
+        }
+
+        public int ShowNotification(string title, string message, ImageSource icon)
+        {
+            Console.WriteLine($"(notification) {title}: {message}");
+            return ++messageId;
+        }
+
+        public void ReceiveNotification(string title, string message, ImageSource icon) =>
+            NotificationReceived?.Invoke(null, new NotificationEventArgs { Title = title, Message = message, Icon = icon ?? CommonOperations.GetAppIcon() });
+    }
+
+    /// <summary>
+    /// This machine has no push notification service: the device id is kept in the data folder.
+    /// </summary>
+    public class DeviceInstallationService : IDeviceInstallationService
+    {
+        readonly string idFile;
+
+        public DeviceInstallationService(string dataPath) => idFile = Path.Combine(dataPath, "device-id");
+
+        public string Token { get; set; }
+
+        public bool NotificationsSupported => false;
+
+        public string GetDeviceId()
+        {
+            if (!File.Exists(idFile))
+                File.WriteAllText(idFile, Guid.NewGuid().ToString("N"));
+            return File.ReadAllText(idFile);
+        }
+
+        public DeviceInstallation GetDeviceInstallation(params string[] tags) =>
+            throw new Exception("This device has no push notification service");
+    }
+
+    /// <summary>
+    /// Sign-in stand-in: there is no ADFS sign-in window on this machine, so a sign-in is cancelled.
+    /// </summary>
+    public class AdalAuthenticator : IAdalAuthenticator
+    {
+        public Task<AuthenticationResultCode> Authenticate(string resource, string clientId, string returnUri, string adfsUri)
+        {
+            Console.WriteLine($"(ADFS sign-in at {adfsUri} is not available on this machine)");
+            return Task.FromResult(AuthenticationResultCode.Canceled);
+        }
+
+        public void ClearADFS()
+        {
+        }
+    }
+}

@@ -3,7 +3,6 @@ using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
-using Keys = Telbera.Common.Code.CommonKeys;
 
 namespace Telbera.MobileAction.Code
 {

@@ -1,9 +1,9 @@
-using Microsoft.Maui.Storage;
+using Xamarin.Essentials;
 
 namespace Telbera.MobileAction.Services
 {
     /// <summary>
-    /// A thin wrapper over MAUI Preferences, so values persist across app restarts. The lock
+    /// A thin wrapper over Preferences, so values persist across app restarts. The lock
     /// ensures concurrent first access creates only one instance.
     /// </summary>
     public class ThemeSettingsService

@@ -13,6 +13,7 @@ namespace Telbera.Cloud.General.Models.DB
     /// Entity Framework context for the configuration database. The model comes from the EDMX
     /// resources named in the connection string; code-first building is refused.
     /// </summary>
+    [DbConfigurationType(typeof(Telbera.MobileAction.DAL.MobileActionDbConfiguration))]
     public class DBAddoAppConfigEntities : DbContext
     {
         /// <summary>

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace Telbera.Cloud.General.Collection
 {
-    public class WelralinAppItem : ClientItem
+    public class AddoAppItem : ClientItem
     {
         /// <summary>
         /// Key marks the identifier for DataAnnotations-aware tooling; it has no attribute-level

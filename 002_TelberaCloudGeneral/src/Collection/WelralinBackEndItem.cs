@@ -2,7 +2,7 @@ using Telbera.Cloud.General.Collection.Forms;
 
 namespace Telbera.Cloud.General.Collection
 {
-    public class WelralinBackEndItem
+    public class AddoBackEndItem
     {
         public string BackEndCode { get; set; } = string.Empty;
         public string BackEndLogic { get; set; } = string.Empty;

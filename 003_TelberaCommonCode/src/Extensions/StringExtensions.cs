@@ -7,12 +7,46 @@ namespace Telbera.Common.Extensions
     /// </summary>
     public static class StringExtensions
     {
+        private const string FilePrefix = "file://";
+
         /// <summary>
         /// Trims the text; null stays null.
         /// </summary>
         public static string SafeTrim(this string value)
         {
             return value?.Trim();
+        }
+
+        /// <summary>
+        /// Trims the text; null gives an empty string.
+        /// </summary>
+        public static string SafeTrimAll(this string value)
+        {
+            return value?.Trim() ?? string.Empty;
+        }
+
+        /// <summary>
+        /// True when the text holds more than white space.
+        /// </summary>
+        public static bool IsPresent(this string value)
+        {
+            return !string.IsNullOrWhiteSpace(value);
+        }
+
+        /// <summary>
+        /// The path without a leading "file://"; other text stays as it is.
+        /// </summary>
+        public static string RemoveFilePrefix(this string path)
+        {
+            return path != null && path.StartsWith(FilePrefix) ? path.Substring(FilePrefix.Length) : path;
+        }
+
+        /// <summary>
+        /// A system id as typed, without any white space; null stays null.
+        /// </summary>
+        public static string ToValidSystemId(this string value)
+        {
+            return value == null ? null : new string(value.Where(c => !char.IsWhiteSpace(c)).ToArray());
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace Telbera.MobileAction.Code
             {
                 var page = nextPage.Page;
                 // If a page was tracked more than once, the most recent entry is used.
-                var existingTrackPageItem = TrackPageList.Safe().LastOrDefault(i => i.Page.WelralinPageId == page.WelralinPageId);
+                var existingTrackPageItem = TrackPageList.Safe().LastOrDefault(i => i.Page.AddoPageId == page.AddoPageId);
 
                 if (existingTrackPageItem != null && !nextPage.IsFreshPage)
                 {

@@ -67,7 +67,7 @@ namespace Telbera.MobileAction.Code
                             if (Page != null)
                             {
                                 // A GUID input is replaced here by the resolved page's name.
-                                NextPageName = Page.WelralinPageName;
+                                NextPageName = Page.AddoPageName;
                                 GotoNextPage = true;
                                 IsCommand = false;
                                 IsSuccess = true;

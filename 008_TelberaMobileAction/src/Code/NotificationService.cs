@@ -1,3 +1,4 @@
+using Telbera.Common.Code;
 using Telbera.MobileAction.DependencyService;
 
 namespace Telbera.MobileAction.Code

@@ -229,7 +229,7 @@ namespace Telbera.MobileAction.Code
                                         ButtonOne = messageParameterList[4],
                                         ButtonTwo = messageParameterList[5],
                                         ConfirmButton = messageParameterList[6],
-                                        NextPage = new NextPage(messageParameterList[7], messageParameterList[8], viewModel.AppBase.AppItem.WelralinAppName),
+                                        NextPage = new NextPage(messageParameterList[7], messageParameterList[8], viewModel.AppBase.AppItem.AddoAppName),
                                     },
                                     Bindings = GetConditionList(messageParameterList[9])
                                 });
@@ -248,7 +248,7 @@ namespace Telbera.MobileAction.Code
                                         ButtonOne = messageParameterList[5],
                                         ButtonTwo = messageParameterList[6],
                                         ConfirmButton = messageParameterList[7],
-                                        NextPage = new NextPage(messageParameterList[8], messageParameterList[9], viewModel.AppBase.AppItem.WelralinAppName),
+                                        NextPage = new NextPage(messageParameterList[8], messageParameterList[9], viewModel.AppBase.AppItem.AddoAppName),
                                         FlashTimeOut = messageParameterList.Count > 11 ? messageParameterList[10].ToDouble() : 3,
                                     },
                                     Bindings = messageParameterList.Count > 11 ? GetConditionList(messageParameterList[11]) : GetConditionList(messageParameterList[10])
@@ -290,7 +290,7 @@ namespace Telbera.MobileAction.Code
                             ButtonOne = button.ButtonOne.Equals("None", StringComparison.OrdinalIgnoreCase) ? string.Empty : button.ButtonOne,
                             ButtonTwo = button.ButtonTwo.Equals("None", StringComparison.OrdinalIgnoreCase) ? string.Empty : button.ButtonTwo,
                             ConfirmButton = button.SelectedConfirmationButton.Equals("None", StringComparison.OrdinalIgnoreCase) ? "ButtonOne" : button.SelectedConfirmationButton,
-                            NextPage = new NextPage(string.Empty, string.Empty, viewModel.AppBase.AppItem.WelralinAppName)
+                            NextPage = new NextPage(string.Empty, string.Empty, viewModel.AppBase.AppItem.AddoAppName)
                         },
                         Bindings = new List<BindingStatus>()
                     });
@@ -326,7 +326,7 @@ namespace Telbera.MobileAction.Code
                             ButtonOne = button.MessageButton.Equals("None", StringComparison.OrdinalIgnoreCase) ? string.Empty : button.MessageButton,
                             ButtonTwo = string.Empty,
                             ConfirmButton = "ButtonOne",
-                            NextPage = new NextPage(string.Empty, string.Empty, viewModel.AppBase.AppItem.WelralinAppName)
+                            NextPage = new NextPage(string.Empty, string.Empty, viewModel.AppBase.AppItem.AddoAppName)
                         },
                         Bindings = new List<BindingStatus>()
                     });
@@ -347,8 +347,8 @@ namespace Telbera.MobileAction.Code
                     {
                         foreach (var column in row.Columns)
                         {
-                            var toolType = column.WelralinToolType.ToEnum<ToolType>();
-                            var tool = RowItem.GetToolProperties(toolType, column.WelralinToolProperty);
+                            var toolType = column.AddoToolType.ToEnum<ToolType>();
+                            var tool = RowItem.GetToolProperties(toolType, column.AddoToolProperty);
                             var mediaName = GetMediaName(toolType, tool);
                             if (!string.IsNullOrEmpty(mediaName))
                             {

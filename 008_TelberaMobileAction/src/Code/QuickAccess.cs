@@ -445,7 +445,7 @@ namespace Telbera.MobileAction.Code
             return false;
         }
 
-        public static bool IsANumber(string value)
+        public static bool IsANumber(this string value)
         {
             // Besides the separators, non-digit characters are stripped before the digit test.
             // This makes the check looser than the culture-aware overload.
@@ -472,7 +472,7 @@ namespace Telbera.MobileAction.Code
         /// thread's current culture. For example, "1 234.5" under nb-NO becomes "1234,5". Parts
         /// after a second mark are dropped, and text that fails to parse gives 0.
         /// </summary>
-        public static decimal GetNumberValue(string value, string currentCulture)
+        public static decimal GetNumberValue(this string value, string currentCulture)
         {
             char splitChar;
             string splitString;
@@ -748,9 +748,9 @@ namespace Telbera.MobileAction.Code
                             evaluate.TextBind = textBindValue;
                             evaluate.FontSize = properties.RiskPanelFontSize.ToString();
                             evaluate.FontColor = properties.RiskPanelFontColor;
-                            column.WelralinColumnId = colId;
-                            column.WelralinToolType = ToolType.RiskPanel.ToString();
-                            column.WelralinToolProperty = JsonConvert.SerializeObject(evaluate);
+                            column.AddoColumnId = colId;
+                            column.AddoToolType = ToolType.RiskPanel.ToString();
+                            column.AddoToolProperty = JsonConvert.SerializeObject(evaluate);
                             row.Columns = new List<WelralinColumnTool>() { column };
                             break;
 
@@ -764,9 +764,9 @@ namespace Telbera.MobileAction.Code
                             signature.SignatureCount = properties.SignatureCount;
                             signature.IsSignatureRequired = properties.IsSignatureRequired;
                             signature.ToolHeight = 0;
-                            column.WelralinColumnId = colId;
-                            column.WelralinToolType = ToolType.RiskPanel.ToString();
-                            column.WelralinToolProperty = JsonConvert.SerializeObject(signature);
+                            column.AddoColumnId = colId;
+                            column.AddoToolType = ToolType.RiskPanel.ToString();
+                            column.AddoToolProperty = JsonConvert.SerializeObject(signature);
                             row.Columns = new List<WelralinColumnTool>() { column };
                             break;
                         case AutoFillTool.RiskEvaluation:
@@ -788,9 +788,9 @@ namespace Telbera.MobileAction.Code
                             riskEvaluation.PDFRiskLevelId = properties.PDFRiskLevelId;
                             riskEvaluation.GreenRange = properties.GreenRange;
                             riskEvaluation.YellowRange = properties.YellowRange;
-                            column.WelralinColumnId = colId;
-                            column.WelralinToolType = ToolType.RiskPanel.ToString();
-                            column.WelralinToolProperty = JsonConvert.SerializeObject(riskEvaluation);
+                            column.AddoColumnId = colId;
+                            column.AddoToolType = ToolType.RiskPanel.ToString();
+                            column.AddoToolProperty = JsonConvert.SerializeObject(riskEvaluation);
                             row.Columns = new List<WelralinColumnTool>() { column };
                             break;
 
@@ -820,9 +820,9 @@ namespace Telbera.MobileAction.Code
                                     yesNo.RiskOptionYes = yesOption;
                                     yesNo.RiskOptionNo = noOption;
                                     yesNo.EvaluationType = AutoFillTool.QuestionOne.ToString();
-                                    column.WelralinColumnId = colId;
-                                    column.WelralinToolType = ToolType.RiskPanel.ToString();
-                                    column.WelralinToolProperty = JsonConvert.SerializeObject(yesNo);
+                                    column.AddoColumnId = colId;
+                                    column.AddoToolType = ToolType.RiskPanel.ToString();
+                                    column.AddoToolProperty = JsonConvert.SerializeObject(yesNo);
                                     row.Columns = new List<WelralinColumnTool>() { column };
                                 }
                                 else
@@ -871,9 +871,9 @@ namespace Telbera.MobileAction.Code
                                     question.NoTextColor = properties.NoTextColor;
                                     question.NeutralTextColor = properties.NeutralTextColor;
                                     question.ShowValue = properties.ShowValue;
-                                    column.WelralinColumnId = colId;
-                                    column.WelralinToolType = ToolType.RiskQuestion.ToString();
-                                    column.WelralinToolProperty = JsonConvert.SerializeObject(question);
+                                    column.AddoColumnId = colId;
+                                    column.AddoToolType = ToolType.RiskQuestion.ToString();
+                                    column.AddoToolProperty = JsonConvert.SerializeObject(question);
                                     row.Columns = new List<WelralinColumnTool>() { column };
                                 }
                                 else
@@ -901,9 +901,9 @@ namespace Telbera.MobileAction.Code
             var labelTool = new WelralinHiddenLabelTool() { ToolName = "CustomHiddenLabel", DisplayText = dispplayText, BindingName = bindingName };
             WelralinColumnTool column = new WelralinColumnTool()
             {
-                WelralinColumnId = 1,
-                WelralinToolType = ToolType.Label.ToString(),
-                WelralinToolProperty = JsonConvert.SerializeObject(labelTool)
+                AddoColumnId = 1,
+                AddoToolType = ToolType.Label.ToString(),
+                AddoToolProperty = JsonConvert.SerializeObject(labelTool)
             };
             row.Columns = new List<WelralinColumnTool>() { column };
             return row;

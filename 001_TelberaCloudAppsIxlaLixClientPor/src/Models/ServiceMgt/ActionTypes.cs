@@ -9,6 +9,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 		Declare,
 		NonAutomatic,
 		Automatic,
-		InputList
+		InputList,
+		None
 	}
 }

@@ -10,7 +10,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 		[Field("CLIENTCONFIGS")]
 		public ClientItem ClientConfigs { get; set; }
 		[ChildResourceField]
-		public List<AddoAppItem> AppList { get; set; }
+		public List<WelralinAppItem> AppList { get; set; }
 		[Field("ISSERVICEMODE")]
 		public bool IsServiceMode { get; set; }
 	}

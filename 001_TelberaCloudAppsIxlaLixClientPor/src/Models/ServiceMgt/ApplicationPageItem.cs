@@ -18,7 +18,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 		[Field("ADDOPAGEHELP")]
 		public string AddoPageHelp { get; set; }
 		[ChildResourceField]
-		public List<AddoRowTool> Rows { get; set; }
+		public List<WelralinRowTool> Rows { get; set; }
 		[Field("BACKENDITEM")]
 		public AddoBackEndItem BackEndItems { get; set; }
 		[Field("DBOPTION")]

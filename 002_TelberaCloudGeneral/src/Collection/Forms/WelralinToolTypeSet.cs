@@ -6,7 +6,7 @@ namespace Telbera.Cloud.General.Collection.Forms
     /// <summary>
     /// Shared font table, factory and enum helpers for form tools.
     /// </summary>
-    public static class WelralinToolTypeSet
+    public static class AddoToolTypeSet
     {
         /// <summary>
         /// Keys are display names. Each value holds an id and a "file.ttf#family" path. Ids 1 to 6

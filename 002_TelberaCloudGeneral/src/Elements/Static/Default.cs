@@ -8,7 +8,7 @@ namespace Telbera.Cloud.General.Elements.Static
     /// </summary>
     public static class Default
     {
-        public static Dictionary<string, WelralinFont> DefaultFontTypes => WelralinToolTypeSet.AddoFontTypes;
+        public static Dictionary<string, WelralinFont> DefaultFontTypes => AddoToolTypeSet.AddoFontTypes;
 
         /// <summary>
         /// The font sizes an app or page can choose from.

@@ -45,6 +45,6 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         /// <summary>
         /// Stored as the enum name and starts as "None", as ActionType does on the button tool.
         /// </summary>
-        public string LongClickAction { get; set; } = ActionTaskType.None.ToString();
+        public string LongClickAction { get; set; } = ActionTypes.None.ToString();
     }
 }

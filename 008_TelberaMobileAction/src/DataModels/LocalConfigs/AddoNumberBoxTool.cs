@@ -1,3 +1,4 @@
+using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 namespace Telbera.MobileAction.DataModels.LocalConfigs
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using System.Runtime.Serialization;
 
 namespace Telbera.MobileAction.DataModels.LocalConfigs

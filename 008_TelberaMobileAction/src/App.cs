@@ -38,18 +38,18 @@ namespace Telbera.MobileAction
 
         /// <summary>
         /// Called by the platform at launch, before anything reads the settings or the application
-        /// state: registers the push notification services, starts crash reporting with the secret of
-        /// the saved configuration, if any, and sets up local notifications.
+        /// state: registers the push notification services, makes the application state with the saved
+        /// configuration, starts crash reporting with its secret, if any, and sets up local notifications.
         /// </summary>
         public static void Initialize()
         {
             ServiceContainer.Register<IPushNotificationActionService>(() => new PushNotificationActionService());
             ServiceContainer.Register<INotificationRegistrationService>(() => new NotificationRegistrationService());
 
-            var appSecret = AppConf.Parse(SettingsService.Instance.LoadSettings("Configuration")["Configuration"])?.AppSecret;
-            if (!string.IsNullOrEmpty(appSecret))
+            Code.Application.Instance.Configuration = AppConf.Parse(SettingsService.LoadSettings("Configuration")) ?? new AppConf();
+            if (!string.IsNullOrEmpty(Code.Application.Instance.Configuration.AppSecret))
             {
-                CrashesService.Initialize(appSecret);
+                CrashesService.Initialize(Code.Application.Instance.Configuration.AppSecret);
             }
 
             Code.NotificationService.Initialize();

@@ -56,7 +56,7 @@ namespace Telbera.MobileAction.Host
             Device.PlatformServices = new PlatformServices(loop, dataPath);
             Device.Info = new HostDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
-            DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            Xamarin.Forms.DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
         }
 
         class PlatformServices : IPlatformServices

@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using Telbera.Common.Code;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.DependencyService;
 using Telbera.MobileAction.Models;

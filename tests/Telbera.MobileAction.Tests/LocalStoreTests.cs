@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.EntityFrameworkCore;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Code;
 using Telbera.Common.Models;
 using Telbera.MobileAction.Code;
@@ -65,12 +64,11 @@ namespace Telbera.MobileAction.Tests
 
         public LocalStoreTests(LocalStoreFixture cloud) => _cloud = cloud;
 
-        private async Task<EnvironmentModel> Store(List<AppVersionInfo> held)
+        private async Task<EnvironmentConfigs> Store(List<AppVersionInfo> held)
         {
             var configs = await _cloud.Download(held);
-            var environment = LocalLogic.UpdateEnvironmentInfo(configs);
-            Assert.True(LocalLogic.UpdateApplications(environment, configs));
-            return environment;
+            Assert.True(LocalLogic.UpdateApplications(LocalLogic.UpdateEnvironmentInfo(configs), configs));
+            return configs;
         }
 
         [Fact]
@@ -86,30 +84,31 @@ namespace Telbera.MobileAction.Tests
         [Fact]
         public async Task ADownloadedEnvironmentIsStoredAndReadBack()
         {
-            await Store(new List<AppVersionInfo>());
+            var sent = (await Store(new List<AppVersionInfo>())).Applications.Single(i => i.ApplicationName == "Contacts").Pages.Single(i => i.MainPage);
 
-            var app = Assert.Single(LocalLogic.GetApplications(LocalLogic.GetEnvironment()));
+            var app = LocalLogic.GetApplications(LocalLogic.GetEnvironment()).Single(i => i.AddoAppName == "Contacts");
             var page = LocalLogic.GetFrontPageDetails(app);
-            Assert.Equal("Contacts", app.AddoAppName);
-            Assert.Equal("Contacts", page.AddoPageName);
-            Assert.Equal(PageType.List, page.AddoPageType);
-            Assert.Equal(new[] { 1, 2 }, page.Rows.Select(i => i.RowSort));
-            Assert.Equal(new[] { "ListPanel" }, page.Rows[0].Columns.Select(i => i.AddoToolType));
-            Assert.Equal(page.AddoPageId, LocalLogic.GetPage(app, "Contacts").AddoPageId);
+            Assert.Equal(sent.PageName, page.AddoPageName);
+            Assert.Equal(sent.PageTypeName, page.AddoPageType.ToString());
+            Assert.Equal(sent.Rows.Select(i => i.RowSort), page.Rows.Select(i => i.RowSort));
+            Assert.Equal(sent.Rows[0].Columns.Select(i => i.CustomToolType), page.Rows[0].Columns.Select(i => i.AddoToolType));
+            Assert.Equal(page.AddoPageId, LocalLogic.GetPage(app, sent.PageName).AddoPageId);
         }
 
         [Fact]
         public async Task AnAppRemovedInTheCloudIsDeletedOnTheNextDownload()
         {
-            var environment = await Store(new List<AppVersionInfo>());
+            await Store(new List<AppVersionInfo>());
+            var environment = LocalLogic.GetEnvironment();
             var held = LocalLogic.GetApplications(environment).Select(i => new AppVersionInfo { ApplicationId = i.AppGuidId, AppVersion = i.AppVersion }).ToList();
             var appFile = Path.Combine(_cloud.CloudData, "environments", "SAMPLE", "apps", "contacts.json");
             File.Move(appFile, appFile + ".off");
             try
             {
-                await Store(held);
+                await Store(held.ToList());
 
-                Assert.Empty(LocalLogic.GetApplications(environment));
+                Assert.Equal(held.Count - 1, LocalLogic.GetApplications(environment).Count);
+                Assert.Null(LocalLogic.GetAppByName("Contacts"));
             }
             finally
             {

@@ -6,6 +6,8 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud
 	public class ThemeConfigs
 	{
 		public bool IsSuccess { get; set; }
+		public string Message { get; set; }
+		public bool IsServiceModeOn { get; set; }
 		public bool NeedUpdate { get; set; }
 		public string SystemId { get; set; }
 		public string ThemeName { get; set; }

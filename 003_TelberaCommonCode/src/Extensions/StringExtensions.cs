@@ -42,11 +42,11 @@ namespace Telbera.Common.Extensions
         }
 
         /// <summary>
-        /// A system id as typed, without any white space; null stays null.
+        /// A system id as typed, without any white space; null gives an empty id.
         /// </summary>
         public static string ToValidSystemId(this string value)
         {
-            return value == null ? null : new string(value.Where(c => !char.IsWhiteSpace(c)).ToArray());
+            return value == null ? string.Empty : new string(value.Where(c => !char.IsWhiteSpace(c)).ToArray());
         }
 
         /// <summary>

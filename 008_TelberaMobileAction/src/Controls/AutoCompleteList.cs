@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using Telbera.Common.Code;
-using Telbera.Common.Code.MVVM;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

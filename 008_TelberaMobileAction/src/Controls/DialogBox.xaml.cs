@@ -37,38 +37,38 @@ namespace Telbera.MobileAction.Controls
             {
                 case MessageType.Question:
                     DialogIcon.Source = ImageFunctions.GetImageSource("question");
-                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Resources.Question;
+                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Properties.Resources.Question;
                     SetButtons(confirmationButton, cancelButton);
                     break;
 
                 case MessageType.Warning:
                     DialogIcon.Source = ImageFunctions.GetImageSource("warning");
-                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Resources.Warning;
+                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Properties.Resources.Warning;
                     SetButtons(confirmationButton, cancelButton);
                     break;
 
                 case MessageType.Information:
                     DialogIcon.Source = ImageFunctions.GetImageSource("info");
-                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Resources.Information;
+                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Properties.Resources.Information;
                     SetButtons(cancelButton);
                     break;
 
                 case MessageType.Error:
                     DialogIcon.Source = ImageFunctions.GetImageSource("error");
-                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Resources.Error;
+                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Properties.Resources.Error;
                     SetButtons(cancelButton);
                     break;
 
                 case MessageType.Success:
                     DialogIcon.Source = ImageFunctions.GetImageSource("success");
-                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Resources.Success;
+                    DialogTitle.Text = !string.IsNullOrEmpty(title) ? title : Properties.Resources.Success;
                     SetButtons(cancelButton);
                     break;
 
                 default:
                     // Unlike the named kinds, only a null title falls back here, so an empty title
                     // stays empty.
-                    DialogTitle.Text = title != null ? title : Resources.DialogBox;
+                    DialogTitle.Text = title != null ? title : Properties.Resources.DialogBox;
                     SetButtons(cancelButton);
                     break;
             }
@@ -90,7 +90,7 @@ namespace Telbera.MobileAction.Controls
             {
                 var okButton = new Button
                 {
-                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Resources.OK,
+                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Properties.Resources.OK,
                     AutomationId = "Ok",
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     Command = new Command(() => OnDialogShow()),
@@ -103,7 +103,7 @@ namespace Telbera.MobileAction.Controls
                 ButtonPanel.Children.Add(new ThemeLabel
                 {
                     TextColor = Color.Blue,
-                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Resources.OK,
+                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Properties.Resources.OK,
                     AutomationId = "Ok",
                     HorizontalTextAlignment = TextAlignment.Center,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -131,7 +131,7 @@ namespace Telbera.MobileAction.Controls
             {
                 var noButton = new Button
                 {
-                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Resources.No,
+                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Properties.Resources.No,
                     AutomationId = "No",
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     Command = new Command(() => OnConfirmationShow(false)),
@@ -142,7 +142,7 @@ namespace Telbera.MobileAction.Controls
 
                 var yesButton = new Button
                 {
-                    Text = !string.IsNullOrEmpty(confirmationButton) ? confirmationButton : Resources.Yes,
+                    Text = !string.IsNullOrEmpty(confirmationButton) ? confirmationButton : Properties.Resources.Yes,
                     AutomationId = "Yes",
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     Command = new Command(() => OnConfirmationShow(true)),
@@ -154,7 +154,7 @@ namespace Telbera.MobileAction.Controls
                 ButtonPanel.Children.Add(new ThemeLabel
                 {
                     TextColor = Color.Blue,
-                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Resources.No,
+                    Text = !string.IsNullOrEmpty(cancelButton) ? cancelButton : Properties.Resources.No,
                     AutomationId = "No",
                     HorizontalTextAlignment = TextAlignment.Center,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -167,7 +167,7 @@ namespace Telbera.MobileAction.Controls
                 ButtonPanel.Children.Add(new ThemeLabel
                 {
                     TextColor = Color.Blue,
-                    Text = !string.IsNullOrEmpty(confirmationButton) ? confirmationButton : Resources.Yes,
+                    Text = !string.IsNullOrEmpty(confirmationButton) ? confirmationButton : Properties.Resources.Yes,
                     AutomationId = "Yes",
                     HorizontalTextAlignment = TextAlignment.Center,
                     HorizontalOptions = LayoutOptions.FillAndExpand,

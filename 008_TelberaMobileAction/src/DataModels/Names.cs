@@ -1,9 +1,5 @@
-// The two spellings of the product prefix name one type each (PLAN "Names"): the local entities
-// and the tool contract are the definitions, the other spelling points at them.
-global using AddoAppItem = Telbera.MobileAction.DataModels.LocalEntity.AddoAppItem;
-global using AddoPageItem = Telbera.MobileAction.DataModels.LocalEntity.AddoPageItem;
-global using AddoRowTool = Telbera.MobileAction.DataModels.LocalEntity.AddoRowTool;
-global using AddoColumnTool = Telbera.MobileAction.DataModels.LocalEntity.AddoColumnTool;
+// The two spellings of the product prefix name one type each (PLAN "Names"): each alias points
+// the spelling that has no definition at the one that has.
 global using WelralinAppItem = Telbera.MobileAction.DataModels.LocalEntity.AddoAppItem;
 global using WelralinPageItem = Telbera.MobileAction.DataModels.LocalEntity.AddoPageItem;
 global using WelralinRowTool = Telbera.MobileAction.DataModels.LocalEntity.AddoRowTool;

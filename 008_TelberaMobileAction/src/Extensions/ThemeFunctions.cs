@@ -1,3 +1,4 @@
+using Telbera.Common.Code;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Extensions;
 using Telbera.MobileAction.Models;

@@ -170,6 +170,9 @@ namespace Telbera.MobileAction.Properties
         /// <summary>Looks up a localized string similar to Cloud URL</summary>
         public static string CloudUrl => ResourceManager.GetString("CloudUrl", resourceCulture);
 
+        /// <summary>Looks up a localized string similar to Connection type</summary>
+        public static string ConnectionType => ResourceManager.GetString("ConnectionType", resourceCulture);
+
         /// <summary>Looks up a localized string similar to Select consequence</summary>
         public static string ConsequencesSelect => ResourceManager.GetString("ConsequencesSelect", resourceCulture);
 
@@ -254,6 +257,9 @@ namespace Telbera.MobileAction.Properties
         /// <summary>Looks up a localized string similar to Loading the environment configuration...</summary>
         public static string EnvironmentConfigLadingText => ResourceManager.GetString("EnvironmentConfigLadingText", resourceCulture);
 
+        /// <summary>Looks up a localized string similar to Environment</summary>
+        public static string EnvironmentInfo => ResourceManager.GetString("EnvironmentInfo", resourceCulture);
+
         /// <summary>Looks up a localized string similar to Error</summary>
         public static string Error => ResourceManager.GetString("Error", resourceCulture);
 
@@ -301,6 +307,12 @@ namespace Telbera.MobileAction.Properties
 
         /// <summary>Looks up a localized string similar to Icon3</summary>
         public static string Icon3 => ResourceManager.GetString("Icon3", resourceCulture);
+
+        /// <summary>Looks up a localized string similar to Database URL</summary>
+        public static string IFSDataBase_URL => ResourceManager.GetString("IFSDataBase_URL", resourceCulture);
+
+        /// <summary>Looks up a localized string similar to IFS version</summary>
+        public static string IFSVersion => ResourceManager.GetString("IFSVersion", resourceCulture);
 
         /// <summary>Looks up a localized string similar to Information</summary>
         public static string Information => ResourceManager.GetString("Information", resourceCulture);

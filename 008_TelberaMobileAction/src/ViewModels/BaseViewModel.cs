@@ -15,7 +15,9 @@ namespace Telbera.MobileAction.ViewModels
         /// <summary>
         /// Every view model sees the same application singleton.
         /// </summary>
-        public BaseApplication Application => Code.Application.Instance;
+        public Code.Application Application => Code.Application.Instance;
+
+        BaseApplication IThemeViewModel.Application => Application;
 
         #region bindings
 

@@ -150,7 +150,7 @@ namespace Telbera.MobileAction.ViewModels
 		/// <summary>
 		/// Background color of the checkbox.
 		/// </summary>
-		public Color CheckBoxBackgroundColor => (Color)Application.Current.Resources["CheckBoxBackgroundColor"];
+		public Color CheckBoxBackgroundColor => (Color)Xamarin.Forms.Application.Current.Resources["CheckBoxBackgroundColor"];
 
 		/// <summary>
 		/// Source of the menuicon.

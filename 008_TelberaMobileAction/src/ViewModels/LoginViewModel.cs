@@ -32,6 +32,7 @@ using Xamarin.Forms;
 using ImageFunctions = Telbera.MobileAction.Extensions.ImageFunctions;
 using Setter = Xamarin.Forms.Setter;
 using CloudClient = Telbera.MobileAction.Code.CloudClient;
+using Functions = Telbera.Common.Extensions.Functions;
 using AppInfo = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud.AppInfo;
 
 namespace Telbera.MobileAction.ViewModels
@@ -58,7 +59,7 @@ namespace Telbera.MobileAction.ViewModels
         private string _authorizeUri = string.Empty;
         private CancellationTokenSource cts = new CancellationTokenSource();
 
-        public DataModels.LocalEntity.WelralinTheme App { get; set; }
+        public WelralinTheme App { get; set; }
         public LoginPage Page { get; protected set; }
 
         public ImageSource Logo { get { return ImageFunctions.GetImageSource("Logo"); } }
@@ -790,7 +791,7 @@ namespace Telbera.MobileAction.ViewModels
             Common.Code.SettingsService.Instance.SaveSettings(keyValues);
         }
 
-        public static void SaveCredentialsConsideringConfiguration(string password, bool rememberMe, bool isDemo, AppConf configuration)
+        public static void SaveCredentialsConsideringConfiguration(string password, bool rememberMe, bool isDemo = false, AppConf configuration = null)
         {
             var keyValues = new Dictionary<string, string>
             {
@@ -895,7 +896,7 @@ namespace Telbera.MobileAction.ViewModels
                     }
                     else
                     {
-                        var demoApp = new DataModels.LocalConfigs.EnvironmentModel();
+                        var demoApp = new EnvironmentModel();
                         demoApp.Id = ToolDefault.DemoEnvironmentId;
                         demoApp.CustomerName = QuickAccess.Demo;
                         demoApp.SystemId = QuickAccess.Demo;
@@ -911,7 +912,7 @@ namespace Telbera.MobileAction.ViewModels
                             MobileAction.Code.Application.Instance.IsDemo = isDemo;
                             MobileAction.Code.Application.Instance.Configuration = configuration;
 
-                            Telbera.MobileAction.DataModels.LocalEntity.WelralinTheme theme = LocalLogic.GetTheme(SystemId);
+                            WelralinTheme theme = LocalLogic.GetTheme(SystemId);
                             var themeVersionNumber = theme?.ThemeVersionNumber ?? 0;
 
                             var themeName = theme?.ThemeName ?? string.Empty;

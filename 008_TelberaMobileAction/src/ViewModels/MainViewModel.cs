@@ -5,6 +5,7 @@ using Telbera.Common.Code;
 using Telbera.Common.Extensions;
 using Telbera.Common.Models;
 using Telbera.MobileAction.Code;
+using Telbera.MobileAction.Code.AppVersion;
 using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
@@ -23,7 +24,9 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Windows.Input;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Application = Telbera.MobileAction.Code.Application;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
 
 namespace Telbera.MobileAction.ViewModels
 {

@@ -1,5 +1,4 @@
 using Telbera.Common.Code;
-using Telbera.MobileAction.DataModels.Extensions;
 using Telbera.MobileAction.Properties;
 using Telbera.MobileAction.Views;
 using System;

@@ -5,7 +5,6 @@ using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.Extensions;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.ViewModels;
-using Telbera.MobileAction.Actions;
 using Telbera.MobileAction.DataModels.LocalEntity;
 using AR = Telbera.MobileAction.Properties.Resources;
 

@@ -6,7 +6,6 @@ using Xamarin.Essentials;
 using System.Threading.Tasks;
 using Markdig;
 using Telbera.MobileAction.Controls;
-using Plugin.InputKit;
 
 namespace Telbera.MobileAction.Views
 {

@@ -1,5 +1,5 @@
 using Telbera.Common.Code;
-using Telbera.MobileAction.DataModels.Extensions;
+using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Extensions;
 using System;
 using System.Xml.Linq;

@@ -1,7 +1,5 @@
-using Telbera.Common.Helpers;
 using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.Extensions;
-using Telbera.MobileAction.Helpers;
 using Telbera.MobileAction.Properties;
 using Telbera.MobileAction.ViewModels;
 using Xamarin.Essentials;
@@ -35,7 +33,7 @@ namespace Telbera.MobileAction.Views
             // followed by its own separator.
             MenuList.Children.Add(new MenuListItem
             {
-                Text = Resources.Approval,
+                Text = Properties.Resources.Approval,
                 Command = viewModel.ApprovalCommand,
                 Source = ImageFunctions.GetImageSource("Icon3"),
                 AutomationId = "btnSetting"
@@ -44,7 +42,7 @@ namespace Telbera.MobileAction.Views
 
             MenuList.Children.Add(new MenuListItem
             {
-                Text = Resources.DocBox,
+                Text = Properties.Resources.DocBox,
                 Command = viewModel.DocBoxCommand,
                 Source = ImageFunctions.GetImageSource("Icon3"),
                 AutomationId = "btnSetting"
@@ -54,7 +52,7 @@ namespace Telbera.MobileAction.Views
 
             MenuList.Children.Add(new MenuListItem
             {
-                Text = Resources.AddForm,
+                Text = Properties.Resources.AddForm,
                 Command = viewModel.AddFormCommand,
                 Source = ImageFunctions.GetImageSource("Icon3"),
                 AutomationId = "btnSetting"
@@ -63,7 +61,7 @@ namespace Telbera.MobileAction.Views
 
             MenuList.Children.Add(new MenuListItem
             {
-                Text = Resources.About,
+                Text = Properties.Resources.About,
                 Command = viewModel.AboutCommand,
                 Source = ImageFunctions.GetImageSource("About"),
                 AutomationId = "btnAbout"

@@ -167,6 +167,18 @@ namespace CloudServer
                 b["BinaryData"] = file == null ? null : File.ReadAllBytes(file);
                 return Task.FromResult(file == null ? NotFound(c, $"User document '{b["Title"]}'") : Json(b));
             });
+            Route("PUT", "/api/notifications/installations", (c, b, e, u) =>
+            {
+                Directory.CreateDirectory(Path.Combine(e, "installations"));
+                File.WriteAllText(Path.Combine(e, "installations", Path.GetFileName((string)b["InstallationId"] ?? "device") + ".json"), b.ToString());
+                return Task.FromResult(Results.Text((string)b["InstallationId"]));
+            });
+            Route("DELETE", "/api/notifications/installations/{id}", (c, b, e, u) =>
+            {
+                var file = Path.Combine(e, "installations", Path.GetFileName((string)c.Request.RouteValues["id"]) + ".json");
+                File.Delete(file);
+                return Task.FromResult(Results.Text((string)c.Request.RouteValues["id"]));
+            });
             Route("POST", "/api/action", async (c, b, e, u) =>
             {
                 var request = b["Request"] as JObject ?? new JObject();

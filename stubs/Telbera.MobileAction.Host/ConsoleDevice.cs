@@ -29,7 +29,7 @@ namespace Telbera.MobileAction.Host
         static Page Top(Page page)
         {
             var modal = page?.Navigation.ModalStack.LastOrDefault();
-            if (modal != null)
+            if (modal != null && modal != page)
                 return Top(modal);
             return page switch
             {
@@ -84,6 +84,8 @@ namespace Telbera.MobileAction.Host
 
         static string Hex(Color color) => color == Color.Default ? "default" : color.ToHex();
 
+        readonly HashSet<ScrollView> scrolls = new HashSet<ScrollView>();
+
         void Add(StringBuilder builder, Element element, string text, object item = null)
         {
             shown.Add((element, item));
@@ -94,6 +96,9 @@ namespace Telbera.MobileAction.Host
         {
             if (element is VisualElement visual && !visual.IsVisible)
                 return;
+            // There is no screen to scroll: a requested scroll is finished at once.
+            if (element is ScrollView scroll && scrolls.Add(scroll))
+                ((IScrollViewController)scroll).ScrollToRequested += (sender, args) => ((IScrollViewController)scroll).SendScrollFinished();
             switch (element)
             {
                 case Label label:
@@ -211,6 +216,9 @@ namespace Telbera.MobileAction.Host
                     return;
                 case ListView list:
                     list.NotifyRowTapped((int)item, list.TemplatedItems[(int)item]);
+                    return;
+                case InputView input:
+                    ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
                     return;
             }
             var view = element as View;

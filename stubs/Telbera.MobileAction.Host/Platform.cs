@@ -54,6 +54,8 @@ namespace Telbera.MobileAction.Host
         public static void Init(MainLoop loop, string dataPath)
         {
             Device.PlatformServices = new PlatformServices(loop, dataPath);
+            // Animations tick on this loop, also when an earlier set-up in the process made the ticker.
+            Ticker.SetDefault(null);
             Device.Info = new HostDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             Xamarin.Forms.DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();

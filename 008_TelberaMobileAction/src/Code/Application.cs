@@ -67,5 +67,21 @@ namespace Telbera.MobileAction.Code
         /// The id this device was given at its first sign-in.
         /// </summary>
         public string DeviceId => SettingsService.LoadSettings("DeviceId");
+
+        /// <summary>
+        /// Takes the configuration saved with the credentials (JSON); an empty one gives the default.
+        /// </summary>
+        public void LoadConfiguration(string configuration)
+        {
+            Configuration = AppConf.Parse(configuration) ?? new AppConf();
+        }
+
+        /// <summary>
+        /// Lets the splash page show the image of the theme now in use.
+        /// </summary>
+        public void LoadLoginImage()
+        {
+            (MainPage as Views.Splash)?.LoadLoginImage();
+        }
     }
 }

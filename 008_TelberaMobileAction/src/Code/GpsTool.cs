@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using Telbera.MobileAction.Controls;
+using Telbera.Common.Code;
 
 namespace Telbera.MobileAction.Code
 {

@@ -139,7 +139,7 @@ namespace Telbera.MobileAction.Code
             }
             catch (Exception ex)
             {
-                CrashesService.TrackInfo(ex, isReport: true);
+                CrashesService.TrackInfo(ex);
 
                 // The alert is not awaited.
                 MainViewModel.Page.DisplayAlert(ex.Message, Resources.FrontPageError, Resources.Cancel);

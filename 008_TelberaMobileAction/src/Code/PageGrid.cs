@@ -34,5 +34,20 @@ namespace Telbera.MobileAction.Code
         /// what this list return in a list select
         /// </summary>
         public bool IsSelectAll { get; set; }
+
+        /// <summary>
+        /// The select-all state has been applied to the page's select boxes.
+        /// </summary>
+        public bool IsSelectAllRun { get; set; }
+
+        /// <summary>
+        /// The page's rows start with a select box.
+        /// </summary>
+        public bool IsChekcBoxCell { get; set; }
+
+        /// <summary>
+        /// The page that follows this one; null for the last.
+        /// </summary>
+        public PageGrid NextPage { get; set; }
     }
 }

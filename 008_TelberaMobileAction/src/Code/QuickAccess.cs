@@ -171,7 +171,7 @@ namespace Telbera.MobileAction.Code
             return GetBindableString(originalText, toolParameters, returnParameters);
         }
 
-        public static string SetBindText(string originalText, List<ActionParameter> parameters, List<ActionParameter> returnParameters = null)
+        public static string SetBindText(this string originalText, List<ActionParameter> parameters, List<ActionParameter> returnParameters = null)
         {
             if (string.IsNullOrEmpty(originalText))
             {
@@ -214,7 +214,7 @@ namespace Telbera.MobileAction.Code
             return string.Empty;
         }
 
-        public static bool IsBindableString(string text)
+        public static bool IsBindableString(this string text)
         {
             if (string.IsNullOrEmpty(text))
             {
@@ -895,7 +895,7 @@ namespace Telbera.MobileAction.Code
             return null;
         }
 
-        public static WelralinRowTool GetCustomHiddenLabel(string dispplayText, string bindingName)
+        public static WelralinRowTool GetCustomHiddenLabel(this string dispplayText, string bindingName)
         {
             WelralinRowTool row = new WelralinRowTool();
             var labelTool = new WelralinHiddenLabelTool() { ToolName = "CustomHiddenLabel", DisplayText = dispplayText, BindingName = bindingName };

@@ -1864,7 +1864,7 @@ namespace Telbera.MobileAction.Code
                     pdfTools.Add(new PdfParameter
                     {
                         FieldName = pdfCircleId,
-                        TextColor = circleColor.ToHexString(),
+                        TextColor = circleColor.ToHex(),
                         FieldType = "circle",
                     });
                 }

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.WebApiData;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.WebApiData.FolderCreateData;
 using Telbera.Common.Controls;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.Code;
@@ -14,6 +12,7 @@ using Telbera.MobileAction.Extensions;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.DocBox;
 using Xamarin.Forms;
+using Telbera.Common.Code;
 
 namespace Telbera.MobileAction.Controls
 {
@@ -854,7 +853,7 @@ namespace Telbera.MobileAction.Controls
                     var openCommand = new Command<Models.Attachment>(i => this.ViewModel.OpenAttachment(attachment));
                     var removeCommand = new Command<Models.Attachment>(i => this.CustomToolItem.RemoveAttachment(attachment));
 
-                    this.attachmentList.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                    this.attachmentList.RowDefinitions.Add(new RowDefinition { Height = Xamarin.Forms.GridLength.Auto });
                     // The index of the row just added; the icon, the details and the remove button
                     // are placed in columns 0, 1 and 2 of that row.
                     int row = this.attachmentList.RowDefinitions.Count - 1;

@@ -1,12 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Threading;
-using Telbera.Cloud.Extensions;
 using Telbera.Common.Code;
 using Telbera.MobileAction.Controls.CustomControls;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.Models;
-using Telbera.MobileAction.StaticData;
 using Telbera.MobileAction.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,7 +3,6 @@ using Telbera.Common.Controls;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.Models;
-using Telbera.MobileAction.Tools;
 using Telbera.MobileAction.Views;
 using System;
 using System.Collections.Generic;
@@ -12,11 +11,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using AutoCompleteView2 = Telbera.MobileAction.Controls.AutoCompleteView;
 using Xamarin.Forms.Xaml;
 
 namespace Telbera.MobileAction.Controls
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomTool : StackLayout
     {
         int isFileButtonClicked = 0;
@@ -214,7 +213,7 @@ namespace Telbera.MobileAction.Controls
                     this.CustomToolItem.ToolValue = selectedItem.Keys.FirstOrDefault();
 
                     // 이후 처리를 위해 Command 실행
-                    this.ViewModel.SearchBox2Command(this);
+                    this.ViewModel.SetTool(this);
                 }
             });
 

@@ -1,9 +1,6 @@
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls.CustomControls;
-using Telbera.MobileAction.Core.Controls.CodeEmbed.CustomOverrides.CustomOverrides;
-using Telbera.MobileAction.Core.Converters;
 using Telbera.MobileAction.DataModels.LocalConfigs;
-using Telbera.MobileAction.DataModels.LocalConfigs.Enum;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -21,7 +18,7 @@ namespace Telbera.MobileAction.Controls
                 // Nothing is loaded when the cached index is beyond the page count.
                 if (CustomListPanel.ListPages.Count >= ViewModel.AppBase.PageCache.CurrentIndex)
                 {
-                    await SetListPanel(CustomListPanel.ListPages, ViewModel.AppBase.PageCache.CurrentIndex, ToolProperties, false);
+                    await SetListPanel(CustomListPanel.ListPages, ViewModel.AppBase.PageCache.CurrentIndex, (WelralinListPanelTool)ToolProperties, false);
                 }
             }
             else
@@ -30,7 +27,7 @@ namespace Telbera.MobileAction.Controls
                 // shows as blank text.
                 if(CustomListPanel?.ShowRecordsMessage == true)
                 {
-                    Children.Add(new Core.Controls.ThemeLabel
+                    Children.Add(new ThemeLabel
                     {
                         Text = CustomListPanel.NoRecordsMessage ?? string.Empty
                     });
@@ -42,7 +39,7 @@ namespace Telbera.MobileAction.Controls
             }
         }
 
-        private async Task SetListPanel(List<PageGrid> pageGrids, int currentIndex, WelralinListPanelTool properties, bool scrollToTop)
+        private async Task SetListPanel(List<PageGrid> pageGrids, int currentIndex, WelralinListPanelTool properties, bool scrollToTop = true)
         {
             ViewModel.IsLoading = true;
 

@@ -9,8 +9,6 @@ using Telbera.MobileAction.Code;
 using Telbera.MobileAction.DataModels;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
-using Telbera.MobileAction.DataModels.LocalEntity.Action;
-using Telbera.MobileAction.Utilities;
 using Telbera.MobileAction.ViewModels;
 using Xamarin.Forms.Xaml;
 
@@ -28,16 +26,6 @@ namespace Telbera.MobileAction.Controls
         public CustomPageViewModel ViewModel { get; set; }
         public AddoPageItem CurrentPageItem { get; set; }
         public List<AddoAttachmentListButtonTool> AttachmentTool;
-        /// <summary>
-        /// The registered name is the CustomToolItem wrapper's name, not "Tool", so bindings and
-        /// property-change notifications use "CustomToolItem".
-        /// </summary>
-        public static readonly BindableProperty ToolProperty =
-               BindableProperty.Create(nameof(CustomToolItem), typeof(ToolItem), typeof(CustomTool));
-
-        public static readonly BindableProperty CommandProperty =
-               BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(CustomTool));
-
         public ICommand ButtonCommand { get; set; }
         public ToolType Type { get; set; }
         public IAddoTool ToolProperties { get; set; }

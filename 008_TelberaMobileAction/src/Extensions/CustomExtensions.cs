@@ -82,7 +82,7 @@ namespace Telbera.MobileAction.Extensions
         /// Non-extension copy of AddParameterRange for ActionParameter, with the same merge order
         /// and the same in-place change.
         /// </summary>
-        public static List<ActionParameter> AddParameters(List<ActionParameter> parameters, List<ActionParameter> newParamenters, bool replaceExisting = false)
+        public static List<ActionParameter> AddParameters(this List<ActionParameter> parameters, List<ActionParameter> newParamenters, bool replaceExisting = false)
         {
             parameters = parameters ?? new List<ActionParameter>();
             newParamenters = newParamenters ?? new List<ActionParameter>();
@@ -111,7 +111,7 @@ namespace Telbera.MobileAction.Extensions
         /// it. If either list is null or empty, newParamenters is returned as given, and that can
         /// be null.
         /// </summary>
-        public static List<PdfParameter> AddPdfParameters(List<PdfParameter> parameters, List<PdfParameter> newParamenters, bool replace = true)
+        public static List<PdfParameter> AddPdfParameters(this List<PdfParameter> parameters, List<PdfParameter> newParamenters, bool replace = true)
         {
             if (parameters?.Count > 0 && newParamenters?.Count > 0)
             {

@@ -13,5 +13,6 @@ namespace Telbera.MobileAction.Models
         File,
         CameraVidoe,
         GalleryVidoe,
+        None,
     }
 }

@@ -5,12 +5,9 @@ using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls;
-using Telbera.MobileAction.Data;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
 using Telbera.MobileAction.Extensions;
-using Telbera.MobileAction.Localisation;
-using Telbera.MobileAction.Resources;
 using Telbera.MobileAction.Views;
 using Newtonsoft.Json;
 using System;
@@ -19,6 +16,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -159,7 +157,7 @@ namespace Telbera.MobileAction.ViewModels
                     }
                 }
 
-                switch (welralinPageItem.WelralinPageType)
+                switch (welralinPageItem.AddoPageType)
                 {
                     case PageType.Form:
                     case PageType.Wizard:
@@ -262,7 +260,7 @@ namespace Telbera.MobileAction.ViewModels
                     case PageType.Context:
                         // Context pages get the request parameters, which the page-code merge may
                         // have updated.
-                        this.GotoContextPage(nextPage, listItem, resultNumber, actionResult.Parameters);
+                        await this.GotoDetailsPage(nextPage, actionResult.Parameters, null, pageParameters, null);
                         break;
                     default:
                         await this.GotoDetailsPage(nextPage, new List<ActionParameter>(), null, pageParameters, null);

@@ -13,8 +13,6 @@ using Telbera.Common.Code;
 using ZXing;
 using Telbera.MobileAction.Extensions;
 using Xamarin.Forms;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.PubSubMgt;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.EventMgt;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -30,7 +28,7 @@ namespace Telbera.MobileAction.ViewModels
         /// "continue" moves on to the next column of the inner loop. It does not leave the switch
         /// only.
         /// </summary>
-        private async Task LoadToolBackendLogic(List<RowItem> rows, Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud.ListItem listItem, int resultNumber)
+        private async Task LoadToolBackendLogic(List<RowItem> rows, bool listItem, int resultNumber)
         {
             Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud.ActionRequest request = new Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud.ActionRequest();
 
@@ -82,7 +80,7 @@ namespace Telbera.MobileAction.ViewModels
                                         // first pass gets a second try from the column's own
                                         // parameters. A null CustomToolItem makes the comparison
                                         // false, so this step is skipped.
-                                        if (col.CustomToolItem?.SelectedIndex < 0 && col?.ViewModel?.AppBase?.PageItem?.WelralinPageType == PageType.Check)
+                                        if (col.CustomToolItem?.SelectedIndex < 0 && col?.ViewModel?.AppBase?.PageItem?.AddoPageType == PageType.Check)
                                         {
                                             if (col.ColumnParameters?.Count > 0)
                                             {
@@ -161,7 +159,7 @@ namespace Telbera.MobileAction.ViewModels
                                         continue;
                                     }
 
-                                    request = await GetActionRequest(yesNo.DbOption, listItem, resultNumber, false);
+                                    request = await GetActionRequest(Convert.ToInt16(yesNo.DbOption), listItem, resultNumber, false);
 
                                     var result = await GetActionResultInfo(request, yesNo.BackEndLogic);
 
@@ -216,7 +214,7 @@ namespace Telbera.MobileAction.ViewModels
                                         continue;
                                     }
 
-                                    request = await GetActionRequest(label.DbOption, listItem, resultNumber, false);
+                                    request = await GetActionRequest(Convert.ToInt16(label.DbOption), listItem, resultNumber, false);
                                     var result = await GetActionResultInfo(request, label.BackEndLogic);
 
                                     if (QuickAccess.NoCloudError(Page, result))
@@ -358,7 +356,7 @@ namespace Telbera.MobileAction.ViewModels
                                         continue;
                                     }
 
-                                    request = await GetActionRequest(detailLabel.DbOption, listItem, resultNumber, false);
+                                    request = await GetActionRequest(Convert.ToInt16(detailLabel.DbOption), listItem, resultNumber, false);
                                     var result = await GetActionResultInfo(request, detailLabel.BackEndLogic);
 
                                     if (QuickAccess.NoCloudError(Page, result))
@@ -407,7 +405,7 @@ namespace Telbera.MobileAction.ViewModels
                                     {
                                         continue;
                                     }
-                                    request = await GetActionRequest(hiddenLabel.DbOption, listItem, resultNumber, false);
+                                    request = await GetActionRequest(Convert.ToInt16(hiddenLabel.DbOption), listItem, resultNumber, false);
                                     var result = await GetActionResultInfo(request, hiddenLabel.BackEndLogic);
 
                                     if (QuickAccess.NoCloudError(Page, result))

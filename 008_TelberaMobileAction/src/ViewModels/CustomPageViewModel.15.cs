@@ -30,7 +30,7 @@ namespace Telbera.MobileAction.ViewModels
                 SetPickerBindingValue(item.SearchResultBindingTools, tool.CustomToolItem?.PickerBindingItems?.Safe()
                     .FirstOrDefault(e => e.BindingText.Equals(tool.CustomToolItem.PickerItems.Where(i => i.Value == (tool.CustomToolItem?.ToolValue ?? string.Empty))
                         .Select(i => i.Key).FirstOrDefault(), StringComparison.OrdinalIgnoreCase))?.BindingValues);
-                await ActionCommand(tool, null, false, dbOption: item.DbOption, executeOnLoad: false);
+                await ActionCommand(tool, null, false, dbOption: item.DbOption);
             }
         }
 
@@ -74,7 +74,7 @@ namespace Telbera.MobileAction.ViewModels
                 // Allows up to 20 retries. A failed or error response is not shown to the user and
                 // leaves Results as they were.
                 ActionResponse actionResponse = await CloudClient.Instance.GetActionResponse(actionRequest, totalRetries: 20);
-                if (actionResponse.IsSuccess && QuickAccess.NoCloudError(Page, actionResponse, showAlert: false))
+                if (actionResponse.IsSuccess && QuickAccess.NoCloudError(Page, actionResponse, skipError: true))
                 {
                     appBaseViewModel.Results = actionResponse.Results ?? new List<ActionReturnResult>();
                     appBaseViewModel.Parameters = new List<ActionParameter>();
@@ -106,29 +106,6 @@ namespace Telbera.MobileAction.ViewModels
             }
 
             return new List<RowItem>();
-        }
-
-        /// <summary>
-        /// Hidden rows are kept out of the layout, but every row still gets its visibility from
-        /// IsRowVisible.
-        /// </summary>
-        public async Task<StackLayout> GetStackLayout(PageGrid pageGrid)
-        {
-            await SetNextPage(pageGrid);
-
-            StackLayout stackLayout = new StackLayout() { Orientation = StackOrientation.Vertical, };
-
-            foreach (var e in Rows)
-            {
-                if (!e.IsHiddenTool)
-                {
-                    stackLayout.Children.Add(e);
-                }
-
-                e.IsVisible = e.IsRowVisible;
-            }
-
-            return stackLayout;
         }
 
         /// <summary>
@@ -201,7 +178,7 @@ namespace Telbera.MobileAction.ViewModels
                                         HideChildElements = false,
                                     };
 
-                                    row.SetColumns(addoRowTool, childItem, isBindingSource: true, cnt);
+                                    row.SetColumns(addoRowTool, childItem, true, cnt);
                                 }
                                 else
                                 {
@@ -212,12 +189,12 @@ namespace Telbera.MobileAction.ViewModels
                                         HideChildElements = false,
                                     };
 
-                                    row.SetColumns(addoRowTool, childItem, isBindingSource: true, cnt);
+                                    row.SetColumns(addoRowTool, childItem, true, cnt);
                                 }
                             }
                             else
                             {
-                                row.SetColumns(addoRowTool, null, isBindingSource: true, cnt);
+                                row.SetColumns(addoRowTool, null, true, cnt);
                             }
 
                             Rows.Add(row);

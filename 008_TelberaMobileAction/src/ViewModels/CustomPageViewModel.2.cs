@@ -12,12 +12,11 @@ using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.DataModels.DocBox;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
-using Telbera.MobileAction.DataModels.LocalEntity.Apps;
-using Telbera.MobileAction.DataModels.LocalEntity.Profiles;
 using Telbera.MobileAction.Extensions;
 using Telbera.MobileAction.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -151,7 +150,7 @@ namespace Telbera.MobileAction.ViewModels
                     // attachment panel, whose tool-level call sends false.
                     actionRequest.IsPageCode = true;
                     var actionResult = await CloudClient.Instance.GetActionResponse(actionRequest);
-                    if (actionResult.IsSuccess && QuickAccess.NoCloudError(Page, actionResult, showErrorMessages: false) && actionResult.Results != null)
+                    if (actionResult.IsSuccess && QuickAccess.NoCloudError(Page, actionResult, skipError: true) && actionResult.Results != null)
                     {
                         var newAppBase = new AppBaseViewModel
                         {

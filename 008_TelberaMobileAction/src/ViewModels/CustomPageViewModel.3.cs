@@ -10,12 +10,8 @@ using Xamarin.Forms;
 using Xamarin.Essentials;
 
 using Telbera.Common.Code;
-using Telbera.Common.Contracts;
-using Telbera.Common.Timez;
 using Telbera.Common.Extensions;
 
-using Telbera.BusinessLogic;
-using Telbera.BusinessLogic.Models;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud;
 
@@ -310,7 +306,7 @@ namespace Telbera.MobileAction.ViewModels
             {
                 // Errors are logged with the app and page names, shown to the user, and reported
                 // as false instead of being thrown.
-                CrashesService.TrackInfo(ex, null, AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName, nameof(CustomPageViewModel), nameof(SetComboBoxLoader));
+                CrashesService.TrackInfo(ex, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, nameof(CustomPageViewModel), nameof(SetComboBoxLoader));
                 CommonOperations.ShowErrorDialog(Page, ex.Message, Resources.Error);
                 return false;
             }
@@ -423,7 +419,7 @@ namespace Telbera.MobileAction.ViewModels
             {
                 // ListItemRefresh pages read every row like a normal page; other list item pages
                 // take their parameters only from the chosen result.
-                if (!listItem || AppBase.PageItem.WelralinPageType == PageType.ListItemRefresh)
+                if (!listItem || AppBase.PageItem.AddoPageType == PageType.ListItemRefresh)
                 {
                     foreach (var row in Rows)
                     {

@@ -1,10 +1,7 @@
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.AuthMgt;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.BulkCreateMgt;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Code;
 using Telbera.Common.Controls;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.WorkOrderMgt;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.DataModels.LocalConfigs;
@@ -13,15 +10,12 @@ using Telbera.MobileAction.Properties;
 using Telbera.MobileAction.Services;
 using Plugin.ContactService;
 using Plugin.Media.Abstractions;
-using Plugin.Geolocator;
-using Plugin.Geolocator.Abstractions;
 using Acr.UserDialogs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Telbera.MobileAction.Extensions;
-using Telbera.MobileAction.Helpers;
 using Telbera.MobileAction.Models;
 using Newtonsoft.Json;
 using Plugin.Media;
@@ -30,10 +24,7 @@ using Xamarin.Essentials;
 using ToolType = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType;
 using Attachment = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Attachment;
 using Resources = Telbera.MobileAction.Properties.Resources;
-using Telbera.MobileAction.DataModels.LocalEntity.WorkOrderData;
 using Microsoft.EntityFrameworkCore;
-using UserLocation = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.UserLocation;
-using MediaFile = Telbera.MobileAction.DataModels.LocalEntity.WorkOrderData.MediaFile;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -555,12 +546,12 @@ namespace Telbera.MobileAction.ViewModels
                 }
                 // Usage is tracked even when the named tool is not a SendMail tool and nothing was
                 // sent.
-                CrashesService.TrackInfo(null, null, AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName,
+                CrashesService.TrackInfo(null, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName,
                     displayText, tool?.Type.ToString());
             }
             catch (Exception e)
             {
-                CrashesService.TrackInfo(e, null, AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName,
+                CrashesService.TrackInfo(e, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName,
                     displayText, tool?.Type.ToString(), true);
                 CommonOperations.ShowErrorDialog(Page, e.Message, Resources.Error);
             }
@@ -594,12 +585,12 @@ namespace Telbera.MobileAction.ViewModels
                     var properties = (WelralinListButtonTool)tool.ToolProperties;
                     await ActionCommand(tool, properties.BackEndLogic, listItem, 0, false, properties.DbOption);
                 }
-                CrashesService.TrackInfo(null, null, AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName,
+                CrashesService.TrackInfo(null, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName,
                     displayText, tool?.Type.ToString());
             }
             catch (Exception e)
             {
-                CrashesService.TrackInfo(e, null, AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName,
+                CrashesService.TrackInfo(e, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName,
                     displayText, tool?.Type.ToString(), true);
                 CommonOperations.ShowErrorDialog(Page, e.Message, Resources.Error);
             }
@@ -630,6 +621,8 @@ namespace Telbera.MobileAction.ViewModels
                 var isSaveAlert = false;
                 switch (tool.Type)
                 {
+                    case ToolType.Button:
+                    case ToolType.WelralinButtonTool:
                     case ToolType.ActionButton:
                     case ToolType.NavigationButton:
                         var properties = (WelralinButtonTool)tool.ToolProperties;
@@ -668,12 +661,12 @@ namespace Telbera.MobileAction.ViewModels
                         #endregion
                 }
                 await ActionCommand(tool, backEndLogic, listItem, resultNumber, isActionButton, dbOption, isSaveAlert);
-                CrashesService.TrackInfo(null, null, AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName,
+                CrashesService.TrackInfo(null, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName,
                     displayText, tool.Type.ToString());
             }
             catch (Exception e)
             {
-                CrashesService.TrackInfo(e, null, AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName,
+                CrashesService.TrackInfo(e, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName,
                     displayText, tool.Type.ToString(), true);
                 CommonOperations.ShowErrorDialog(Page, e.Message, Resources.Error);
             }
@@ -757,7 +750,7 @@ namespace Telbera.MobileAction.ViewModels
                     check = Rows.Where(c => c.Columns != null && c.Columns.Any(a =>
                         a.CustomToolItem != null &&
                         a.CustomToolItem?.ToolId == tool.CustomToolItem?.ToolId &&
-                        a.CustomToolItem?.SwitchValue != properties.ActionStatus.ToCustomEnum<SwitchValueType>())).ToList().Count <= 0;
+                        a.CustomToolItem?.SwitchValue != properties.ActionStatus.ToCustomEnum<SwitchValueType>(statusBool))).ToList().Count <= 0;
                 }
                 if (check)
                 {

@@ -2,7 +2,6 @@ using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Code;
 using Telbera.Common.Controls;
-using Telbera.Common.ViewModels;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.DataModels.LocalConfigs;
@@ -14,6 +13,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using ReturnType = Telbera.MobileAction.Code.ReturnType;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -302,7 +302,7 @@ namespace Telbera.MobileAction.ViewModels
             var tool = GetToolFromRows(buttonName, ToolType.SearchBar);
             var toolProperty = (AddoSearchBarTool)tool.ToolProperties;
 
-            await ActionCommand(tool, toolProperty.BackEndLogic, dbOption: toolProperty.DbOption);
+            await ActionCommand(tool, toolProperty.BackEndLogic, dbOption: Convert.ToInt16(toolProperty.DbOption));
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Telbera.MobileAction.ViewModels
                         IsLoading = true;
                         // This is the pre-execution message (false). A false result cancels the
                         // call and any navigation.
-                        continueExecution = await ShowCustomMessgae(tool, false, listItem: listItem, resultNumber: resultNumber, isActionButton: isActionButton);
+                        continueExecution = await ExecuteCustomMessage(tool, false, null, listItem: listItem, resultNumber: resultNumber, isActionButton: isActionButton);
                         if(continueExecution)
                         { 
                             List<List<ActionParameter>> executionList = new List<List<ActionParameter>>();
@@ -524,7 +524,7 @@ namespace Telbera.MobileAction.ViewModels
                                     // remaining rows still run.
                                     if (tool.CustomToolItem != null && isSuccess && tool.CustomToolItem.ExecuteMultiTimes && resultsInfo.ActionType == ActionTypes.Declare.ToString() && continueExecution)
                                     {
-                                        continueExecution = await ShowCustomMessgae(tool, true, actionResults, listItem, resultNumber, isActionButton, true);
+                                        continueExecution = await ExecuteCustomMessage(tool, true, actionResults, listItem, resultNumber, true, isActionButton);
                                     }
                                     #endregion
                                 }
@@ -542,7 +542,7 @@ namespace Telbera.MobileAction.ViewModels
                                     SetCountLabel(countLabel, actionResults.Count.ToString());
                                     if (resultsInfo.ActionType == ActionTypes.Declare.ToString())
                                     {
-                                        continueExecution = await ShowCustomMessgae(tool, true, actionResults, listItem, resultNumber, isActionButton, true);
+                                        continueExecution = await ExecuteCustomMessage(tool, true, actionResults, listItem, resultNumber, true, isActionButton);
                                     }
                                 }
                                 #endregion
@@ -550,7 +550,7 @@ namespace Telbera.MobileAction.ViewModels
                                 // cancelled.
                                 if (continueExecution)
                                 {
-                                    continueExecution = await ShowCustomMessgae(tool, true, actionResults, listItem, resultNumber, isActionButton);
+                                    continueExecution = await ExecuteCustomMessage(tool, true, actionResults, listItem, resultNumber, isActionButton: isActionButton);
                                 }
                             }
 
@@ -568,7 +568,7 @@ namespace Telbera.MobileAction.ViewModels
                     if (isSuccess && continueExecution && isValidated)
                     {
                         await RefreshPreviousPage(tool);
-                        await GoToNextPage(tool.CustomToolItem?.NextPage, tool, backEndLogic, listItem, resultNumber, isActionButton, dbOption, actionRequest: actionResult, actionResultsInfo: actionResults, declareType: declareType, attachmentResults: attachmentResults, isPostParameters: true, executePanal: tool?.CustomToolItem?.ExecutionPanel);
+                        await GoToNextPage(tool.CustomToolItem?.NextPage, tool, backEndLogic, listItem, resultNumber, isActionButton, dbOption, actionResult, actionResults, declareType, attachmentResults, executionPanel: tool?.CustomToolItem?.ExecutionPanel);
                     }
                 }
 

@@ -1,20 +1,11 @@
 using Acr.UserDialogs;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Extensions;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.WelralinForm;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Business;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.CrmMgt;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Data;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.PdfMgt;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.PdfMgt.Acroform;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ProjectMgt;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common;
 using Telbera.Common.Code;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls;
-using Telbera.MobileAction.Controls.TextControl;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
 using Telbera.MobileAction.Models;
@@ -28,7 +19,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using static Telbera.MobileAction.Controls.TextControl.CustomFormattableString;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -192,31 +182,6 @@ namespace Telbera.MobileAction.ViewModels
         }
 
         /// <summary>
-        /// Opens a context page as a child of this view model. Nothing happens when the target page
-        /// has no rows.
-        /// </summary>
-        private void GotoContextPage(NextPage nextPage, bool listItem = false, int resultNumber = 0, List<Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter> parameters = null)
-        {
-            if (nextPage.Page?.Rows != null)
-            {
-                var appViewModel = new AppBaseViewModel()
-                {
-                    AppItem = nextPage.App,
-                    PageItem = nextPage.Page,
-                    Page = AppBase.Page,
-                    Parameters = parameters,
-                    Results = new List<global::Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionReturnResult>(),
-                    PreviousParameters = new List<global::Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(),
-                    IsAppMainPage = false
-                };
-
-                var viewModel = new CustomPageViewModel(Page, appViewModel, appViewModel.Parameters, true);
-
-                NavigationManager.Instance.OpenPage(new ContextPage(viewModel, this, listItem, resultNumber), true);
-            }
-        }
-
-        /// <summary>
         /// Only the first row holding an attachment tool is checked, and only the first attachment
         /// column in it. Returns true when that tool has at least one selected attachment.
         /// </summary>
@@ -324,7 +289,7 @@ namespace Telbera.MobileAction.ViewModels
         /// Opens the next page only when GotoNextPage is set. A new AppBaseViewModel is built only
         /// when none is passed in, with null parameter lists replaced by empty ones.
         /// </summary>
-        public async Task GotoDetailsPage(NextPage nextPage, List<global::Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter> parameters, List<global::Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter> previousParameter, object[] pageParameters, AppBaseViewModel appBase = null)
+        public async Task GotoDetailsPage(NextPage nextPage, List<global::Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter> parameters, List<global::Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter> previousParameter, object[] pageParameters = null, AppBaseViewModel appBase = null)
         {
             if (nextPage != null)
             {
@@ -363,13 +328,13 @@ namespace Telbera.MobileAction.ViewModels
         /// </summary>
         public async Task<List<AutoCompleteItem>> GetSearchResults(string filter, WelralinSearchBoxTool properties)
         {
-            var actionRequest = await GetActionRequest(actionReqType: 0, false);
+            var actionRequest = await GetActionRequest(0, false);
 
             var countLabel = GetCountLabelWelralinSerchBox(properties);
 
             actionRequest.ActionCode = properties.BackEndLogic;
             actionRequest.HttpMethod = HttpPost.POST.ToString();
-            actionRequest.DbOption = properties.DbOption;
+            actionRequest.DbOption = Convert.ToInt16(properties.DbOption);
 
             // When paging is disabled, the page size and max page are both sent as 0. A result is
             // kept when any non-empty field value, after trimming, starts with the filter text,
@@ -412,7 +377,7 @@ namespace Telbera.MobileAction.ViewModels
         /// </summary>
         public async Task<bool> GetSearchResults(string text, IComboBox properties, CustomTool customTool)
         {
-            var actionRequest = await GetActionRequest(actionReqType: 0, false);
+            var actionRequest = await GetActionRequest(0, false);
 
             if (!string.IsNullOrEmpty(properties.BindingName))
             {
@@ -459,7 +424,7 @@ namespace Telbera.MobileAction.ViewModels
 
                                 if (matchingCol != null)
                                 {
-                                    if (toolType == ToolType.WelralinSearchHeaderTool)
+                                    if (toolType == ToolType.WelralinSearchHeaderTool || toolType == ToolType.ResultSelect)
                                     {
                                         // A nested match takes its parent column's view model, so
                                         // later updates reach the view that displays it.
@@ -477,7 +442,7 @@ namespace Telbera.MobileAction.ViewModels
 
                             if (column.CustomToolItem != null && column.CustomToolItem.ToolId != null && column.CustomToolItem.ToolId.Equals(toolName))
                             {
-                                if (toolType == ToolType.WelralinSearchHeaderTool)
+                                if (toolType == ToolType.WelralinSearchHeaderTool || toolType == ToolType.ResultSelect)
                                 {
                                     return column;
                                 }
@@ -489,7 +454,7 @@ namespace Telbera.MobileAction.ViewModels
                         }
                         else if (column.CustomToolItem != null && column.CustomToolItem.ToolId != null && column.CustomToolItem.ToolId.Equals(toolName))
                         {
-                            if (toolType == ToolType.WelralinSearchHeaderTool)
+                            if (toolType == ToolType.WelralinSearchHeaderTool || toolType == ToolType.ResultSelect)
                             {
                                 return column;
                             }
@@ -542,7 +507,7 @@ namespace Telbera.MobileAction.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    CrashesService.TrackInfo(ex, CloudClient.Instance.ConnectionInfo.ToDictionary(), showThankYou: true);
+                    CrashesService.TrackInfo(ex, CloudClient.Instance.ConnectionInfo.ToDictionary());
 
                     var toastMsg = string.Format(Resources.OpeningAttachmentFailed, attachment.FileName);
                     UserDialogs.Instance.Toast(toastMsg);

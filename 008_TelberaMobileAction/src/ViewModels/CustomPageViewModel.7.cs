@@ -1,13 +1,10 @@
 using Acr.UserDialogs;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Address;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.BPM;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Client;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Code;
 using Telbera.Common.Extensions;
-using Telbera.Common.ViewModels;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls;
+using Telbera.MobileAction.Extensions;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
 using Telbera.MobileAction.Models;
@@ -24,6 +21,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using AutoCompleteView2 = Telbera.MobileAction.Controls.AutoCompleteView;
 using WelralinResult = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionReturnResult;
 
 namespace Telbera.MobileAction.ViewModels
@@ -113,8 +111,8 @@ namespace Telbera.MobileAction.ViewModels
 
                 // Icons always follow the approval buttons, not the result entries. Their count
                 // and order can differ from the menu items in action-menu mode.
-                var icons = menuButtons.Select(i => i.ToolProperties).Cast<WelralinButtonTool>().Select(i => i.Icon.LoadImage()).ToList();
-                var index = await CommonOperations.DisplayActionSheet(menuItems, icons, contextMenu.WelralinPageTitle);
+                var icons = menuButtons.Select(i => i.ToolProperties).Cast<WelralinButtonTool>().Select(i => i.Icon.GetImageSource()).ToList();
+                var index = await CommonOperations.DisplayActionSheet(menuItems, icons, contextMenu.AddoPageTitle);
                 // An index of -1 means the sheet was dismissed, and nothing runs.
                 if (index > -1)
                 {
@@ -204,13 +202,13 @@ namespace Telbera.MobileAction.ViewModels
                 }
 
                 CrashesService.TrackInfo(null, Common.Extensions.Functions.ToDictionary(CloudClient.Instance.ConnectionInfo),
-                AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName, tool.ToolValue, tool.Type.ToString(), false);
+                AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, tool.ToolValue, tool.Type.ToString(), false);
             }
             catch (Exception ex)
             {
 
                 CrashesService.TrackInfo(ex, Common.Extensions.Functions.ToDictionary(CloudClient.Instance.ConnectionInfo),
-                AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName, tool.ToolValue, tool.Type.ToString(), true);
+                AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, tool.ToolValue, tool.Type.ToString(), true);
                 UserDialogs.Instance.Toast(Resources.QrCodeFailed);
             }
         }
@@ -326,17 +324,17 @@ namespace Telbera.MobileAction.ViewModels
                     tool.ToolValue = barcodeReaderPage.SafeTrim();
                     if (executeAction && !string.IsNullOrEmpty(barcodeReaderPage))
                     {
-                        await tool.ShowCommand(this, null, tool.ToolText);
+                        await ButtonCommand(tool.ToolId, null, tool.IsListItem, tool.ListIndex);
                     }
                 }
 
-                CrashesService.TrackInfo(null, Common.Extensions.Functions.ToDictionary(CloudClient.Instance.ConnectionInfo), AppBase.AppItem.WelralinAppName,
-                AppBase.PageItem.WelralinPageName, tool.ToolValue, tool.Type.ToString(), false);
+                CrashesService.TrackInfo(null, Common.Extensions.Functions.ToDictionary(CloudClient.Instance.ConnectionInfo), AppBase.AppItem.AddoAppName,
+                AppBase.PageItem.AddoPageName, tool.ToolValue, tool.Type.ToString(), false);
             }
             catch (Exception ex)
             {
                 CrashesService.TrackInfo(ex, Common.Extensions.Functions.ToDictionary(CloudClient.Instance.ConnectionInfo),
-                AppBase.AppItem.WelralinAppName, AppBase.PageItem.WelralinPageName, tool.ToolValue, tool.Type.ToString(), true);
+                AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, tool.ToolValue, tool.Type.ToString(), true);
                 UserDialogs.Instance.Toast(Resources.QrCodeFailed);
             }
         }
@@ -365,7 +363,7 @@ namespace Telbera.MobileAction.ViewModels
                                 {
                                     await mediaStream.CopyToAsync(ms);
                                 }
-                                var content = await ms.ToArray().ResizeImage();
+                                var content = ms.ToArray();
                                 result = new Attachment(mediaFile.Path, content);
                             }
 
@@ -410,7 +408,7 @@ namespace Telbera.MobileAction.ViewModels
                                 {
                                     await mediaStream.CopyToAsync(ms);
                                 }
-                                var content = await ms.ToArray().ResizeImage();
+                                var content = ms.ToArray();
 
                                 result = new Attachment(mediaFile.Path, content);
                             }
@@ -505,7 +503,7 @@ namespace Telbera.MobileAction.ViewModels
         {
             // The file is stored under an "Attachments" folder. An empty target path means nothing
             // is written, and the empty path is returned as it is.
-            var filePath = attachment.GetLocalTargetPath(false, new[] { "Attachments" });
+            var filePath = CommonOperations.GetLocalTargetPath(attachment.FileName, "Attachments");
             if (!string.IsNullOrEmpty(filePath))
             {
                 FileService.Save(filePath, attachment.Content);
@@ -615,7 +613,7 @@ namespace Telbera.MobileAction.ViewModels
                         // only resets the value.
                         if (autoCompleteView.SelectedItem != null && (WelralinSearchBoxTool)subitem.ToolProperties != null)
                         {
-                            await ActionCommand(subitem);
+                            await ActionCommand(subitem, properties.BackEndLogic, customToolItem.IsListItem, customToolItem.ListIndex, dbOption: Convert.ToInt16(properties.DbOption));
                         }
                     }
                 }
@@ -628,19 +626,19 @@ namespace Telbera.MobileAction.ViewModels
         /// </summary>
         public async void SearchBox2Command(CustomTool tool)
         {
-            var properties = (WelralinSearchBoxTool2)tool.ToolProperties;
+            var properties = (WelralinSearchBox2Tool)tool.ToolProperties;
             if (properties != null)
             {
-                await ActionCommand(tool);
+                await ActionCommand(tool, properties.BackEndLogic, tool.CustomToolItem.IsListItem, tool.CustomToolItem.ListIndex, dbOption: properties.DbOption);
             }
         }
 
         public async void ComboBoxCommand(CustomTool tool)
         {
-            var properties = (WelralinSearchBoxTool2)tool.ToolProperties;
+            var properties = (IComboBox)tool.ToolProperties;
             if (properties != null)
             {
-                await ActionCommand(tool);
+                await ActionCommand(tool, properties.BackEndLogic, tool.CustomToolItem.IsListItem, tool.CustomToolItem.ListIndex, dbOption: properties.DbOption);
             }
         }
     }

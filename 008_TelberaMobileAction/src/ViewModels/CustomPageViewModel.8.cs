@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using System.Linq;
-using Telbera.MobileAction.ViewModels.Base;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.Controls;
@@ -13,11 +12,12 @@ using Xamarin.Forms;
 using Telbera.MobileAction.Services;
 using System.Security.Cryptography;
 using System;
-using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.Const;
 using System.Runtime.ExceptionServices;
 using Xamarin.Essentials;
 using Telbera.MobileAction.Extensions;
 using System.Runtime;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
+using Telbera.Common.Code;
 
 
 #if __IOS__
@@ -464,62 +464,6 @@ namespace Telbera.MobileAction.ViewModels
                     }
                 }
             }
-        }
-
-        /// <summary>
-        /// Creates the attachment.
-        /// </summary>
-        /// <returns>The attachment.</returns>
-        /// <param name="toolProperty">Tool property.</param>
-        public async Task CreateAttachment(WelralinPdfButtonTool toolProperty)
-        {
-            ToolItem button = toolProperty.ToolItem;
-            var buttonTexbox = button.ToolProperties as WelralinButtonTool;
-            WelralinAttachmentTool attachmentTool;
-            ToolItem attachment = button.ToolCollection.ToolItemCollection.FirstOrDefault(e => e.ToolId == toolProperty.TargetTool);
-            if (attachment != null)
-            {
-                attachmentTool = (WelralinAttachmentTool)attachment.ToolProperties;
-                var returnParameters = new List<ActionParameter>();
-                var toolParameters = new List<ActionParameter>();
-                List<ActionParameter> buttonParameters = button.ResultParams;
-                if (buttonParameters != null)
-                {
-
-                    foreach (var parameter in buttonParameters)
-                    {
-                        var field = new ActionParameter()
-                        {
-                            FieldName = parameter.FieldName,
-                            FieldValue = QuickAccess.GetBindableData(buttonParameters, e => e.GetElementValue(e.ToolColumn), parameter.FieldValue),
-                            FieldType = parameter.FieldType
-                        };
-                        returnParameters.Add(field);
-                    }
-                }
-
-
-                attachment.CustomToolItem.OnApiStart();
-                attachment.CustomToolItem.IsEnable = false;
-                try
-                {
-                    attachment.CustomToolItem.ClearProcessing = true;
-                    await attachment.CustomToolItem.SendAttachmentAction(attachmentTool, returnParameters, toolParameters);
-
-                }
-                catch (Exception e)
-                {
-                    CommonOperations.ShowErrorDialog(Page, e.Message);
-                }
-                finally
-                {
-
-                    attachment.CustomToolItem.OnApiStop();
-                    attachment.CustomToolItem.IsEnable = true;
-                    attachment.CustomToolItem.ClearProcessing = false;
-                }
-            }
-
         }
 
         private async Task<List<PdfParameter>> GetPdfFields(WelralinPdfButtonTool pdfButton = null, bool validate = false)

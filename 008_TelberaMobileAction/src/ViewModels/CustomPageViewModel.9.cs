@@ -11,12 +11,13 @@ using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.DataModels.DocBox;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.DataModels.LocalEntity;
-using Telbera.MobileAction.GhostModels;
 using Telbera.MobileAction.Properties;
 using Telbera.MobileAction.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Color = Xamarin.Forms.Color;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
+using Telbera.Common.Code;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -38,7 +39,7 @@ namespace Telbera.MobileAction.ViewModels
                 // The bound file name is used as a local path. Its content is read and
                 // Base64-encoded into FileData, and FileData then goes through SetBindText again
                 // along with the other fields.
-                toolProperties.FileData =  Convert.ToBase64String(this.GetFileContent(toolProperties.FileName.SetBindText(varBindingParameters, varAdditionalParameters)));    //To be converted to base64
+                toolProperties.FileData =  Convert.ToBase64String(GetFileContent(toolProperties.FileName.SetBindText(varBindingParameters, varAdditionalParameters)));    //To be converted to base64
 
                 // FILE_EXT_ORIGINAL keeps only the text after the dot of Path.GetExtension:
                 // "report.pdf" gives ".pdf" and then "pdf". TITLE uses the bound DocTitle, or else
@@ -143,10 +144,10 @@ namespace Telbera.MobileAction.ViewModels
             IsLoading = true;
             if (parentViewModel?.AppBase?.PageItem?.Rows!= null && parentViewModel.Rows.Count>0)
             {
-                var panelRow = parentViewModel.AppBase.PageItem.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(d => d.WelralinToolType.Equals(ToolType.FolderExplorerPanel.ToString())));
+                var panelRow = parentViewModel.AppBase.PageItem.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(d => d.AddoToolType.Equals(ToolType.FolderExplorerPanel.ToString())));
                 if (panelRow?.Columns != null && panelRow.Columns.Count > 0)
                 {
-                    var properties = (WelralinDoxBoxPanelTool) RowItem.GetToolProperties(ToolType.FolderExplorerPanel, panelRow.Columns[0].WelralinToolProperty);
+                    var properties = (WelralinDoxBoxPanelTool) RowItem.GetToolProperties(ToolType.FolderExplorerPanel, panelRow.Columns[0].AddoToolProperty);
                     var options = await GetActionRequest();
                     
                     switch (properties.ExplorerType)
@@ -159,10 +160,10 @@ namespace Telbera.MobileAction.ViewModels
                             var newPage = LocalLogic.GetPage(newAppBase.AppItem, properties.ToolName);
                             if (newPage != null && newPage.Rows != null)
                             {
-                                var filePanelRow = newPage.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(a => a.WelralinToolType.Equals(ToolType.FileExplorerPanel.ToString())));
+                                var filePanelRow = newPage.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(a => a.AddoToolType.Equals(ToolType.FileExplorerPanel.ToString())));
                                 if (filePanelRow?.Columns != null && filePanelRow.Columns.Count > 0)
                                 {
-                                    var fileProperties = (WelralinFileButtonTool) RowItem.GetToolProperties(ToolType.FileExplorerPanel, filePanelRow.Columns[0].WelralinToolProperty);
+                                    var fileProperties = (WelralinFileButtonTool) RowItem.GetToolProperties(ToolType.FileExplorerPanel, filePanelRow.Columns[0].AddoToolProperty);
                                     if (!string.IsNullOrEmpty(fileProperties.BackEndLogic))
                                     {
                                         options.ActionCode = fileProperties.BackEndLogic;
@@ -210,28 +211,6 @@ namespace Telbera.MobileAction.ViewModels
             await GotoDetailsPage(nextPage, parameters, new List<ActionParameter>());
         }
 
-        private async Task<List<RowItem>> SetExpandablePanelList(IWelralinTool toolProperty)
-        {
-            var expandablePanel = (WelralinExpandablePanelTool)toolProperty;
-            var expandablePanelRows = new List<RowItem>();
-            var expendablePage = LocalLogic.GetPage(AppBase.AppItem, expandablePanel.ToolName);
-            if (expendablePage != null && expendablePage.Rows != null)
-            {
-                foreach (var row in expendablePage.Rows)
-                {
-                    if (row.Columns != null && row.Columns.Count > 0)
-                    {
-                        var childRow = SetChildElements(row, this, null);
-                        if (childRow != null)
-                        {
-                            expandablePanelRows.Add(childRow);
-                        }
-                    }
-                }
-            }
-
-            return expandablePanelRows;
-        }
 
         /// <summary>
         /// Formats are evaluated once per list row, for row indexes 0 through resultsNumber - 1.
@@ -250,114 +229,8 @@ namespace Telbera.MobileAction.ViewModels
         /// </summary>
         public async void ChangeToolFormats(bool isPageLoading=false, bool isListItem=false, int rowNumber = 0)
         {
-            if (AppBase.PageItem != null && AppBase.PageItem.GlobalControls != null)
-            {
-                if (AppBase.PageItem.GlobalControls != null && (AppBase.PageItem.GlobalControls.Count > 0 && !AppBase.PageItem.GlobalControls[0].Controls.IsNullOrEmpty()))
-                {
-                    var results = this.GetCombinedResult();
-                    var backEndResults = new List<ActionReturnResult>();
-                    foreach (var control in AppBase.PageItem.GlobalControls[0].Controls)
-                    {
-                        if (!control.FormattingEquations.IsNullOrEmpty())
-                        {
-                            var backEndCode = this.GetBackEndCode(control.BackendVariables);
-                            var messageList = new List<string>();
-
-                            var actionResults = new ActionReturnResult();
-                            if (!string.IsNullOrWhiteSpace(backEndCode))
-                            {
-                                var backendAsyncResults = await GetBackEndResults(backEndCode, isListItem, rowNumber);
-                                if (!backendAsyncResults.IsNullOrEmpty())
-                                {
-                                    foreach (var result in backendAsyncResults)
-                                    {
-                                        backEndResults.Add(result);
-                                    }
-                                }
-                                actionResults = !backendAsyncResults.IsNullOrEmpty() ? backendAsyncResults.First() : null;
-                            }
-                            // A stored FormattingStatus for the tool replaces the control's own
-                            // equations when it has entries.
-                            var formattings = control.FormattingEquations.Any()?new List<FormattingStatus>(control.FormattingEquations):null;
-                            var status = FindFormattingStatus(control.ToolId);
-                            if (status!=null && status.Formattings.Any())
-                            {
-                                formattings = status.Formattings;
-                            }
-
-                            if (!formattings.IsNullOrEmpty())
-                            {
-                            
-                                foreach (var formatting in formattings)
-                                {
-                                    if (formatting.Equation.Any())
-                                    {
-                                        if (results == null)
-                                        {
-                                            results = new Dictionary<string, string>();
-                                        }
-
-                                        // Back-end results gathered so far, including those from
-                                        // earlier controls, are merged into the shared results
-                                        // before each equation is evaluated.
-                                        this.AddAdditionalResults(results, backEndResults);
-
-                                        var response = GhostLogic.GetAnswerFromEquation(GetEquation(formatting.Equation, results, actionResults));
-                                        if (response.Success)
-                                        {
-                                            
-                                            var isControlFormatChangedResults =
-                                                this.IsControlFormatChanged(control, response.Result, formatting);
-                                            // For a page, the changes apply to the page tools. For
-                                            // a list item, they apply only to Rows[rowNumber], and
-                                            // only while that index is within range.
-                                            if (!isListItem)
-                                            {
-
-                                                if (isControlFormatChangedResults.Format)
-                                                {
-                                                    this.SetFormatChangedAccessibility(messageList, control, isControlFormatChangedResults);
-                                                }
-                                                if (isControlFormatChangedResults.Action)
-                                                {
-                                                    this.SetActionChangedAccessibility(isControlFormatChangedResults,
-                                                        control.ToolId);
-                                                }
-
-                                                // The equations are stored only the first time, so
-                                                // later evaluations for this tool read the stored
-                                                // list.
-                                                if (status == null)
-                                                {
-                                                    AddFormattingStatusList(control.FormattingEquations, control.ToolId);
-                                                }
-                                            }
-                                            else
-                                            {
-                                                if (isControlFormatChangedResults.Format  && rowNumber < Rows.Count)
-                                                {
-                                                    var row = Rows[rowNumber];
-
-                                                    GetRowItemChanges(row, control.ToolId, messageList, control, false, null,isControlFormatChangedResults);
-
-                                                    Rows[rowNumber] = row;
-                                                }
-                                            }
-                                        }
-                                    }
-                                }
-                            }
-                            
-
-                            this.ChangePageInformationPanel(messageList);
-                        }
-                    }
-                }
-            }
-
-            // This fallback runs only when the page has no global controls. The per-tool formats
-            // are then applied, and all tools are re-evaluated once for each row.
-            if (this.Rows != null && this.Rows.Count > 0 && (AppBase == null || AppBase.PageItem == null || AppBase.PageItem.GlobalControls == null))
+            // The per-tool formats are applied, and all tools are re-evaluated once for each row.
+            if (this.Rows != null && this.Rows.Count > 0)
             {
                 foreach (var control in this.Rows)
                 {
@@ -412,7 +285,7 @@ namespace Telbera.MobileAction.ViewModels
                             foreach (var result in response.Results)
                             {
                                 var fileAppBase = new AppBaseViewModel { PageItem = AppBase.PageItem, AppItem = AppBase.AppItem, Page = Page, Results = new List<ActionReturnResult>() };
-                                var fileRow = fileExplorerPanel.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(a => a.WelralinToolType.Equals(ToolType.FileButton.ToString())));
+                                var fileRow = fileExplorerPanel.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(a => a.AddoToolType.Equals(ToolType.FileButton.ToString())));
                                 if (fileRow != null)
                                 {
                                     // Each result gets its own view model built from that result's
@@ -469,7 +342,7 @@ namespace Telbera.MobileAction.ViewModels
                             if (properties.ExplorerType.ToString() == "kelvo")
                             {
                                 var listAppBase = new AppBaseViewModel { PageItem = AppBase.PageItem, AppItem = AppBase.AppItem, Page = Page, Results = new List<ActionReturnResult>() };
-                                var listRow = listViewPanel.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(a => a.WelralinToolType.Equals(ToolType.FolderButton.ToString())));
+                                var listRow = listViewPanel.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(a => a.AddoToolType.Equals(ToolType.FolderButton.ToString())));
                                 if (listRow != null)
                                 {
                                     var listViewModel = new CustomPageViewModel(AppBase.Page, listAppBase, result.ActionParameters, false);

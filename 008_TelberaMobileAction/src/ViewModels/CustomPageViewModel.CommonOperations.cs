@@ -9,6 +9,7 @@ using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Code;
 using Telbera.Common.Extensions;
+using Telbera.Common.Models;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls;
 using Telbera.MobileAction.DataModels.LocalConfigs;
@@ -20,10 +21,10 @@ using Functions = Telbera.Common.Extensions.Functions;
 using NavigationManager = Telbera.MobileAction.Code.NavigationManager;
 using Resources = Telbera.MobileAction.Properties.Resources;
 using QuickAccess = Telbera.MobileAction.Code.QuickAccess;
-using ShareDataManager = Telbera.MobileAction.Code.ShareDataManager;
 using Xamarin.Forms;
 using FileAttachment = Telbera.MobileAction.Code.FileAttachment;
-using AppConstants = Telbera.MobileAction.DataModels.LocalConfigs.Constants;
+using Attachment = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Attachment;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -238,108 +239,6 @@ namespace Telbera.MobileAction.ViewModels
         }
 
         /// <summary>
-        /// Download file from document box
-        /// </summary>
-        /// <param name="toolProperties">The AddoFileDownloadTool configurations</param>
-        /// <returns></returns>
-        public async void DownloadFile(ToolItem toolItem, AddoFileDownloadTool toolProperties)
-        {
-            try
-            {
-                IsLoading = true;
-
-                if (toolItem.Type == ToolType.FileDownloadTool)
-                {
-                    var docFile = new DocumentFileData();
-                    bool getDocumentFile = true;
-                    if (!string.IsNullOrEmpty(toolProperties.DocumentTool))
-                    {
-                        var tool = GetToolFromRows(toolProperties.DocumentTool, ToolType.DocumentTool);
-                        if (tool?.CustomToolItem?.DocBoxFile != null)
-                        {
-                            docFile = new DocumentFileData
-                            {
-                                DOC_NO = tool.CustomToolItem?.DocBoxFile.DocumentNumber,
-                                TITLE = tool.CustomToolItem?.DocBoxFile.Title,
-                                DOC_SHEET = tool.CustomToolItem?.DocBoxFile.DocumentSheet,
-                                DOC_TYPE = tool.CustomToolItem?.DocBoxFile.DocumentType,
-                                DOC_REV = tool.CustomToolItem?.DocBoxFile.DocumentRevision,
-                                DOC_CLASS = tool.CustomToolItem?.DocBoxFile.DocumentClass,
-                                STATUS = string.Empty,
-                                ORIGINAL_FILE_NAME = tool.CustomToolItem?.DocBoxFile.FileName
-                            };
-                            getDocumentFile = false;
-                        }
-                    }
-
-                    if (getDocumentFile)
-                    {
-                        var actionRequest = await GetActionRequest(0, false, 0, false);
-                        var parameters = actionRequest != null ? actionRequest.Parameters : new List<ActionParameter>();
-                        var results = new List<ActionParameter>();
-                        if (!string.IsNullOrEmpty(toolProperties.BackEndLogic))
-                        {
-                            var request = await GetActionRequest(0, false, 0, false) ?? new ActionRequest{MediaFields=QuickAccess.GetMediaNames(Rows)};
-                            request.Parameters = request.Parameters ?? new List<ActionParameter>();
-                            request.IsPageCode = false;
-                            request.DbOption = toolProperties.DbOption;
-                            request.ActionCode = toolProperties.BackEndLogic;
-                            parameters = request.Parameters;
-
-                            var responses = await CloudClient.Instance.GetActionResponse(request);
-                            if (responses?.Results != null && responses.Results.Count > 0)
-                            {
-                                results = responses.Results[0].ActionParameters ?? new List<ActionParameter>();
-                            }
-                        }
-
-                        docFile = new DocumentFileData
-                        {
-                            DOC_NO = QuickAccess.SetBindText(toolProperties.DocNumber, parameters, results),
-                            TITLE = QuickAccess.SetBindText(toolProperties.DocTitle, parameters, results),
-                            DOC_SHEET = QuickAccess.SetBindText(toolProperties.DocSheet, parameters, results),
-                            DOC_TYPE = QuickAccess.SetBindText(toolProperties.DocType, parameters, results),
-                            DOC_REV = QuickAccess.SetBindText(toolProperties.DocRev, parameters, results),
-                            DOC_CLASS = QuickAccess.SetBindText(toolProperties.DocClass, parameters, results),
-                            STATUS = string.Empty,
-                            ORIGINAL_FILE_NAME = QuickAccess.SetBindText(toolProperties.FileName, parameters, results)
-                        };
-                    }
-
-                    var docData = await CloudClient.Instance.GetDocumentFileData(docFile);
-                    if (docData != null)
-                    {
-                        // Download file and launch file viewer that is defined for file viewer
-                        string docBoxPath = "";
-                        // docFile is used here only to pass the name along; the saved path below
-                        // is built from ORIGINAL_FILE_NAME.
-                        docFile.File_Name = Path.GetFileName(docBoxPath);
-                        var tempFileFolderPath = FileService.ToAbsolutePath("files/Temp");
-                        FileService.Instance.CreateDirectory(tempFileFolderPath);
-                        // Path.GetFileName drops any folder part of the server's file name, so the
-                        // file is always written directly into files/Temp.
-                        var filePath = Path.Combine(tempFileFolderPath, Path.GetFileName(docFile.ORIGINAL_FILE_NAME));
-                        FileService.Instance.Save(filePath, docData);
-                        FileService.Instance.Open(filePath);
-                    }
-                    else
-                    {
-                        CommonOperations.ShowErrorDialog(Page, Resources.DownloadFail, Resources.CloudError);
-                    }
-                }
-
-                IsLoading = false;
-                SetToolAccessbility(toolProperties.ToolName, true);
-                CrashesService.TrackInfo(null, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, null, null, false);
-            }
-            catch (Exception ex)
-            {
-                CrashesService.TrackInfo(ex, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, null, null, true);
-                await Page.DisplayAlert(Resources.Error, Resources.PageLoadFail, Resources.Cancel);
-            }
-        }
-
-        /// <summary>
         /// View the demo PDF.
         /// </summary>
         private static void ViewDemoPdf()
@@ -356,7 +255,7 @@ namespace Telbera.MobileAction.ViewModels
                     DOC_NO = "DemoPdf",
                     DOC_SHEET = "1",
                     DOC_REV = "Z1"
-                });
+                }.COPY_FILE_NAME);
             string tempFileFolderPath = FileService.ToAbsolutePath("files/Temp");
             FileService.Instance.CreateDirectory(tempFileFolderPath);
             string filePath = Path.Combine(tempFileFolderPath, demoFileName);
@@ -436,7 +335,7 @@ namespace Telbera.MobileAction.ViewModels
                 // of saving. Only the cache branch or the V10 branch can pass an empty string
                 // here, because GetFileData turns empty data into null.
                 result = string.IsNullOrEmpty(attachmentWithData.FileData)
-                    ? CommonOperations.GetLocalTargetPath(new Models.Attachment(attachmentWithData), false, "Attachments")
+                    ? CommonOperations.GetLocalTargetPath(attachmentWithData.COPY_FILE_NAME, "Attachments")
                     : SaveAttachment(new Models.Attachment(attachmentWithData));
             }
 
@@ -454,7 +353,7 @@ namespace Telbera.MobileAction.ViewModels
             Attachment attachmentWithData = null;
             if (Code.Application.Instance.IsDemo)
             {
-                byte[] demoContent = CommonOperations.GetDemoContent(item);
+                byte[] demoContent = CommonOperations.GetDemoContent(item.COPY_FILE_NAME);
                 attachmentWithData = item;
                 // This sets FileData on the caller's item.
                 attachmentWithData.FileData = Convert.ToBase64String(demoContent);

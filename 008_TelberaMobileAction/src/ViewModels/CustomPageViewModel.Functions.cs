@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable;
-using Telbera.Cloud.Apps.IxlaLix.Client.Contacts;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Code;
@@ -15,10 +14,7 @@ using Telbera.MobileAction.Properties;
 using Telbera.MobileAction.Services;
 using Telbera.MobileAction.Views;
 
-using ContactService;
 using Microsoft.Identity.Client;
-using Plugin.Clipboard;
-using Plugin.Clipboard.Abstractions;
 
 using System;
 using System.Collections.Generic;
@@ -29,10 +25,11 @@ using System.Threading.Tasks;
 
 using Xamarin.Forms;
 using Application = Xamarin.Forms.Application;
-using Contact = ContactService.Contact;
 using Device = Xamarin.Forms.Device;
+using ReturnType = Telbera.MobileAction.Code.ReturnType;
 using System.Runtime.Serialization.Json;
 using System.IO;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -44,8 +41,8 @@ namespace Telbera.MobileAction.ViewModels
 		/// null or disabled next page, returns true.
 		/// </summary>
 		async Task<bool> GoToNextPage(NextPage nextPage, CustomTool tool, string backEndLogic, bool listItem,
-            int resultNumber, bool isActionButton, short dbOption, ActionRequest actionResult, List<ActionReturnResult> actionResponse, string declareType,
-            List<ActionParameter> attachmentResults, bool verifySubmitActionConditions = true, string executionPanel = null)
+            int resultNumber, bool isActionButton, short dbOption, ActionRequest actionResult, List<ActionReturnResult> actionResponse, string declareType = null,
+            List<ActionParameter> attachmentResults = null, bool verifySubmitActionConditions = true, string executionPanel = null)
         {
             if (nextPage != null && nextPage.GotoNextPage)
             {
@@ -104,7 +101,7 @@ namespace Telbera.MobileAction.ViewModels
                                 else
                                 {
                                     object[] pageParameters = { tool, backEndLogic, listItem, resultNumber, isActionButton, dbOption };
-                                    return await GotoPage(nextPage, actionResult, actionResponse, listItem, pageParameters, resultNumber, tool.CustomToolItem.RefreshAccessPage, executionPanel);
+                                    return await OpenNextPage(executionPanel, nextPage, actionResult, actionResponse, tool.CustomToolItem.RefreshAccessPage, listItem, resultNumber, pageParameters);
                                 }
                             }
                             return true;
@@ -146,7 +143,7 @@ namespace Telbera.MobileAction.ViewModels
                 {
                     object[] pageParameters = { tool, backEndLogic, listItem, resultNumber, isActionButton, dbOption };
                     IsLoading = true;
-                    return await GotoPage(nextPage, actionResult, actionResponse, listItem, pageParameters, resultNumber, tool.CustomToolItem.RefreshAccessPage, executionPanel);
+                    return await OpenNextPage(executionPanel, nextPage, actionResult, actionResponse, tool.CustomToolItem.RefreshAccessPage, listItem, resultNumber, pageParameters);
                 }
             }
 
@@ -163,7 +160,7 @@ namespace Telbera.MobileAction.ViewModels
             var conditionMatch = false;
             if (parameters?.Count > 0)
             {
-                var actionParameters = parameters.Where(e => e.FieldName.Equals(submitActionCondition.ParameterName));
+                var actionParameters = parameters.Where(e => e.FieldName.Equals(submitActionCondition.Condition.BindingName));
                 foreach (var parameter in actionParameters)
                 {
                     conditionMatch = QuickAccess.IsConditionMatch(submitActionCondition.Condition, parameter.FieldValue);
@@ -174,7 +171,7 @@ namespace Telbera.MobileAction.ViewModels
 
             if (!conditionMatch && results?.Count > 0)
             {
-                var actionResults = results.Where(e => e.FieldName.Equals(submitActionCondition.ParameterName));
+                var actionResults = results.Where(e => e.FieldName.Equals(submitActionCondition.Condition.BindingName));
                 foreach (var result in actionResults)
                 {
                     conditionMatch = QuickAccess.IsConditionMatch(submitActionCondition.Condition, result.FieldValue);

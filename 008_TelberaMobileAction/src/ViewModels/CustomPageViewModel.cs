@@ -15,9 +15,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Telbera.Common.Extensions;
 using Telbera.MobileAction.Views;
-using Telbera.Common.Services;
-using ZXing.Mobile;
 using Microsoft.EntityFrameworkCore.Internal;
+using CloudClient = Telbera.MobileAction.Code.CloudClient;
 
 namespace Telbera.MobileAction.ViewModels
 {
@@ -57,7 +56,7 @@ namespace Telbera.MobileAction.ViewModels
         {
             get
             {
-                return QuickAccess.GetTranslatedText(AppBase.PageItem.WelralinPageHelp.SafeTrim());
+                return QuickAccess.GetTranslatedText(AppBase.PageItem.AddoPageHelp.SafeTrim());
             }
         }
 
@@ -210,35 +209,7 @@ namespace Telbera.MobileAction.ViewModels
 
         public async Task<bool> SetRows(bool runSQlLoader = true, CustomPageViewModel parenetViewModel = null, bool listItem = false, int resultNumber = 0, bool setPageItems = false)
         {
-            WelralinLogger.Trace(AppBase, "Set Rows starts.");
-            this.Rows = SetChildElements(AppBase.PageItem.RowTools, listItem, resultNumber, AppBase.PageItem);
-
-            if (setPageItems)
-            {
-                // Page items are laid out from the navigation root grid before any data is loaded.
-                await SetPageItems(NavigationManager.RootPageGrid);
-            }
-
-            // When the SQL loader runs, its result is returned straight away. The loading-screen
-            // and template selection below happen only when runSQlLoader is false.
-            if (runSQlLoader)
-            {
-                return await SetSqlLoader(listItem, resultNumber, parenetViewModel);
-            }
-
-            // The loading screen is shown only when no data binding exists yet for this template
-            // and the device is online. Otherwise the main template is applied directly.
-            if ((!AppBase.Page.CustomDataBindingContext.ContainsKey(AppBase.PageItem.TemplateID)) && QuickAccess.CheckInternet())
-            {
-                await SetLoadingScreenContent(AppBase.Page);
-            }
-            else
-            {
-                AppBase.Page.SetMainDataTemplate(AppBase.PageItem.TemplateID);
-            }
-            WelralinLogger.Trace(AppBase, "Set Rows ends.");
-
-            return await Task.FromResult(true);
+            return await InitWithResults(listItem, resultNumber, parenetViewModel, runSQlLoader, setPageItems);
         }
 
         private List<RowItem> SetChildElements(List<WelralinRowTool> rowTools, bool listItem = false, int resultNumber = 0, WelralinPageItem currentPageItem = null)
@@ -380,7 +351,7 @@ namespace Telbera.MobileAction.ViewModels
 
                 if (listPage != null)
                 {
-                    listPage.WelralinPageType = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.PageType.ListPage;
+                    listPage.AddoPageType = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.PageType.ListPage;
                     listPage.MultipleOption = properties.ChooseMultipleRows;
 
                     var appBase = new AppBaseViewModel
@@ -511,7 +482,10 @@ namespace Telbera.MobileAction.ViewModels
             var listPanelLayout = new StackLayout() { Padding = new Thickness(10, 0, 10, 0) };
             if (pageGrid != null)
             {
-                await QuickAccess.SetListToolLayout(Rows, listPanelLayout, pageGrid.CustomPageViewModel.Rows, pageGrid.PageName);
+                foreach (var row in pageGrid.CustomPageViewModel.Rows.Where(e => !e.IsHiddenTool))
+                {
+                    listPanelLayout.Children.Add(row);
+                }
             }
             return listPanelLayout;
         }
@@ -549,7 +523,7 @@ namespace Telbera.MobileAction.ViewModels
             }
             else
             {
-                await QuickAccess.SetGridItem(Rows, pageGrid.CustomPageViewModel.Rows, isChooseMultiple);
+                await pageGrid.CustomPageViewModel.SetValues(pageGrid, isChooseMultiple);
                 // This recurses through the NextPage chain until it reaches a null grid, which
                 // ends the chain.
                 await pageGrid.CustomPageViewModel.SetNextPage(pageGrid.NextPage, isChooseMultiple);
@@ -565,7 +539,7 @@ namespace Telbera.MobileAction.ViewModels
 
                 if (detailPage != null)
                 {
-                    detailPage.WelralinPageType = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.PageType.DetailPage;
+                    detailPage.AddoPageType = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.PageType.DetailPage;
                     var appBase = new AppBaseViewModel
                     {
                         PageItem = detailPage,

@@ -238,9 +238,9 @@ namespace Telbera.MobileAction.ViewModels
                         FontColor = !string.IsNullOrEmpty(ToolProperties.FontColor) ? ToolProperties.FontColor : "#000000"
                     };
 
-                    col.WelralinColumnId = 1;
-                    col.WelralinToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinTextBoxTool.ToString();
-                    col.WelralinToolProperty = JsonConvert.SerializeObject(textBoxTool);
+                    col.AddoColumnId = 1;
+                    col.AddoToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinTextBoxTool.ToString();
+                    col.AddoToolProperty = JsonConvert.SerializeObject(textBoxTool);
 
                     savedRow.Columns = new List<WelralinColumnTool> { col };
                     break;
@@ -254,9 +254,9 @@ namespace Telbera.MobileAction.ViewModels
                         ToolHeight = 0
                     };
 
-                    col.WelralinColumnId = 1;
-                    col.WelralinToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinSignatureTool.ToString();
-                    col.WelralinToolProperty = JsonConvert.SerializeObject(signatureTool);
+                    col.AddoColumnId = 1;
+                    col.AddoToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinSignatureTool.ToString();
+                    col.AddoToolProperty = JsonConvert.SerializeObject(signatureTool);
 
                     savedRow.Columns = new List<WelralinColumnTool> { col };
                     break;
@@ -280,9 +280,9 @@ namespace Telbera.MobileAction.ViewModels
                     control.PDFActivityId = ToolProperties.PDFActivityId;
                     control.PDFRiskLevelId = ToolProperties.PDFRiskLevelId;
 
-                    col.WelralinColumnId = 1;
-                    col.WelralinToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinRiskElementControlTool.ToString();
-                    col.WelralinToolProperty = JsonConvert.SerializeObject(control);
+                    col.AddoColumnId = 1;
+                    col.AddoToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinRiskElementControlTool.ToString();
+                    col.AddoToolProperty = JsonConvert.SerializeObject(control);
 
                     savedRow.Columns = new List<WelralinColumnTool> { col };
                     break;
@@ -296,9 +296,9 @@ namespace Telbera.MobileAction.ViewModels
                         RiskOptionNo = ToolProperties.RiskOptionNo
                     };
 
-                    col.WelralinColumnId = 1;
-                    col.WelralinToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinRiskQuestionTool.ToString();
-                    col.WelralinToolProperty = JsonConvert.SerializeObject(questionControl);
+                    col.AddoColumnId = 1;
+                    col.AddoToolType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ToolType.WelralinRiskQuestionTool.ToString();
+                    col.AddoToolProperty = JsonConvert.SerializeObject(questionControl);
 
                     savedRow.Columns = new List<WelralinColumnTool> { col };
                     break;

@@ -14,6 +14,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WebApi = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Cloud.ActionRequest;
+using ThemeLabel = Telbera.MobileAction.Controls.ThemeLabel;
 
 namespace Telbera.MobileAction.Views
 {
@@ -32,7 +33,7 @@ namespace Telbera.MobileAction.Views
             {
                 // Sets the page name as AutomationId before anything that can fail, so UI tests
                 // can locate even a failed page.
-                AutomationId = appBase.PageItem.WelralinPageName;
+                AutomationId = appBase.PageItem.AddoPageName;
 
                 InitializeComponent();
 
@@ -48,13 +49,13 @@ namespace Telbera.MobileAction.Views
 
                 AddLayers(isListPage, true, parentViewModel);
 
-                CrashesService.TrackInfo(appBase: appBase.AppItem.WelralinAppName, page: appBase.PageItem.WelralinPageName);
+                CrashesService.TrackInfo(appName: appBase.AppItem.AddoAppName, pageName: appBase.PageItem.AddoPageName);
             }
             catch (Exception ex)
             {
-                CrashesService.TrackInfo(ex, appBase: appBase.AppItem.WelralinAppName, page: appBase.PageItem.WelralinPageName, isError: true);
+                CrashesService.TrackInfo(ex, appName: appBase.AppItem.AddoAppName, pageName: appBase.PageItem.AddoPageName, isError: true);
                 // The alert is not awaited here because a constructor cannot await.
-                page.DisplayAlert(Resources.Error, Resources.PageLoadFail, Resources.Cancel);
+                page.DisplayAlert(Properties.Resources.Error, Properties.Resources.PageLoadFail, Properties.Resources.Cancel);
             }
         }
 
@@ -73,7 +74,7 @@ namespace Telbera.MobileAction.Views
                 // Access denied is checked first, so SetRows is never called for a denied page.
                 if (ViewModel.AppBase.PageItem.IsAccessDenied)
                 {
-                    Children.Add(new ThemeLabel { Text = Resources.AccessDenied, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
+                    Children.Add(new ThemeLabel { Text = Properties.Resources.AccessDenied, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
                 }
                 else if (await ViewModel.SetRows(runSQlLoader, parentViewModel))
                 {
@@ -116,7 +117,7 @@ namespace Telbera.MobileAction.Views
                             ViewModel.AppBase.TopText = string.Empty;
                             ViewModel.Page.SetTopText(ViewModel.AppBase.PageTitle);
 
-                            Children.Add(new ThemeLabel { Text = Resources.NoRecordsAvailable, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
+                            Children.Add(new ThemeLabel { Text = Properties.Resources.NoRecordsAvailable, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
                         }
                     }
                     else
@@ -168,13 +169,13 @@ namespace Telbera.MobileAction.Views
                         }
                         else
                         {
-                            Children.Add(new ThemeLabel { Text = Resources.BlankPage, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
+                            Children.Add(new ThemeLabel { Text = Properties.Resources.BlankPage, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
                         }
                     }
                 }
                 else
                 {
-                    Children.Add(new ThemeLabel { Text = Resources.PageLoadFail, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
+                    Children.Add(new ThemeLabel { Text = Properties.Resources.PageLoadFail, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16 });
                 }
 
                 ViewModel.Page.MainViewModel.IsPageLoading = false;
@@ -210,12 +211,12 @@ namespace Telbera.MobileAction.Views
                 ViewModel = new CustomPageViewModel(page, appBase, appBase.Parameters, false);
                 AddLayers(isListPage);
 
-                CrashesService.TrackInfo(appBase: appBase.AppItem.WelralinAppName, page: appBase.PageItem.WelralinPageName);
+                CrashesService.TrackInfo(appName: appBase.AppItem.AddoAppName, pageName: appBase.PageItem.AddoPageName);
             }
             catch (Exception ex)
             {
-                CrashesService.TrackInfo(ex, appBase: appBase.AppItem.WelralinAppName, page: appBase.PageItem.WelralinPageName, isError: true);
-                await page.DisplayAlert(Resources.Error, Resources.PageLoadFail, Resources.Cancel);
+                CrashesService.TrackInfo(ex, appName: appBase.AppItem.AddoAppName, pageName: appBase.PageItem.AddoPageName, isError: true);
+                await page.DisplayAlert(Properties.Resources.Error, Properties.Resources.PageLoadFail, Properties.Resources.Cancel);
             }
         }
 
@@ -234,7 +235,7 @@ namespace Telbera.MobileAction.Views
                 // reopens the same list page.
                 ViewModel.AppBase.PageCache.CurrentIndex = selectedGrid.CurrentPageIndex;
 
-                Children.Add(await selectedGrid.CustomPageViewModel.ListContent(selectedGrid));
+                Children.Add(await selectedGrid.CustomPageViewModel.ListContent(selectedGrid, false));
                 var footer = SetPageIndexPanel(pageGrids, selectedGrid.CurrentPageIndex, selectedGrid.PageSize);
 
                 // The footer flag is kept in step on both this view model and the main view model.
@@ -315,7 +316,7 @@ namespace Telbera.MobileAction.Views
 
                 upperCount = upperCount < selectedGrid.RecordCount ? upperCount : selectedGrid.RecordCount;
 
-                ViewModel.AppBase.TopText = $"{ViewModel.AppBase.PageItem.WelralinPageTitle}\r\n ({lowerCount}-{upperCount} {Resources.Of} {selectedGrid.RecordCount})";
+                ViewModel.AppBase.TopText = $"{ViewModel.AppBase.PageItem.AddoPageTitle}\r\n ({lowerCount}-{upperCount} {Properties.Resources.Of} {selectedGrid.RecordCount})";
                 ViewModel.Page.SetTopText(ViewModel.AppBase.TopText);
 
                 var columnIndex = 0;
@@ -407,7 +408,7 @@ namespace Telbera.MobileAction.Views
             }
             // Reached when there is at most one page. The header then reports the whole result
             // set, and the null return makes SetListPanel hide the footer.
-            ViewModel.AppBase.TopText = $"{ViewModel.AppBase.PageItem.WelralinPageTitle}\r\n (1-{ViewModel.AppBase.Results.Count} {Resources.Of} {ViewModel.AppBase.Results.Count})";
+            ViewModel.AppBase.TopText = $"{ViewModel.AppBase.PageItem.AddoPageTitle}\r\n (1-{ViewModel.AppBase.Results.Count} {Properties.Resources.Of} {ViewModel.AppBase.Results.Count})";
             ViewModel.Page.SetTopText(ViewModel.Title);
 
             return null;

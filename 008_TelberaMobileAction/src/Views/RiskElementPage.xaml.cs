@@ -33,7 +33,7 @@ namespace Telbera.MobileAction.Views
                 Page = page,
                 PageItem = new WelralinPageItem
                 {
-                    WelralinPageType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.PageType.Tool,
+                    AddoPageType = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.PageType.Tool,
                     Rows = rows,
                     FontSizeOption = true,
                     FontSize = 14,

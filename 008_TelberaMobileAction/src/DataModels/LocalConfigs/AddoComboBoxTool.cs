@@ -5,7 +5,7 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
     /// <summary>
     /// Settings for a combo box with binding, paging and risk colour options.
     /// </summary>
-    public class AddoComboBoxTool : IAddoTool
+    public class AddoComboBoxTool : IAddoTool, IComboBox
     {
         public string ToolName { get; set; } = string.Empty;
         public string ToolTitle { get; set; } = "Text Box";

@@ -21,7 +21,7 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         /// </summary>
         public bool DbOption { get; set; }
         public int ExplorerColumns { get; set; } = 1;
-        public FolderType ExplorerType { get; set; }
+        public FolderExplorerType ExplorerType { get; set; }
         public bool Visibility { get; set; } = true;
     }
 }

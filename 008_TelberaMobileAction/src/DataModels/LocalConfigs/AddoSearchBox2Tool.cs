@@ -6,7 +6,7 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
     /// <summary>
     /// Search box settings that combine list binding, paging, PDF fields and risk ranges.
     /// </summary>
-    public class AddoSearchBox2Tool : IAddoTool
+    public class AddoSearchBox2Tool : IAddoTool, IComboBox
     {
         public string ToolName { get; set; } = string.Empty;
         public string ToolTitle { get; set; } = "Text Box";

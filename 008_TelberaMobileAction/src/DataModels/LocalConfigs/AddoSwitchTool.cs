@@ -30,7 +30,7 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         public string ActionPage { get; set; } = string.Empty;
 
         [DataMember]
-        public bool ActionStatus { get; set; } = true;
+        public string ActionStatus { get; set; } = string.Empty;
 
         [DataMember]
         public string BackEndLogic { get; set; } = string.Empty;

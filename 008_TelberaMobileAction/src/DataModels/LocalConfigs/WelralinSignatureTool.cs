@@ -46,6 +46,12 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         public string SignatureLineWidth { get; set; } = "3";
 
         [DataMember]
+        public bool IsPDFTool { get; set; }
+
+        [DataMember]
+        public int SignatureCount { get; set; } = 1;
+
+        [DataMember]
         public string PDFFieldId { get; set; } = string.Empty;
 
         #endregion

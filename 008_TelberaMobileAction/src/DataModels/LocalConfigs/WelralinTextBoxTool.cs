@@ -99,6 +99,15 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         /// </summary>
         [DataMember]
         public bool IsMultiLine { get; set; } = true;
+
+        [DataMember]
+        public bool IsPDFTool { get; set; }
+
+        [DataMember]
+        public string FontSize { get; set; } = string.Empty;
+
+        [DataMember]
+        public string FontColor { get; set; } = "#000000";
         #endregion
 
     }

@@ -33,11 +33,8 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         [DataMember]
         public string ActionPage { get; set; } = string.Empty;
 
-        /// <summary>
-        /// Holds the text "True" rather than a bool, so readers must compare or parse the string.
-        /// </summary>
         [DataMember]
-        public string ActionStatus { get; set; } = bool.TrueString;
+        public bool ActionStatus { get; set; } = true;
 
         [DataMember]
         public string BindingName { get; set; } = string.Empty;
@@ -97,6 +94,6 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         public string AnswerOption { get; set; } = string.Empty;
 
         [DataMember]
-        public bool DbOption { get; set; }
+        public short DbOption { get; set; }
     }
 }

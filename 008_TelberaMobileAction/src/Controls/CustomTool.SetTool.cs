@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
+using Telbera.Common.Controls;
+using Telbera.MobileAction.Code;
+using Telbera.MobileAction.Controls.CustomControls;
+using Telbera.MobileAction.DataModels.LocalConfigs;
+using Telbera.MobileAction.Models;
+using Xamarin.Forms;
+
+namespace Telbera.MobileAction.Controls
+{
+    public partial class CustomTool : StackLayout
+    {
+        private bool listItem;
+
+        private int resultNumber;
+
+        private FileButton fileButton;
+
+        /// <summary>
+        /// The field the tool's value is bound to.
+        /// </summary>
+        public string DbFieldName => CustomToolItem?.BindingName;
+
+        /// <summary>
+        /// Builds the tool's view from its type and configured properties, and the ToolItem that
+        /// holds its value, and joins the view's events to the view model.
+        /// </summary>
+        public void SetTool(ToolType type, IAddoTool properties, bool isListItem = false, int rowNumber = 0)
+        {
+            listItem = isListItem;
+            resultNumber = rowNumber;
+            Type = type;
+            ToolProperties = properties;
+            Children.Clear();
+
+            CustomToolItem = new ToolItem
+            {
+                Type = type,
+                ToolProperties = properties,
+                ViewModel = ViewModel,
+                IsListItem = isListItem,
+                ListIndex = rowNumber,
+                ToolId = GetToolName(properties?.ToolName, isListItem, rowNumber, ViewModel?.AppBase?.PageItem?.AddoPageName),
+                BindingName = Property<string>("BindingName") ?? string.Empty,
+                DisplayText = Property<string>("DisplayText") ?? Property<string>("ToolTitle") ?? string.Empty,
+                IsRequired = Property<bool>("IsRequired"),
+                ToolVisibility = properties?.Visibility ?? true,
+                IsHiddenTool = type == ToolType.HiddenLabel,
+                IsReadable = true,
+            };
+            CustomToolItem.OriginalText = string.Empty;
+            var inOut = Property<string>("InOut");
+            if (!string.IsNullOrEmpty(inOut))
+            {
+                CustomToolItem.InOut = inOut;
+            }
+
+            CustomToolItem.IsFreshCopy = Property<bool>("IsFreshCopy");
+            var actionPage = Property<string>("ActionPage");
+            if (!string.IsNullOrEmpty(actionPage))
+            {
+                CustomToolItem.NextPage = new NextPage(Property<string>("ActionAppName"), actionPage, ViewModel?.AppBase?.AppItem?.AddoAppName, CustomToolItem.IsFreshCopy);
+            }
+
+            SetClearText(Property<string>("ClearText"));
+            IsVisible = CustomToolItem.ToolVisibility;
+
+            switch (type)
+            {
+                case ToolType.TextBox:
+                case ToolType.Textbox:
+                case ToolType.WelralinTextBox:
+                case ToolType.WelralinTextBoxTool:
+                    textBox = (AddoTextBoxTool)properties;
+                    AddCaption();
+                    var editor = new ExtendedEditor { Placeholder = textBox.PlaceHolderText, AutoSize = EditorAutoSizeOption.TextChanges };
+                    entry = editor;
+                    editor.TextChanged += Entry_TextChanged;
+                    editor.Focused += Entry_Focused;
+                    CustomToolItem.PropertyChanged += Entry_ToolItemPropertyChanged;
+                    Children.Add(editor);
+                    break;
+                case ToolType.NumberBox:
+                case ToolType.WelralinNumberBox:
+                    numberBoxTool = (WelralinNumberBoxTool)properties;
+                    AddCaption();
+                    numberBox = new NumberPicker();
+                    numberBox.TextChanged += (sender, args) => CustomToolItem.ToolValue = args.NewTextValue;
+                    numberBox.Focused += NumberBox_Focused;
+                    CustomToolItem.PropertyChanged += NumberBox_PropertyChanged;
+                    Children.Add(numberBox);
+                    break;
+                case ToolType.ComboBox:
+                case ToolType.Dropdown:
+                case ToolType.Picker:
+                    picker = (AddoComboBoxTool)properties;
+                    CustomToolItem.ComboOnLoad = picker.ComboBoxAutoLoad.ToString();
+                    AddCaption();
+                    dataPicker = new ExtendedPicker { Title = picker.ToolTitle };
+                    CustomToolItem.PickerControl = dataPicker;
+                    CustomToolItem.SetPickerItems(picker);
+                    if (CustomToolItem.PickerItems != null)
+                    {
+                        foreach (var item in CustomToolItem.PickerItems)
+                        {
+                            dataPicker.Items.Add(item.Key);
+                        }
+                    }
+
+                    dataPicker.SelectedIndex = CustomToolItem.SelectedIndex;
+                    dataPicker.SelectedIndexChanged += (sender, args) => CustomToolItem.SelectedIndex = dataPicker.SelectedIndex;
+                    dataPicker.SelectedIndexChanged += DataPicker_SelectedIndexChanged;
+                    CustomToolItem.PropertyChanged += DataPicker_ToolItemPropertyChanged;
+                    Children.Add(dataPicker);
+                    break;
+                case ToolType.SearchBox2:
+                case ToolType.WelralinSearchBox2:
+                    filterBox = (AddoSearchBox2Tool)properties;
+                    isDeviceAndroid = Device.RuntimePlatform == Device.Android;
+                    CustomToolItem.SetPickerItems(filterBox);
+                    AddCaption();
+                    var searchEditor = new ExtendedEditor { Placeholder = filterBox.ToolTitle };
+                    searchBox2Tool = searchEditor;
+                    searchEditor.Focused += BindingSearchBox2Loader;
+                    CustomToolItem.PropertyChanged += SearchBox2Tool_ToolItemPropertyChanged;
+                    CustomToolItem.PropertyChanged += SearchBox2Tool_ToolValueChanged;
+                    Children.Add(searchEditor);
+                    break;
+                case ToolType.Datepicker:
+                case ToolType.WelralinDatePicker:
+                    dtProp = (WelralinDatePickerTool)properties;
+                    CustomToolItem.DateToolSet = new DateTool { DateValue = dtProp.CurrentDate ? DateTime.Today : (DateTime?)null };
+                    AddCaption();
+                    datePickerTest = new ThemeLabel { Text = CustomToolItem.DateToolSet.DateToolValue };
+                    var dateTap = new TapGestureRecognizer();
+                    dateTap.Tapped += DatePickerTest_OnTapped;
+                    datePickerTest.GestureRecognizers.Add(dateTap);
+                    Children.Add(datePickerTest);
+                    break;
+                case ToolType.CheckBox:
+                case ToolType.Checkbox:
+                    checkBox = (AddoCheckBoxTool)properties;
+                    checkBoxTool = new ExtendedCheckBox();
+                    CustomToolItem.ToolValue = checkBox.YesNo ?? string.Empty;
+                    checkBoxTool.IsChecked = CustomToolItem.GetYesNoValue();
+                    checkBoxTool.PropertyChanged += CheckBox_PropertyChanged;
+                    CustomToolItem.PropertyChanged += CheckBox_ToolItemPropertyChanged;
+                    Children.Add(checkBoxTool);
+                    break;
+                case ToolType.Button:
+                case ToolType.ActionButton:
+                case ToolType.NavigationButton:
+                case ToolType.WelralinButtonTool:
+                    button = (AddoButtonTool)properties;
+                    var submitButton = new ThemeButton { Text = button.DisplayText };
+                    submitButton.Clicked += SubmitButton_OnClicked;
+                    CustomToolItem.PropertyChanged += (sender, args) =>
+                    {
+                        if (args.PropertyName == nameof(ToolItem.IsEnable))
+                        {
+                            submitButton.IsEnabled = CustomToolItem.IsEnable;
+                        }
+                    };
+                    Children.Add(submitButton);
+                    break;
+                case ToolType.WelralinScanner:
+                case ToolType.WelralinScannerButton:
+                case ToolType.QrCodeTool:
+                    scannerTool = (WelralinScannerTool)properties;
+                    scannerButton = new ThemeButton { Text = scannerTool.DisplayText };
+                    scannerButton.Clicked += async (sender, args) => await ViewModel.ShowQrCodeWindow(CustomToolItem, scannerTool.ActionStatus);
+                    CustomToolItem.PropertyChanged += ScannerTool_PropertyChanged;
+                    Children.Add(scannerButton);
+                    break;
+                case ToolType.WelralinRiskElementControlTool:
+                    var riskControl = (WelralinRiskElementControlTool)properties;
+                    CustomToolItem.SelectedRiskControls = riskControl.SelectedRiskControls ?? new List<RiskCategoryItem>();
+                    AddCaption();
+                    riskElementControlList = new StackLayout();
+                    riskElementControlButton = new ThemeButton { Text = Properties.Resources.RiskCategory };
+                    riskElementControlButton.Clicked += (sender, args) => ChooseRiskElementControlCommand_ButtonClickedAsync();
+                    CustomToolItem.PropertyChanged += RiskElementControlList_PropertyChanged;
+                    Children.Add(riskElementControlList);
+                    Children.Add(riskElementControlButton);
+                    break;
+                case ToolType.Attachment:
+                case ToolType.FileAttachment:
+                case ToolType.WelralinAttachmentTool:
+                    CustomToolItem.SelectedAttachments = new List<Attachment>();
+                    AddCaption();
+                    attachmentList = new Grid();
+                    attachmentButton = new ThemeButton { Text = Properties.Resources.AddAttachment };
+                    attachmentButton.Clicked += async (sender, args) => await ViewModel.ShowAttachments(CustomToolItem);
+                    CustomToolItem.PropertyChanged += Attachments_ToolItemPropertyChanged;
+                    Children.Add(attachmentList);
+                    Children.Add(attachmentButton);
+                    break;
+                case ToolType.FileDownloadTool:
+                    fileDownloadTool = (AddoFileDownloadTool)properties;
+                    fileDownloadButton = new ThemeButton { Text = fileDownloadTool.DisplayText };
+                    fileDownloadButton.Clicked += async (sender, args) => await ViewModel.DownloadFile(fileDownloadTool, CustomToolItem);
+                    Children.Add(fileDownloadButton);
+                    break;
+                case ToolType.FileUpload:
+                    fileUploadTool = (WelralinFileUploadTool)properties;
+                    fileUploadButton = new ThemeButton { Text = fileUploadTool.DisplayText };
+                    fileUploadButton.Clicked += FileUploadButton_OnClicked;
+                    Children.Add(fileUploadButton);
+                    break;
+                case ToolType.ListPanel:
+                case ToolType.ListView:
+                case ToolType.ScrollableListView:
+                    CustomListPanel = CustomListPanel ?? new ListPanel();
+                    ListPanel_Clicked(this, EventArgs.Empty);
+                    break;
+                case ToolType.Divider:
+                    Children.Add(new BoxView { HeightRequest = 1, Color = Color.LightGray });
+                    break;
+                case ToolType.HiddenLabel:
+                    IsVisible = false;
+                    break;
+                default:
+                    label = properties as WelralinLabelTool;
+                    CustomToolItem.OriginalText = CustomToolItem.DisplayText;
+                    CustomToolItem.ToolValue = CustomToolItem.DisplayText;
+                    themeLabel = new ThemeLabel();
+                    themeLabel.SetBinding(Label.TextProperty, new Binding(nameof(ToolItem.ToolValue), source: CustomToolItem));
+                    Children.Add(themeLabel);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Opens a chosen risk category for a new choice.
+        /// </summary>
+        private void RiskCategoryGoTap(RiskCategoryItem item)
+        {
+            ViewModel.ChooseRiskCategoryItem(item, this);
+        }
+
+        private void RiskCategoryRemove(RiskCategoryItem item)
+        {
+            CustomToolItem.RemoveRiskCategoryItem(item);
+        }
+
+        /// <summary>
+        /// Shows the tool's display text above it, when it has one.
+        /// </summary>
+        private void AddCaption()
+        {
+            if (!string.IsNullOrEmpty(CustomToolItem.DisplayText))
+            {
+                Children.Add(new ThemeLabel { Text = CustomToolItem.DisplayText, FontAttributes = FontAttributes.Bold });
+            }
+        }
+
+        /// <summary>
+        /// A configured property that several tool classes share, read by name.
+        /// </summary>
+        private T Property<T>(string name)
+        {
+            var value = ToolProperties?.GetType().GetProperty(name)?.GetValue(ToolProperties);
+            return value is T typed ? typed : default;
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Telbera.MobileAction.Host;
+using Telbera.MobileAction.Models;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+// The app keeps its state in process-wide singletons (Forms' Application.Current, the settings, the cloud client).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Telbera.MobileAction.Tests
+{
+    /// <summary>
+    /// The configured apps' pages as a user runs them: the host stand-in and its console device, with the cloud
+    /// stand-in on loopback over a copy of its sample data (system SAMPLE, user anna).
+    /// </summary>
+    public sealed class CustomPagesTests : IAsyncLifetime
+    {
+        private readonly string _data = Directory.CreateTempSubdirectory().FullName;
+        private static readonly MainLoop _loop = new MainLoop();
+        private readonly string _cloudData = Directory.CreateTempSubdirectory().FullName;
+        private WebApplication _server;
+        private ConsoleDevice _device;
+
+        public async Task InitializeAsync()
+        {
+            var sample = Path.Combine(AppContext.BaseDirectory, "SampleData");
+            foreach (var file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories).Where(i => !i.EndsWith(".db")))
+            {
+                var target = Path.Combine(_cloudData, Path.GetRelativePath(sample, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", _cloudData, "--Logging:LogLevel:Default", "Warning" });
+            await _server.StartAsync();
+            File.WriteAllText(Path.Combine(_data, "settings.json"), $"{{\"CloudUrl\":\"{_server.Urls.First()}\"}}");
+            _device = new ConsoleDevice(Program.Start(_loop, _data, string.Empty, string.Empty, string.Empty));
+            Do("type", "] System ID", "SAMPLE");
+            Do("type", "] Username", "anna");
+            Do("type", "] Password", "anna123");
+            Do("tap", "button  Log in");
+        }
+
+        public Task DisposeAsync() => _server.StopAsync();
+
+        private string Screen => _device.Render();
+
+        private bool Shows(string text) => Until(() => Screen.Contains(text));
+
+        /// <summary>
+        /// Runs the main thread until the condition holds or the time is up.
+        /// </summary>
+        private bool Until(Func<bool> condition)
+        {
+            var end = DateTime.UtcNow.AddSeconds(30);
+            using (new Timer(_ => _loop.BeginInvoke(() => { }), null, 50, 50))
+            {
+                _loop.Run(() =>
+                {
+                    _device.OnIdle();
+                    var main = Xamarin.Forms.Application.Current?.MainPage;
+                    foreach (var page in main == null ? Enumerable.Empty<Page>() : new[] { main }.Concat(main.Navigation.ModalStack))
+                        Enable(page);
+                    return !condition() && DateTime.UtcNow < end;
+                });
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Marks the pages as shown by a platform, as the device does, so that they send their alerts and action sheets.
+        /// </summary>
+        private static void Enable(Page page)
+        {
+            if (page == null)
+                return;
+            ((IVisualElementController)page).IsPlatformEnabled = true;
+            foreach (var child in page.LogicalChildren.OfType<Page>())
+                Enable(child);
+        }
+
+        /// <summary>
+        /// Carries out "verb N value" on the first element whose line on the screen holds the text.
+        /// </summary>
+        private void Do(string verb, string text, string value = "")
+        {
+            Assert.True(Shows(text), $"'{text}' not on the screen:\n{Screen}");
+            var line = Screen.Split('\n').First(i => i.Contains(text));
+            _device.Execute($"{verb} {line.Split('.')[0].Trim()} {value}".Trim());
+        }
+
+        [Fact]
+        public void AFormsButtonRunsItsActionAndTheListPageShowsTheRowItWrote()
+        {
+            Do("tap", "tap     Visits");
+            Do("type", "extendededitor  []", "Nordic Tools");
+            Do("pick", "picker  Kind", "2");
+            Do("tap", "button  Save");
+
+            Assert.True(Shows("label   Nordic Tools"), Screen);
+            Assert.Contains("label   SALE", Screen);
+        }
+
+        [Fact]
+        public void AScannedCodeFillsTheToolsTheScannerNames()
+        {
+            Do("tap", "tap     Visits");
+            Do("tap", "button  Scan");
+            Do("type", "] code in front of the camera", "Harbour Cafe");
+
+            Assert.True(Shows("extendededitor  [Harbour Cafe]"), Screen);
+        }
+
+        [Fact]
+        public void ADownloadToolFetchesTheDocumentAndOpensIt()
+        {
+            Do("tap", "tap     Visits");
+            Do("type", "extendededitor  []", "Acme");
+            Do("tap", "button  Save");
+            Do("tap", "button  Visit report");
+
+            var file = Path.Combine(Code.FileService.Instance.DocumentsPath, "Attachments", "report.txt");
+            Assert.True(Until(() => File.Exists(file)), Screen);
+            Assert.StartsWith("Service report 1", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void ASearchBoxOffersWhatItsSearchFindsAndTakesTheChosenRecord()
+        {
+            Do("tap", "tap     Visits");
+            Assert.True(Shows("button  Scan"), Screen);
+            var searchBox = Screen.Split('\n').SkipWhile(i => !i.Contains("button  Scan")).ElementAt(1);
+            _device.Execute("tap " + searchBox.Split('.')[0].Trim());
+            Do("tap", "item    Service desk");
+
+            Assert.True(Shows("extendededitor  [Service desk]"), Screen);
+        }
+
+        [Fact]
+        public void ARiskCategoryChosenOnItsPageIsListedOnTheForm()
+        {
+            Do("tap", "tap     Visits");
+            Do("tap", "button  Risk category");
+            Do("type", "] Describe the risk", "Wet floor");
+            Do("pick", "Select consequence", "1");
+            Do("pick", "Select probability", "1");
+            Do("tap", "button  Add element");
+
+            Assert.True(Shows("label   Wet floor"), Screen);
+            Assert.Contains("label   Risks on site", Screen);
+        }
+
+        [Fact]
+        public void APhotoAddedToTheAttachmentToolIsCheckedInWithTheButtonsAction()
+        {
+            var media = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllBytes(Path.Combine(media, "site.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            Plugin.Media.CrossMedia.MediaFolder = media;
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(AttachmentType.GalleryPhoto.GetName()));
+            try
+            {
+                Do("tap", "tap     Visits");
+                Do("type", "extendededitor  []", "Acme");
+                Do("tap", "button  Add attachment");
+                Assert.True(Shows("(image/jpeg)"), Screen);
+                Do("tap", "button  Save");
+
+                var documents = Path.Combine(_cloudData, "environments", "SAMPLE", "documents", "VISIT");
+                Assert.True(Until(() => Directory.Exists(documents) && Directory.GetFiles(documents, "*.jpg", SearchOption.AllDirectories).Any()), Screen);
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            }
+        }
+    }
+}

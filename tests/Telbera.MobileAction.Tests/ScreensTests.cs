@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Telbera.Common.Code;
+using Telbera.MobileAction.Host;
+using Telbera.MobileAction.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+using Resources = Telbera.MobileAction.Properties.Resources;
+
+namespace Telbera.MobileAction.Tests
+{
+    /// <summary>
+    /// The screens as a user runs them: the host stand-in and its console device, with the cloud stand-in on loopback over a
+    /// copy of its sample data (system SAMPLE, user anna).
+    /// </summary>
+    public sealed class ScreensTests : IAsyncLifetime
+    {
+        private readonly string _data = Directory.CreateTempSubdirectory().FullName;
+        private readonly List<AlertArguments> _alerts = new List<AlertArguments>();
+        private WebApplication _server;
+        private static readonly MainLoop _loop = new MainLoop();
+        private ConsoleDevice _device;
+
+        public async Task InitializeAsync()
+        {
+            var sample = Path.Combine(AppContext.BaseDirectory, "SampleData");
+            var cloudData = Directory.CreateTempSubdirectory().FullName;
+            foreach (var file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories).Where(i => !i.EndsWith(".db")))
+            {
+                var target = Path.Combine(cloudData, Path.GetRelativePath(sample, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", cloudData, "--Logging:LogLevel:Default", "Warning" });
+            await _server.StartAsync();
+            File.WriteAllText(Path.Combine(_data, "settings.json"), $"{{\"CloudUrl\":\"{_server.Urls.First()}\"}}");
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
+            {
+                _alerts.Add(alert);
+                alert.SetResult(true);
+            });
+        }
+
+        public async Task DisposeAsync()
+        {
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            await _server.StopAsync();
+        }
+
+        private string Screen => _device.Render();
+
+        private NavigationPage Navigation => (NavigationPage)Xamarin.Forms.Application.Current.MainPage;
+
+        /// <summary>
+        /// Starts the app as a new process of the host does: nobody is signed in yet.
+        /// </summary>
+        private void Start(string page = "", string app = "", string notification = "")
+        {
+            Code.Config.loginStatus = false;
+            SynchronizationContext.SetSynchronizationContext(null);
+            _device = new ConsoleDevice(Program.Start(_loop, _data, page, app, notification));
+        }
+
+        /// <summary>
+        /// Runs the main thread until the condition holds or the time is up.
+        /// </summary>
+        private bool RunUntil(Func<bool> condition, int seconds = 30)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            var context = SynchronizationContext.Current;
+            using (new Timer(_ => _loop.BeginInvoke(() => { }), null, 50, 50))
+            {
+                _loop.Run(() =>
+                {
+                    _device.OnIdle();
+                    ShowAlerts(Xamarin.Forms.Application.Current?.MainPage);
+                    return !condition() && DateTime.UtcNow < end;
+                });
+            }
+            SynchronizationContext.SetSynchronizationContext(context);
+            return condition();
+        }
+
+        /// <summary>
+        /// The console device shows no alerts yet: as a platform does, the pages are marked as shown so that their alerts
+        /// reach the test, which answers them with their first button.
+        /// </summary>
+        private static void ShowAlerts(Page page)
+        {
+            if (page == null)
+                return;
+            ((IVisualElementController)page).IsPlatformEnabled = true;
+            foreach (var child in page.LogicalChildren.OfType<Page>().Concat(page.Navigation.ModalStack))
+                ShowAlerts(child);
+        }
+
+        /// <summary>
+        /// Carries out "verb N value" on the first element whose line on the screen holds the text.
+        /// </summary>
+        private void Do(string verb, string text, string value = "")
+        {
+            Assert.True(RunUntil(() => Screen.Contains(text)), $"'{text}' not on the screen:\n{Screen}");
+            var line = Screen.Split('\n').First(i => i.Contains(text));
+            // The host reads commands on another thread and runs them on the main thread.
+            _loop.BeginInvoke(() => _device.Execute($"{verb} {line.Split('.')[0].Trim()} {value}".Trim()));
+            RunUntil(() => true);
+        }
+
+        private bool OnMainPage() => Navigation.CurrentPage is MasterDetailMainPage && Screen.Contains("tap     Log out");
+
+        private void SignIn(string password = "anna123")
+        {
+            Do("type", "] System ID", "SAMPLE");
+            Do("type", "] Username", "anna");
+            Do("type", "] Password", password);
+            Do("tap", "button  Log in");
+        }
+
+        [Fact]
+        public void SignInOpensTheEnvironmentsAppsInItsTheme()
+        {
+            Start();
+            Do("type", "] System ID", "SAMPLE");
+            Do("type", "] Username", "anna");
+            Assert.Contains("button  Log in (disabled)", Screen);
+
+            Do("type", "] Password", "anna123");
+            Do("tap", "button  Log in");
+
+            Assert.True(RunUntil(OnMainPage), Screen);
+            Assert.Contains("tap     Visits", Screen);
+            Assert.Contains("tap     Contacts", Screen);
+            Assert.Equal(Color.FromHex("#1F4E79"), Xamarin.Forms.Application.Current.Resources["HeaderBackgroundColor"]);
+        }
+
+        [Fact]
+        public void AWrongPasswordShowsTheCloudsMessage()
+        {
+            Start();
+            SignIn("wrong");
+
+            Assert.True(RunUntil(() => _alerts.Any()), Screen);
+            Assert.Equal(Resources.InvalidUserCredentials, _alerts[0].Message);
+            Assert.IsType<LoginPage>(Navigation.CurrentPage);
+        }
+
+        [Fact]
+        public void RememberMeSignsInAtTheNextStart()
+        {
+            Start();
+            SignIn();
+            Assert.True(RunUntil(OnMainPage), Screen);
+
+            Start();
+            Do("type", "] Password", "anna123");
+            Do("tap", "switch  off");
+            Do("tap", "button  Log in");
+            Assert.True(RunUntil(OnMainPage), Screen);
+
+            Start();
+            Assert.True(RunUntil(OnMainPage), Screen);
+        }
+
+        [Fact]
+        public async Task TheCloudCheckShowsWhetherTheCloudAnswers()
+        {
+            Start();
+            Do("tap", "tap     ");
+            var login = (LoginPage)Navigation.CurrentPage;
+            Assert.True(RunUntil(() => login.LoginViewModel.IsCloudConnected == true));
+
+            await _server.StopAsync();
+            Do("tap", "tap     ");
+            Assert.True(RunUntil(() => login.LoginViewModel.IsCloudConnected == false));
+        }
+
+        [Fact]
+        public void SettingsSaveTheFormatsAndClearTheCredentials()
+        {
+            Start();
+            SignIn();
+            Do("tap", "tap     Settings");
+            Do("pick", "Choose date format", "4");
+            Do("pick", "Choose currency format", "3");
+            Assert.Equal("sv-SE", SettingsService.LoadSettings("CurrentDateFormat"));
+            Assert.Equal("nb-NO", SettingsService.LoadSettings("CurrentCurrencyFormat"));
+
+            Do("tap", "button  Clear credentials");
+
+            Assert.True(RunUntil(() => Navigation.CurrentPage is LoginPage), Screen);
+            Assert.Equal(string.Empty, SettingsService.LoadSettings("Password"));
+            Assert.Equal(bool.FalseString, SettingsService.LoadSettings("RememberMe"));
+        }
+
+        [Fact]
+        public void ClearingTheCacheDropsTheAppsAndLogsOut()
+        {
+            Start();
+            SignIn();
+            Do("tap", "tap     Settings");
+            Do("tap", "button  Clear configuration");
+
+            Assert.True(RunUntil(() => Navigation.CurrentPage is LoginPage), Screen);
+            Assert.Null(DataModels.LocalConfigs.LocalLogic.GetEnvironment());
+        }
+
+        [Fact]
+        public void AboutShowsTheUserDocumentsAndTheUplinkInfo()
+        {
+            Start();
+            SignIn();
+            Do("tap", "tap     About");
+            Do("tap", "label   Environment");
+
+            Assert.True(RunUntil(() => Screen.Contains(": SQLite")), Screen);
+            Assert.Contains("tap     User guide", Screen);
+            Assert.Contains(": data.db", Screen);
+        }
+
+        [Fact]
+        public void LogoutReturnsToTheLoginPage()
+        {
+            Start();
+            SignIn();
+            Do("tap", "tap     Log out");
+
+            Assert.True(RunUntil(() => Navigation.CurrentPage is LoginPage), Screen);
+            Assert.False(Code.Config.loginStatus);
+        }
+
+        [Fact]
+        public void APushNotificationStartOpensItsPage()
+        {
+            Start("ContactList", "Contacts", "{\"Tags\":[\"device-1#anna\"],\"Notification\":[{\"PageName\":\"ContactList\",\"OpenPage\":true,\"PageParameters\":[{\"NAME\":\"Service desk\"}]}]}");
+            SignIn();
+
+            Assert.True(RunUntil(() => Screen.Contains("Service desk")), Screen);
+        }
+    }
+}

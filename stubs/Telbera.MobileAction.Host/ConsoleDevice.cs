@@ -1,10 +1,14 @@
 // Stands in for the device's screen and touch: prints the current page's visible elements, numbered,
-// and carries out the commands read from the console on them.
+// and carries out the commands read from the console on them. As the platform does, it marks the pages
+// it shows as platform-enabled and shows their alerts, action sheets and prompts, and those of Acr.UserDialogs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 
 namespace Telbera.MobileAction.Host
 {
@@ -14,10 +18,78 @@ namespace Telbera.MobileAction.Host
 
         readonly Application application;
         readonly List<(Element Element, object Item)> shown = new List<(Element, object)>();
+        readonly List<Dialog> dialogs = new List<Dialog>();
+        readonly List<string> notices = new List<string>();
+        TaskCompletionSource<string> answer;
         Page shownMain, shownTop;
         string screen;
 
-        public ConsoleDevice(Application application) => this.application = application;
+        public ConsoleDevice(Application application)
+        {
+            this.application = application;
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) => Open(new Dialog("alert", alert.Title, alert.Message, alert.Result.Task, () => alert.SetResult(false))
+                .Button(alert.Accept, () => alert.SetResult(true)).Button(alert.Cancel, () => alert.SetResult(false))));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) =>
+            {
+                var dialog = new Dialog("action sheet", sheet.Title, null, sheet.Result.Task, () => sheet.SetResult(sheet.Cancel));
+                foreach (var button in new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Append(sheet.Cancel))
+                    dialog.Button(button, () => sheet.SetResult(button));
+                Open(dialog);
+            });
+            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, prompt) =>
+            {
+                var dialog = new Dialog("prompt", prompt.Title, prompt.Message, prompt.Result.Task, () => prompt.SetResult(null)) { Text = prompt.InitialValue ?? string.Empty, Placeholder = prompt.Placeholder };
+                Open(dialog.Button(prompt.Accept, () => prompt.SetResult(dialog.Text)).Button(prompt.Cancel, () => prompt.SetResult(null)));
+            });
+            UserDialogs.Show = text => Device.BeginInvokeOnMainThread(() => notices.Add(text));
+            UserDialogs.ReadAnswer = () => (answer = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously)).Task;
+        }
+
+        /// <summary>
+        /// An alert, action sheet or prompt that a page opened: it stays on the screen until a button, the back key or
+        /// the app answers it.
+        /// </summary>
+        class Dialog
+        {
+            public Dialog(string kind, string title, string message, Task result, Action back)
+            {
+                Lines = $"== {kind}{(string.IsNullOrEmpty(title) ? "" : " \"" + title + "\"")} ==" + (string.IsNullOrEmpty(message) ? "" : "\n     " + message);
+                Result = result;
+                Back = back;
+            }
+
+            public string Lines { get; }
+            public Task Result { get; }
+            public Action Back { get; }
+            public List<(string Text, Action Press)> Buttons { get; } = new List<(string, Action)>();
+            public string Text { get; set; }
+            public string Placeholder { get; set; }
+
+            public Dialog Button(string text, Action press)
+            {
+                if (text != null)
+                    Buttons.Add((text, press));
+                return this;
+            }
+        }
+
+        /// <summary>
+        /// Shows the dialog of a page of this app; a dialog opened by an app that an earlier start made is left alone.
+        /// </summary>
+        void Open(Dialog dialog)
+        {
+            if (Application.Current == application)
+                dialogs.Add(dialog);
+        }
+
+        Dialog OpenDialog
+        {
+            get
+            {
+                dialogs.RemoveAll(dialog => dialog.Result.IsCompleted);
+                return dialogs.FirstOrDefault();
+            }
+        }
 
         public bool Quit { get; set; }
 
@@ -60,6 +132,8 @@ namespace Telbera.MobileAction.Host
                 shownTop = top;
                 top?.SendAppearing();
             }
+            foreach (var page in application.MainPage == null ? new Page[0] : application.MainPage.Navigation.ModalStack.Append(application.MainPage))
+                Enable(page);
             var text = Render();
             if (text != screen)
             {
@@ -69,17 +143,46 @@ namespace Telbera.MobileAction.Host
             return !Quit;
         }
 
+        /// <summary>
+        /// Marks the page and the pages in it as shown by a platform, so that they send their alerts and action sheets.
+        /// </summary>
+        static void Enable(Page page)
+        {
+            ((IVisualElementController)page).IsPlatformEnabled = true;
+            foreach (var child in page.LogicalChildren.OfType<Page>())
+                Enable(child);
+        }
+
+        /// <summary>
+        /// The screen: the open dialog, else the current page; then the toasts and alerts of Acr.UserDialogs since the last command.
+        /// </summary>
         public string Render()
         {
             shown.Clear();
-            var page = CurrentPage;
-            if (page == null)
-                return "(no page)";
             var builder = new StringBuilder();
+            var dialog = OpenDialog;
+            if (dialog != null)
+            {
+                builder.AppendLine(dialog.Lines);
+                if (dialog.Text != null)
+                    builder.AppendLine($"  1. entry   [{dialog.Text}] {dialog.Placeholder}");
+                var first = dialog.Text != null ? 2 : 1;
+                for (var i = 0; i < dialog.Buttons.Count; i++)
+                    builder.AppendLine($"{first + i,3}. button  {dialog.Buttons[i].Text}");
+            }
+            else if (CurrentPage == null)
+                builder.AppendLine("(no page)");
+            else
+                RenderPage(CurrentPage, builder);
+            notices.ForEach(notice => builder.AppendLine(notice));
+            return builder.ToString().TrimEnd();
+        }
+
+        void RenderPage(Page page, StringBuilder builder)
+        {
             var background = page.BackgroundColor != Color.Default || !(page is ContentPage content) || content.Content == null ? page.BackgroundColor : content.Content.BackgroundColor;
             builder.AppendLine($"== {page.GetType().Name}{(string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\"")}, background {Hex(background)} ==");
             Walk(page, builder);
-            return builder.ToString().TrimEnd();
         }
 
         static string Hex(Color color) => color == Color.Default ? "default" : color.ToHex();
@@ -171,8 +274,23 @@ namespace Telbera.MobileAction.Host
         public void Execute(string line)
         {
             var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            notices.Clear();
+            if (answer != null && line.Trim() != "quit")
+            {
+                // A prompt of Acr.UserDialogs takes the whole line as its answer.
+                var waiting = answer;
+                answer = null;
+                waiting.SetResult(line.Trim());
+                return;
+            }
             if (parts.Length == 0)
                 return;
+            var dialog = OpenDialog;
+            if (dialog != null && parts[0] != "quit")
+            {
+                Answer(dialog, parts);
+                return;
+            }
             var element = parts.Length > 1 && int.TryParse(parts[1], out var n) && n >= 1 && n <= shown.Count ? shown[n - 1] : default;
             switch (parts[0])
             {
@@ -194,6 +312,22 @@ namespace Telbera.MobileAction.Host
                     return;
             }
             Console.WriteLine(Help);
+        }
+
+        /// <summary>
+        /// A command while a dialog is open: tap one of its buttons, type the prompt's text, or back to dismiss it.
+        /// </summary>
+        void Answer(Dialog dialog, string[] parts)
+        {
+            var n = parts.Length > 1 && int.TryParse(parts[1], out var number) ? number - (dialog.Text != null ? 2 : 1) : -2;
+            if (parts[0] == "back")
+                dialog.Back();
+            else if (parts[0] == "tap" && n >= 0 && n < dialog.Buttons.Count)
+                dialog.Buttons[n].Press();
+            else if (parts[0] == "type" && n == -1)
+                dialog.Text = parts.Length > 2 ? parts[2] : string.Empty;
+            else
+                Console.WriteLine(Help);
         }
 
         static void Tap(Element element, object item)

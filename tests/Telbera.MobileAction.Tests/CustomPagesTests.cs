@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Telbera.MobileAction.DependencyService;
 using Telbera.MobileAction.Host;
 using Telbera.MobileAction.Models;
 using Xamarin.Forms;
@@ -39,6 +40,9 @@ namespace Telbera.MobileAction.Tests
             _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", _cloudData, "--Logging:LogLevel:Default", "Warning" });
             await _server.StartAsync();
             File.WriteAllText(Path.Combine(_data, "settings.json"), $"{{\"CloudUrl\":\"{_server.Urls.First()}\"}}");
+            // A plain start, as in a new process: no push notification from an earlier start.
+            PushNotificationActionService.PushNotificationStatus = false;
+            PushNotificationActionService.NotificationUser = string.Empty;
             _device = new ConsoleDevice(Program.Start(_loop, _data, string.Empty, string.Empty, string.Empty));
             Do("type", "] System ID", "SAMPLE");
             Do("type", "] Username", "anna");

@@ -27,19 +27,19 @@ namespace Telbera.MobileAction.Host
         public ConsoleDevice(Application application)
         {
             this.application = application;
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) => Open(new Dialog("alert", alert.Title, alert.Message, alert.Result.Task, () => alert.SetResult(false))
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) => Open(page, new Dialog("alert", alert.Title, alert.Message, alert.Result.Task, () => alert.SetResult(false))
                 .Button(alert.Accept, () => alert.SetResult(true)).Button(alert.Cancel, () => alert.SetResult(false))));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) =>
             {
                 var dialog = new Dialog("action sheet", sheet.Title, null, sheet.Result.Task, () => sheet.SetResult(sheet.Cancel));
                 foreach (var button in new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Append(sheet.Cancel))
                     dialog.Button(button, () => sheet.SetResult(button));
-                Open(dialog);
+                Open(page, dialog);
             });
             MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, prompt) =>
             {
                 var dialog = new Dialog("prompt", prompt.Title, prompt.Message, prompt.Result.Task, () => prompt.SetResult(null)) { Text = prompt.InitialValue ?? string.Empty, Placeholder = prompt.Placeholder };
-                Open(dialog.Button(prompt.Accept, () => prompt.SetResult(dialog.Text)).Button(prompt.Cancel, () => prompt.SetResult(null)));
+                Open(page, dialog.Button(prompt.Accept, () => prompt.SetResult(dialog.Text)).Button(prompt.Cancel, () => prompt.SetResult(null)));
             });
             UserDialogs.Show = text => Device.BeginInvokeOnMainThread(() => notices.Add(text));
             UserDialogs.ReadAnswer = () => (answer = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously)).Task;
@@ -76,9 +76,11 @@ namespace Telbera.MobileAction.Host
         /// <summary>
         /// Shows the dialog of a page of this app; a dialog opened by an app that an earlier start made is left alone.
         /// </summary>
-        void Open(Dialog dialog)
+        void Open(Element page, Dialog dialog)
         {
-            if (Application.Current == application)
+            while (page.Parent != null)
+                page = page.Parent;
+            if (page == application || !(page is Application))
                 dialogs.Add(dialog);
         }
 

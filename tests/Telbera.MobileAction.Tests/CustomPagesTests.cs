@@ -174,13 +174,58 @@ namespace Telbera.MobileAction.Tests
                 Assert.True(Shows("(image/jpeg)"), Screen);
                 Do("tap", "button  Save");
 
+                Assert.True(Shows("The attachment was updated."), Screen);
+                Do("tap", "button  OK");
                 var documents = Path.Combine(_cloudData, "environments", "SAMPLE", "documents", "VISIT");
-                Assert.True(Until(() => Directory.Exists(documents) && Directory.GetFiles(documents, "*.jpg", SearchOption.AllDirectories).Any()), Screen);
+                Assert.True(Directory.GetFiles(documents, "*.jpg", SearchOption.AllDirectories).Any(), Screen);
             }
             finally
             {
                 MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             }
         }
+
+        [Fact]
+        public void AFormShowsItsYesNoSwitchAndRadioTools()
+        {
+            Do("tap", "tap     Inspections");
+
+            Assert.True(Shows("label   Site tidy"), Screen);
+            Assert.Contains("tap     Rainy", Screen);
+            Assert.Contains("label   Power", Screen);
+        }
+
+        [Fact]
+        public void APdfButtonMergesTheSignedFormAndOpensThePdf()
+        {
+            var signature = Path.Combine(_data, "signature.png");
+            File.WriteAllBytes(signature, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            Do("tap", "tap     Inspections");
+            Assert.True(Shows("button  Sign-off report"), Screen);
+            Find<SignaturePad.Forms.SignaturePadView>(_device.CurrentPage).ImagePath = signature;
+            Do("tap", "button  Sign-off report");
+
+            var file = Path.Combine(Code.FileService.ToAbsolutePath("files/Temp"), "completed.pdf");
+            Assert.True(Until(() => File.Exists(file)), Screen);
+            Assert.Contains("Signature: iVBORw==", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void ZZExplore()
+        {
+            Do("tap", "tap     Inspections");
+            Assert.True(Shows("button  Assessment"), Screen);
+            Console.Error.WriteLine(Screen);
+            Do("tap", "tap     Yes");
+            Do("tap", "button  Assessment");
+            Assert.True(Shows("Done"), Screen);
+            Console.Error.WriteLine(Screen);
+            Do("type", "extendededitor  []", "Slippery");
+            Do("tap", "button  Done");
+            Shows("XXXX");
+            Assert.Fail(Screen);
+        }
+
+        private static T Find<T>(Element element) where T : Element => element as T ?? element.LogicalChildren.Select(Find<T>).FirstOrDefault(i => i != null);
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -9,7 +8,6 @@ using Telbera.Common.Code;
 using Telbera.MobileAction.Host;
 using Telbera.MobileAction.Views;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 using Resources = Telbera.MobileAction.Properties.Resources;
 
@@ -22,7 +20,6 @@ namespace Telbera.MobileAction.Tests
     public sealed class ScreensTests : IAsyncLifetime
     {
         private readonly string _data = Directory.CreateTempSubdirectory().FullName;
-        private readonly List<AlertArguments> _alerts = new List<AlertArguments>();
         private WebApplication _server;
         private static readonly MainLoop _loop = new MainLoop();
         private ConsoleDevice _device;
@@ -40,18 +37,9 @@ namespace Telbera.MobileAction.Tests
             _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", cloudData, "--Logging:LogLevel:Default", "Warning" });
             await _server.StartAsync();
             File.WriteAllText(Path.Combine(_data, "settings.json"), $"{{\"CloudUrl\":\"{_server.Urls.First()}\"}}");
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
-            {
-                _alerts.Add(alert);
-                alert.SetResult(true);
-            });
         }
 
-        public async Task DisposeAsync()
-        {
-            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
-            await _server.StopAsync();
-        }
+        public Task DisposeAsync() => _server.StopAsync();
 
         private string Screen => _device.Render();
 
@@ -79,25 +67,11 @@ namespace Telbera.MobileAction.Tests
                 _loop.Run(() =>
                 {
                     _device.OnIdle();
-                    ShowAlerts(Xamarin.Forms.Application.Current?.MainPage);
                     return !condition() && DateTime.UtcNow < end;
                 });
             }
             SynchronizationContext.SetSynchronizationContext(context);
             return condition();
-        }
-
-        /// <summary>
-        /// The console device shows no alerts yet: as a platform does, the pages are marked as shown so that their alerts
-        /// reach the test, which answers them with their first button.
-        /// </summary>
-        private static void ShowAlerts(Page page)
-        {
-            if (page == null)
-                return;
-            ((IVisualElementController)page).IsPlatformEnabled = true;
-            foreach (var child in page.LogicalChildren.OfType<Page>().Concat(page.Navigation.ModalStack))
-                ShowAlerts(child);
         }
 
         /// <summary>
@@ -145,8 +119,8 @@ namespace Telbera.MobileAction.Tests
             Start();
             SignIn("wrong");
 
-            Assert.True(RunUntil(() => _alerts.Any()), Screen);
-            Assert.Equal(Resources.InvalidUserCredentials, _alerts[0].Message);
+            Assert.True(RunUntil(() => Screen.Contains(Resources.InvalidUserCredentials)), Screen);
+            Do("tap", "button  OK");
             Assert.IsType<LoginPage>(Navigation.CurrentPage);
         }
 
@@ -173,7 +147,8 @@ namespace Telbera.MobileAction.Tests
             Start();
             Do("tap", "tap     ");
             var login = (LoginPage)Navigation.CurrentPage;
-            Assert.True(RunUntil(() => login.LoginViewModel.IsCloudConnected == true));
+            // The login page has asked the cloud for the system's sign-in kind once it shows the password field.
+            Assert.True(RunUntil(() => login.LoginViewModel.IsCloudConnected == true && Screen.Contains("] Password")));
 
             await _server.StopAsync();
             Do("tap", "tap     ");
@@ -192,10 +167,24 @@ namespace Telbera.MobileAction.Tests
             Assert.Equal("nb-NO", SettingsService.LoadSettings("CurrentCurrencyFormat"));
 
             Do("tap", "button  Clear credentials");
+            Do("tap", "button  OK");
 
             Assert.True(RunUntil(() => Navigation.CurrentPage is LoginPage), Screen);
             Assert.Equal(string.Empty, SettingsService.LoadSettings("Password"));
             Assert.Equal(bool.FalseString, SettingsService.LoadSettings("RememberMe"));
+        }
+
+        [Fact]
+        public void AppNamesFollowTheLanguageChosenInSettings()
+        {
+            Start();
+            SignIn();
+            Do("tap", "tap     Settings");
+            Do("pick", "Choose language", "3");
+            _loop.BeginInvoke(() => _device.Execute("back"));
+            Do("tap", "tap     ");
+
+            Assert.True(RunUntil(() => Screen.Contains("tap     Besök")), Screen);
         }
 
         [Fact]
@@ -205,6 +194,7 @@ namespace Telbera.MobileAction.Tests
             SignIn();
             Do("tap", "tap     Settings");
             Do("tap", "button  Clear configuration");
+            Do("tap", "button  OK");
 
             Assert.True(RunUntil(() => Navigation.CurrentPage is LoginPage), Screen);
             Assert.Null(DataModels.LocalConfigs.LocalLogic.GetEnvironment());

@@ -919,6 +919,7 @@ namespace Telbera.MobileAction.Code
 
                         break;
 
+                    case ToolType.Signature:
                     case ToolType.ASignatureTool:
                         var prop2 = ToolProperties as WelralinSignatureTool;
                         var signaturePdfParameter = await ViewModel.GetSignatureParameters(this, prop2, pdfButton, validate);

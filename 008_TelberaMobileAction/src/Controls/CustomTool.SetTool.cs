@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Controls;
 using Telbera.MobileAction.Code;
@@ -48,6 +49,7 @@ namespace Telbera.MobileAction.Controls
                 IsRequired = Property<bool>("IsRequired"),
                 ToolVisibility = properties?.Visibility ?? true,
                 IsHiddenTool = type == ToolType.HiddenLabel,
+                IsAPDFTool = Property<bool>("IsPDFTool") || !string.IsNullOrEmpty(Property<string>("PDFFieldId")),
                 IsReadable = true,
             };
             CustomToolItem.OriginalText = string.Empty;
@@ -214,6 +216,138 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.ScrollableListView:
                     CustomListPanel = CustomListPanel ?? new ListPanel();
                     ListPanel_Clicked(this, EventArgs.Empty);
+                    break;
+                case ToolType.YesNo:
+                case ToolType.YesNoOption:
+                    yesNo = (AddoYesNoOptionTool)properties;
+                    AddCaption();
+                    checkBoxTool = new ExtendedCheckBox();
+                    CustomToolItem.ToolValue = yesNo.YesNo ?? string.Empty;
+                    checkBoxTool.IsChecked = CustomToolItem.GetYesNoValue();
+                    checkBoxTool.PropertyChanged += (sender, args) =>
+                    {
+                        if (args.PropertyName == "IsChecked")
+                        {
+                            CustomToolItem.SelectedYesNo = checkBoxTool.IsChecked;
+                        }
+                    };
+                    CustomToolItem.PropertyChanged += YesNo_ToolItemPropertyChanged;
+                    Children.Add(checkBoxTool);
+                    break;
+                case ToolType.Switch:
+                case ToolType.CustomSwitch:
+                    addoSwitch = (AddoSwitchTool)properties;
+                    switchTool = new SwitchButton { Text = addoSwitch.DisplayText, YesText = addoSwitch.YesValue, YesValue = addoSwitch.YesValue, NoText = addoSwitch.NoValue, NoValue = addoSwitch.NoValue };
+                    switchTool.PropertyChanged += Switch_PropertyChanged;
+                    CustomToolItem.PropertyChanged += Switch_ToolItemPropertyChanged;
+                    Children.Add(switchTool);
+                    break;
+                case ToolType.RadioButtons:
+                    radioButtons = (AddoRadioButtonsTool)properties;
+                    radioButtonPanel = new StackLayout();
+                    CustomToolItem.PropertyChanged += RadioButtons_ToolItemPropertyChanged;
+                    CustomToolItem.SetRadioButtonList(radioButtons.ListOfItems);
+                    Children.Add(radioButtonPanel);
+                    break;
+                case ToolType.WelralinEmailSendTo:
+                    AddCaption();
+                    emailToEntry = new Entry { Placeholder = ((AddoEmailSendToTool)properties).PlaceHolderText };
+                    emailToEntry.TextChanged += (sender, args) => CustomToolItem.ToolValue = args.NewTextValue;
+                    emailToEntry.Focused += EmailToEntry_Focused;
+                    CustomToolItem.PropertyChanged += EmailTo_ToolItemPropertyChanged;
+                    CustomToolItem.PropertyChanged += EmailTo_SelectedEmailsChanged;
+                    Children.Add(emailToEntry);
+                    break;
+                case ToolType.SendMail:
+                case ToolType.Email:
+                    btnMail = new ThemeButton { Text = CustomToolItem.DisplayText };
+                    btnMail.Clicked += (sender, args) => ViewModel.SendEmail(CustomToolItem.ToolId);
+                    Children.Add(btnMail);
+                    break;
+                case ToolType.ImageButton:
+                case ToolType.WelralinImageButton:
+                    imageButton = (AddoImageButtonTool)properties;
+                    var image = new Telbera.Common.Controls.ImageButton { Text = imageButton.DisplayText, Source = imageButton.Picture };
+                    var imageTap = new TapGestureRecognizer();
+                    imageTap.Tapped += async (sender, args) =>
+                    {
+                        if (Interlocked.CompareExchange(ref isImageButtonClicked, 1, 0) == 0)
+                        {
+                            await ViewModel.ButtonCommand(CustomToolItem.ToolId, imageButton.ActionPage, listItem, resultNumber, ColumnParameters, true);
+                            isImageButtonClicked = 0;
+                        }
+                    };
+                    image.GestureRecognizers.Add(imageTap);
+                    Children.Add(image);
+                    break;
+                case ToolType.Signature:
+                case ToolType.ASignatureTool:
+                case ToolType.WelralinSignatureTool:
+                    AddCaption();
+                    SignatureTool = new ExtendedSignaturePadView { HeightRequest = 150 };
+                    Children.Add(SignatureTool);
+                    break;
+                case ToolType.Pdf:
+                case ToolType.PdfGeneration:
+                    pdfButtonTool = (AddoPdfButtonTool)properties;
+                    pdfButton = new ThemeButton { Text = pdfButtonTool.DisplayText };
+                    pdfButton.Clicked += async (sender, args) =>
+                    {
+                        if (Interlocked.CompareExchange(ref isPdfButtonClicked, 1, 0) == 0)
+                        {
+                            await ViewModel.GeneratePdfDocument(pdfButtonTool);
+                            isPdfButtonClicked = 0;
+                        }
+                    };
+                    Children.Add(pdfButton);
+                    break;
+                case ToolType.DetailLabel:
+                    AddCaption();
+                    detailLabelTool = new ActionDetailsLabel();
+                    detailLabelTool.PropertyChanged += DetailLabel_PropertyChanged;
+                    CustomToolItem.PropertyChanged += DetailLabel_PropertyChanged;
+                    Children.Add(detailLabelTool);
+                    break;
+                case ToolType.FolderButton:
+                    folderButtonTool = (AddoFolderButtonTool)properties;
+                    folderButton = new FolderButton { Text = folderButtonTool.DisplayText };
+                    var folderTap = new TapGestureRecognizer();
+                    folderTap.Tapped += async (sender, args) =>
+                    {
+                        if (Interlocked.CompareExchange(ref isFolderButtonClicked, 1, 0) == 0)
+                        {
+                            await ViewModel.FolderCommand(ViewModel.AppBase, ViewModel, folder, folderButtonTool, CustomToolItem.NextPage);
+                            isFolderButtonClicked = 0;
+                        }
+                    };
+                    folderButton.GestureRecognizers.Add(folderTap);
+                    Children.Add(folderButton);
+                    break;
+                case ToolType.FileButton:
+                    fileButtonTool = (AddoFileButtonTool)properties;
+                    fileButton = new FileButton { Text = fileButtonTool.FileName ?? fileButtonTool.DocTitle };
+                    var fileTap = new TapGestureRecognizer();
+                    fileTap.Tapped += (sender, args) => OnFileButtonClicked();
+                    fileButton.GestureRecognizers.Add(fileTap);
+                    Children.Add(fileButton);
+                    break;
+                case ToolType.RiskQuestion:
+                case ToolType.ARiskQuestionTool:
+                case ToolType.WelralinRiskQuestionTool:
+                    riskQuestion = (AddoRiskQuestionTool)properties;
+                    AddCaption();
+                    switchQuestion = new SwitchButton { YesText = riskQuestion.YesText, YesValue = riskQuestion.YesValue, NoText = riskQuestion.NoText, NoValue = riskQuestion.NoValue };
+                    switchQuestion.PropertyChanged += SwitchQuestion_PropertyChanged;
+                    Children.Add(switchQuestion);
+                    break;
+                case ToolType.RiskEvaluation:
+                case ToolType.ARiskEvaluationTool:
+                    riskEvaluation = (AddoRiskEvaluationTool)properties;
+                    riskEvaluationButton = new RiskEvaluationItem();
+                    riskEvaluationButton.Button.Text = riskEvaluation.DisplayText;
+                    riskEvaluationButton.Button.Clicked += (sender, args) => ViewModel.ShowEvaluationElement(this);
+                    ViewModel.OnEvaluationSet += RiskEvaluation_ValueChanged;
+                    Children.Add(riskEvaluationButton);
                     break;
                 case ToolType.Divider:
                     Children.Add(new BoxView { HeightRequest = 1, Color = Color.LightGray });

@@ -161,11 +161,11 @@ namespace Telbera.MobileAction.ViewModels
                         CommonOperations.ShowErrorDialog(this.Page, errorMessage, Resources.CloudError);
                     }
                 }
-                Telbera.Common.Code.CrashesService.TrackInfo(null, Telbera.MobileAction.Code.CloudClient.Instance.ConnectionInfo.ToDictionary(), this.AppBase.AppItem.WelralinAppName, this.AppBase.PageItem.WelralinPageName, infoTitle, infoText, false);
+                Telbera.Common.Code.CrashesService.TrackInfo(null, Telbera.MobileAction.Code.CloudClient.Instance.ConnectionInfo.ToDictionary(), this.AppBase.AppItem.AddoAppName, this.AppBase.PageItem.AddoPageName, infoTitle, infoText, false);
             }
             catch (Exception ex)
             {
-                Telbera.Common.Code.CrashesService.TrackInfo(ex, Telbera.MobileAction.Code.CloudClient.Instance.ConnectionInfo.ToDictionary(), this.AppBase.AppItem.WelralinAppName, this.AppBase.PageItem.WelralinPageName, infoTitle, infoText, true);
+                Telbera.Common.Code.CrashesService.TrackInfo(ex, Telbera.MobileAction.Code.CloudClient.Instance.ConnectionInfo.ToDictionary(), this.AppBase.AppItem.AddoAppName, this.AppBase.PageItem.AddoPageName, infoTitle, infoText, true);
                 var message = string.Format(Resources.OpeningAttachmentFailed, fileName);
                 UserDialogs.Instance.Toast(message);
             }
@@ -181,7 +181,7 @@ namespace Telbera.MobileAction.ViewModels
         /// <param name="resultNumber"></param>
         /// <param name="isValidateRequired"></param>
         /// <returns></returns>
-        public async Task<ActionRequest> GetActionRequest(short dbOption = 0, bool listItem = false, int resultNumber = 0, bool isValidateRequired = false, List<ActionReturnResult> results = null, string backendCode = "")
+        public async Task<ActionRequest> GetActionRequest(short dbOption, bool listItem, int resultNumber, bool isValidateRequired, List<ActionReturnResult> results, string backendCode = "")
         {
             var stringResponse = await this.GetActionRequest(dbOption, listItem, resultNumber, isValidateRequired);
             if (results != null)

@@ -211,19 +211,42 @@ namespace Telbera.MobileAction.Tests
         }
 
         [Fact]
-        public void ZZExplore()
+        public void ARiskQuestionIsCountedAndTheEvaluationIsMarkedDone()
         {
             Do("tap", "tap     Inspections");
-            Assert.True(Shows("button  Assessment"), Screen);
-            Console.Error.WriteLine(Screen);
             Do("tap", "tap     Yes");
+            Assert.True(Shows("label   Risks found: 1"), Screen);
             Do("tap", "button  Assessment");
-            Assert.True(Shows("Done"), Screen);
-            Console.Error.WriteLine(Screen);
             Do("type", "extendededitor  []", "Slippery");
             Do("tap", "button  Done");
-            Shows("XXXX");
-            Assert.Fail(Screen);
+
+            Assert.True(Shows("label   \u2713"), Screen);
+        }
+
+        [Fact]
+        public void ARecordingAddedToTheAttachmentToolIsCheckedInWithTheButtonsAction()
+        {
+            File.WriteAllBytes(Path.Combine(_data, "recording.wav"), new byte[] { 0x52, 0x49, 0x46, 0x46 });
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(AttachmentType.Audio.GetName()));
+            try
+            {
+                Do("tap", "tap     Visits");
+                Do("type", "extendededitor  []", "Acme");
+                Do("tap", "button  Add attachment");
+                Do("tap", "button  Start");
+                Do("tap", "button  Stop");
+                Assert.True(Shows("(audio/"), Screen);
+                Do("tap", "button  Save");
+                Assert.True(Shows("The attachment was updated."), Screen);
+                Do("tap", "button  OK");
+
+                var documents = Path.Combine(_cloudData, "environments", "SAMPLE", "documents", "VISIT");
+                Assert.True(Directory.GetFiles(documents, "*.wav", SearchOption.AllDirectories).Any(), Screen);
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            }
         }
 
         private static T Find<T>(Element element) where T : Element => element as T ?? element.LogicalChildren.Select(Find<T>).FirstOrDefault(i => i != null);

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.Common.Controls;
+using Telbera.Common.Extensions;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls.CustomControls;
+using Telbera.MobileAction.DataModels.DocBox;
 using Telbera.MobileAction.DataModels.LocalConfigs;
 using Telbera.MobileAction.Models;
 using Xamarin.Forms;
@@ -310,6 +313,7 @@ namespace Telbera.MobileAction.Controls
                     break;
                 case ToolType.FolderButton:
                     folderButtonTool = (AddoFolderButtonTool)properties;
+                    folder = ViewModel?.AppBase?.Parameters?.FirstOrDefault(e => string.Equals(e.FieldName, "PROFILE_VALUE", StringComparison.OrdinalIgnoreCase))?.FieldValue?.ToObject<DocBoxFolder>();
                     folderButton = new FolderButton { Text = folderButtonTool.DisplayText };
                     var folderTap = new TapGestureRecognizer();
                     folderTap.Tapped += async (sender, args) =>

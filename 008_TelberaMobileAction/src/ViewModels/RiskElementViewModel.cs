@@ -201,9 +201,9 @@ namespace Telbera.MobileAction.ViewModels
 
             if (isDone)
             {
-                // customTool may be null when no row is set; SetEvaluation gets it as is.
+                // customTool may be null when no row is set; SetEvaluation gets it as is and
+                // leaves the page once the fields are set.
                 ViewModel.SetEvaluation(customTool, CurrentToolType);
-                Page.SendBackButtonPressed();
             }
         }
 

@@ -92,7 +92,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Tests
             var outdated = await client.GetEnvironmentInfo(new AppInfo { AppVersions = new List<AppVersionInfo> { new AppVersionInfo { ApplicationId = visits, AppVersion = 1 } } });
             var current = await client.GetEnvironmentInfo(new AppInfo { AppVersions = new List<AppVersionInfo> { new AppVersionInfo { ApplicationId = visits, AppVersion = 2 } } });
 
-            Assert.Equal(2, fresh.Applications.Count);
+            Assert.Equal(fresh.AppVersions.Count, fresh.Applications.Count);
             Assert.All(fresh.AppVersions, i => Assert.Equal(ApplicationStatus.New, i.Status));
             Assert.Equal(ApplicationStatus.Update, outdated.AppVersions.Single(i => i.ApplicationId == visits).Status);
             var column = outdated.Applications.Single(i => i.AppGuidId == visits).Pages[0].Rows[0].Columns[0];

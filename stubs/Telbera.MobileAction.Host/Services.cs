@@ -3,6 +3,7 @@
 // and console.
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Telbera.Common.Code;
 using Telbera.MobileAction.Code;
@@ -14,8 +15,8 @@ namespace Telbera.MobileAction.Host
 {
     /// <summary>
     /// Files in the data folder, where the SQLite database and documents live; relative paths are
-    /// taken from there. No recorder or file picker app is on this machine, so those give null, as on
-    /// an Android device without one.
+    /// taken from there. No recorder app is on this machine, so it gives null, as on an Android device
+    /// without one; the file picker takes its file from the data folder.
     /// </summary>
     public class FileService : IFileService
     {
@@ -44,7 +45,17 @@ namespace Telbera.MobileAction.Host
         public void CreateDirectory(string path) => Directory.CreateDirectory(Full(path));
         public DateTime GetLastWriteTime(string filePath) => File.GetLastWriteTime(Full(filePath));
         public Task<AudioRecorderResult> OpenAudioRecorder() => Task.FromResult<AudioRecorderResult>(null);
-        public Task<Attachment> OpenFilePicker() => Task.FromResult<Attachment>(null);
+
+        /// <summary>
+        /// The file picker: the first file (by name) in the data folder's "pick" folder, as the picked
+        /// file; none there is a cancelled pick.
+        /// </summary>
+        public Task<Attachment> OpenFilePicker()
+        {
+            var folder = Full("pick");
+            var file = Directory.Exists(folder) ? Directory.GetFiles(folder).OrderBy(i => i).FirstOrDefault() : null;
+            return Task.FromResult(file == null ? null : new Attachment(Path.GetFileName(file), File.ReadAllBytes(file)));
+        }
 
         public void DeleteDirectory(string path)
         {

@@ -249,6 +249,29 @@ namespace Telbera.MobileAction.Tests
             }
         }
 
+        [Fact]
+        public void AFolderOpensWithItsFilesAndAFileOpens()
+        {
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult("Open"));
+            try
+            {
+                Do("tap", "tap     Documents");
+                Do("tap", "tap     Manuals");
+                Assert.True(Shows("label   Pump manual"), Screen);
+                // The file button shows no text: it is the line after the file's title.
+                var screen = Screen.Split('\n').ToList();
+                _device.Execute("tap " + screen[screen.FindIndex(i => i.Contains("label   Pump manual")) + 1].Split('.')[0].Trim());
+
+                var file = Path.Combine(Code.FileService.ToAbsolutePath("files/Temp"), "pump-manual.txt");
+                Assert.True(Until(() => File.Exists(file)), Screen);
+                Assert.StartsWith("Pump manual", File.ReadAllText(file));
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            }
+        }
+
         private static T Find<T>(Element element) where T : Element => element as T ?? element.LogicalChildren.Select(Find<T>).FirstOrDefault(i => i != null);
     }
 }

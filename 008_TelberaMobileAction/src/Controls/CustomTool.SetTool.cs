@@ -320,7 +320,7 @@ namespace Telbera.MobileAction.Controls
                     {
                         if (Interlocked.CompareExchange(ref isFolderButtonClicked, 1, 0) == 0)
                         {
-                            await ViewModel.FolderCommand(ViewModel.AppBase, ViewModel, folder, folderButtonTool, CustomToolItem.NextPage);
+                            await ViewModel.FolderCommand(ViewModel.AppBase, ParentViewModel ?? ViewModel, folder, folderButtonTool, CustomToolItem.NextPage);
                             isFolderButtonClicked = 0;
                         }
                     };

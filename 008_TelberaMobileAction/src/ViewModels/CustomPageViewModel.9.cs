@@ -163,7 +163,7 @@ namespace Telbera.MobileAction.ViewModels
                                 var filePanelRow = newPage.Rows.FirstOrDefault(c => c.Columns != null && c.Columns.Any(a => a.AddoToolType.Equals(ToolType.FileExplorerPanel.ToString())));
                                 if (filePanelRow?.Columns != null && filePanelRow.Columns.Count > 0)
                                 {
-                                    var fileProperties = (WelralinFileButtonTool) RowItem.GetToolProperties(ToolType.FileExplorerPanel, filePanelRow.Columns[0].AddoToolProperty);
+                                    var fileProperties = (WelralinFileExplorerPanelTool) RowItem.GetToolProperties(ToolType.FileExplorerPanel, filePanelRow.Columns[0].AddoToolProperty);
                                     if (!string.IsNullOrEmpty(fileProperties.BackEndLogic))
                                     {
                                         options.ActionCode = fileProperties.BackEndLogic;

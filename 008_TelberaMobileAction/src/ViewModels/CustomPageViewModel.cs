@@ -63,7 +63,7 @@ namespace Telbera.MobileAction.ViewModels
         public AppBaseViewModel AppBase { get; set; }
 
         public CustomPageViewModel ParentViewModel { get; set; }
-        public List<RowItem> Rows { get; set; }
+        public List<RowItem> Rows { get; set; } = new List<RowItem>();
 
         public List<PageGrid> ListPages { get; set; } = new List<PageGrid>();
 

@@ -250,6 +250,8 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
         protected async Task<T> SendAsync<T>(HttpMethod method, string route, object body = null, CancellationToken cancellationToken = default,
             bool raiseError = true, bool throwError = false, int totalRetries = 0, string hostUrl = null)
         {
+            // A call over the network never returns at once: the caller goes on first, also when the cloud is on this machine.
+            await Task.Yield();
             HttpResponseMessage response = null;
             Exception error = null;
             for (var attempt = 0; attempt <= totalRetries && response == null; attempt++)

@@ -23,7 +23,7 @@ namespace Telbera.MobileAction.Tests
     public sealed class CustomPagesTests : IAsyncLifetime
     {
         private readonly string _data = Directory.CreateTempSubdirectory().FullName;
-        private static readonly MainLoop _loop = new MainLoop();
+        private readonly MainLoop _loop = new MainLoop();
         private readonly string _cloudData = Directory.CreateTempSubdirectory().FullName;
         private WebApplication _server;
         private ConsoleDevice _device;

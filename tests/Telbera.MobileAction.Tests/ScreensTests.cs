@@ -21,7 +21,7 @@ namespace Telbera.MobileAction.Tests
     {
         private readonly string _data = Directory.CreateTempSubdirectory().FullName;
         private WebApplication _server;
-        private static readonly MainLoop _loop = new MainLoop();
+        private readonly MainLoop _loop = new MainLoop();
         private ConsoleDevice _device;
 
         public async Task InitializeAsync()

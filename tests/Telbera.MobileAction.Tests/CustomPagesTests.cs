@@ -138,9 +138,11 @@ namespace Telbera.MobileAction.Tests
         {
             Do("tap", "tap     Visits");
             Assert.True(Shows("button  Scan"), Screen);
-            var searchBox = Screen.Split('\n').SkipWhile(i => !i.Contains("button  Scan")).ElementAt(1);
+            var searchBox = Screen.Split('\n').SkipWhile(i => !i.Contains("button  Scan")).First(i => i.Contains("extendededitor"));
             _device.Execute("tap " + searchBox.Split('.')[0].Trim());
-            Do("tap", "item    Service desk");
+            Assert.True(Shows("item    Service desk"), Screen);
+            Do("type", "extendedsearchbar", "desk");
+            Do("tap", "item    Service desk - +46 8 123 456");
 
             Assert.True(Shows("extendededitor  [Service desk]"), Screen);
         }
@@ -182,6 +184,33 @@ namespace Telbera.MobileAction.Tests
             finally
             {
                 MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            }
+        }
+
+        [Fact]
+        public void AFilePickedForTheAttachmentToolIsCheckedInWithTheButtonsAction()
+        {
+            // The file service is the first start's in this process, as on a device.
+            var pick = Directory.CreateDirectory(Path.Combine(Code.FileService.Instance.DocumentsPath, "pick")).FullName;
+            File.WriteAllText(Path.Combine(pick, "quote.pdf"), "%PDF-1.4");
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(AttachmentType.File.GetName()));
+            try
+            {
+                Do("tap", "tap     Visits");
+                Do("type", "extendededitor  []", "Acme");
+                Do("tap", "button  Add attachment");
+                Assert.True(Shows("quote.pdf"), Screen);
+                Do("tap", "button  Save");
+                Assert.True(Shows("The attachment was updated."), Screen);
+                Do("tap", "button  OK");
+
+                var documents = Path.Combine(_cloudData, "environments", "SAMPLE", "documents", "VISIT");
+                Assert.True(Directory.GetFiles(documents, "*.pdf", SearchOption.AllDirectories).Any(), Screen);
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+                File.Delete(Path.Combine(pick, "quote.pdf"));
             }
         }
 
@@ -250,13 +279,18 @@ namespace Telbera.MobileAction.Tests
         }
 
         [Fact]
-        public void AFolderOpensWithItsFilesAndAFileOpens()
+        public void AFolderOpensWithItsFilesAndSubfoldersAndAFileOpens()
         {
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult("Open"));
             try
             {
                 Do("tap", "tap     Documents");
-                Do("tap", "tap     Manuals");
+                // The app's DocBox panel lists its top folder (Manuals); inside it, the subfolder (Drawings) comes first.
+                Do("tap", "tap     Open folder");
+                Assert.True(Shows("label   Pump manual"), Screen);
+                Do("tap", "tap     Open folder");
+                Assert.True(Shows("label   Pump drawing"), Screen);
+                _device.Execute("back");
                 Assert.True(Shows("label   Pump manual"), Screen);
                 // The file button shows no text: it is the line after the file's title.
                 var screen = Screen.Split('\n').ToList();

@@ -125,7 +125,7 @@ namespace Telbera.MobileAction.Controls
                     filterBox = (AddoSearchBox2Tool)properties;
                     isDeviceAndroid = Device.RuntimePlatform == Device.Android;
                     CustomToolItem.SetPickerItems(filterBox);
-                    AddCaption();
+                    // The search box's DisplayText is the template of its results; its title is the placeholder.
                     var searchEditor = new ExtendedEditor { Placeholder = filterBox.ToolTitle };
                     searchBox2Tool = searchEditor;
                     searchEditor.Focused += BindingSearchBox2Loader;

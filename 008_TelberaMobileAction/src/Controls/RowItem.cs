@@ -115,6 +115,12 @@ namespace Telbera.MobileAction.Controls
             {
                 tool.CustomToolItem.ChildElements = childItem.Children;
                 tool.CustomToolItem.HideChildElements = childItem.HideChildElements;
+                if (type == ToolType.DocBoxPanel)
+                {
+                    // A DocBox panel shows its folder rows, each bound to its own folder, in place of a label.
+                    tool.Children.Clear();
+                    childItem.Children.ForEach(tool.Children.Add);
+                }
             }
 
             Columns.Add(tool);

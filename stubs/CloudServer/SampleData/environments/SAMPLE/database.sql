@@ -6,3 +6,4 @@ INSERT INTO DocFolders (ProfileValue) VALUES ('{"UniqueIdentifier":"d1000000-000
 INSERT INTO DocFolders (ProfileValue) VALUES ('{"UniqueIdentifier":"d1000000-0000-4000-8000-000000000002","ParentUniqueIdentifier":"d1000000-0000-4000-8000-000000000001","Title":"Drawings","DefaultObjectType":"Equipment","DefaultObjectKey":"PUMP-1"}');
 CREATE TABLE DocFiles (Id INTEGER PRIMARY KEY, LuName TEXT, KeyRef TEXT, FolderId TEXT, DocClass TEXT, DocNo TEXT, DocSheet TEXT, DocRev TEXT, FileName TEXT, Title TEXT);
 INSERT INTO DocFiles (LuName, KeyRef, FolderId, DocClass, DocNo, DocSheet, DocRev, FileName, Title) VALUES ('Equipment', 'PUMP-1', 'd1000000-0000-4000-8000-000000000001', 'MANUAL', '1', '1', 'A1', 'pump-manual.txt', 'Pump manual');
+INSERT INTO DocFiles (LuName, KeyRef, FolderId, DocClass, DocNo, DocSheet, DocRev, FileName, Title) VALUES ('Equipment', 'PUMP-1', 'd1000000-0000-4000-8000-000000000002', 'DRAWING', '1', '1', 'A1', 'pump-drawing.txt', 'Pump drawing');

@@ -161,25 +161,27 @@ namespace Telbera.MobileAction.Tests
             Assert.Contains("label   Risks on site", Screen);
         }
 
-        [Fact]
-        public void APhotoAddedToTheAttachmentToolIsCheckedInWithTheButtonsAction()
+        /// <summary>
+        /// Adds an attachment of the type to the Visits form's attachment tool, where it shows the text, and checks it in with
+        /// Save; the cloud then holds a visit document with the extension.
+        /// </summary>
+        private void CheckInAttachment(AttachmentType type, string shown, string extension, params string[] taps)
         {
-            var media = Directory.CreateTempSubdirectory().FullName;
-            File.WriteAllBytes(Path.Combine(media, "site.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
-            Plugin.Media.CrossMedia.MediaFolder = media;
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(AttachmentType.GalleryPhoto.GetName()));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(type.GetName()));
             try
             {
                 Do("tap", "tap     Visits");
                 Do("type", "extendededitor  []", "Acme");
                 Do("tap", "button  Add attachment");
-                Assert.True(Shows("(image/jpeg)"), Screen);
+                foreach (var tap in taps)
+                    Do("tap", tap);
+                Assert.True(Shows(shown), Screen);
                 Do("tap", "button  Save");
-
                 Assert.True(Shows("The attachment was updated."), Screen);
                 Do("tap", "button  OK");
+
                 var documents = Path.Combine(_cloudData, "environments", "SAMPLE", "documents", "VISIT");
-                Assert.True(Directory.GetFiles(documents, "*.jpg", SearchOption.AllDirectories).Any(), Screen);
+                Assert.True(Directory.GetFiles(documents, "*." + extension, SearchOption.AllDirectories).Any(), Screen);
             }
             finally
             {
@@ -188,28 +190,26 @@ namespace Telbera.MobileAction.Tests
         }
 
         [Fact]
+        public void APhotoAddedToTheAttachmentToolIsCheckedInWithTheButtonsAction()
+        {
+            var media = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllBytes(Path.Combine(media, "site.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            Plugin.Media.CrossMedia.MediaFolder = media;
+            CheckInAttachment(AttachmentType.GalleryPhoto, "(image/jpeg)", "jpg");
+        }
+
+        [Fact]
         public void AFilePickedForTheAttachmentToolIsCheckedInWithTheButtonsAction()
         {
             // The file service is the first start's in this process, as on a device.
             var pick = Directory.CreateDirectory(Path.Combine(Code.FileService.Instance.DocumentsPath, "pick")).FullName;
             File.WriteAllText(Path.Combine(pick, "quote.pdf"), "%PDF-1.4");
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(AttachmentType.File.GetName()));
             try
             {
-                Do("tap", "tap     Visits");
-                Do("type", "extendededitor  []", "Acme");
-                Do("tap", "button  Add attachment");
-                Assert.True(Shows("quote.pdf"), Screen);
-                Do("tap", "button  Save");
-                Assert.True(Shows("The attachment was updated."), Screen);
-                Do("tap", "button  OK");
-
-                var documents = Path.Combine(_cloudData, "environments", "SAMPLE", "documents", "VISIT");
-                Assert.True(Directory.GetFiles(documents, "*.pdf", SearchOption.AllDirectories).Any(), Screen);
+                CheckInAttachment(AttachmentType.File, "quote.pdf", "pdf");
             }
             finally
             {
-                MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
                 File.Delete(Path.Combine(pick, "quote.pdf"));
             }
         }
@@ -256,26 +256,7 @@ namespace Telbera.MobileAction.Tests
         public void ARecordingAddedToTheAttachmentToolIsCheckedInWithTheButtonsAction()
         {
             File.WriteAllBytes(Path.Combine(_data, "recording.wav"), new byte[] { 0x52, 0x49, 0x46, 0x46 });
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(AttachmentType.Audio.GetName()));
-            try
-            {
-                Do("tap", "tap     Visits");
-                Do("type", "extendededitor  []", "Acme");
-                Do("tap", "button  Add attachment");
-                Do("tap", "button  Start");
-                Do("tap", "button  Stop");
-                Assert.True(Shows("(audio/"), Screen);
-                Do("tap", "button  Save");
-                Assert.True(Shows("The attachment was updated."), Screen);
-                Do("tap", "button  OK");
-
-                var documents = Path.Combine(_cloudData, "environments", "SAMPLE", "documents", "VISIT");
-                Assert.True(Directory.GetFiles(documents, "*.wav", SearchOption.AllDirectories).Any(), Screen);
-            }
-            finally
-            {
-                MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
-            }
+            CheckInAttachment(AttachmentType.Audio, "(audio/", "wav", "button  Start", "button  Stop");
         }
 
         [Fact]

@@ -83,6 +83,30 @@ namespace Telbera.Cloud.General.Tests
         }
 
         [X64Fact]
+        public void AnEnvironmentInServiceModeOrSuspendedOrUnknownIsRefusedWithItsReason()
+        {
+            using (var database = new TestDatabase())
+            {
+                using (var db = new MobileActionDbEntities(database.ConnectionString))
+                {
+                    AddEnvironment(db).ServiceMode = true;
+                    db.SaveChanges();
+                }
+
+                var manager = new DataManager(database.ConnectionString, "SYS1");
+                Assert.Equal("Service Mode is activated for system Id : SYS1", manager.GetEnvironment().ReturnValue.ErrorMessage);
+                using (var db = new MobileActionDbEntities(database.ConnectionString))
+                {
+                    db.Environments.Single().EnvironmentActive = 0;
+                    db.SaveChanges();
+                }
+
+                Assert.Equal("This System Id (SYS1) is suspended", manager.GetEnvironment().ReturnValue.ErrorMessage);
+                Assert.Equal("Could not identify System Id SYS2 to fetch configuration", new DataManager(database.ConnectionString, "SYS2").GetEnvironment().ReturnValue.ErrorMessage);
+            }
+        }
+
+        [X64Fact]
         public void TheThemeIsSentOnlyWhenTheClientsCopyIsOlder()
         {
             using (var database = new TestDatabase())

@@ -77,7 +77,10 @@ namespace Telbera.Cloud.General.DataAccess
                         }
                     }
 
-                    returnValue.SetMessage("Could not identify System Id " + this.SystemId + " to fetch configuration", LogHelper.LogType.Error, false);
+                    if (returnValue.IsSuccess)
+                    {
+                        returnValue.SetMessage("Could not identify System Id " + this.SystemId + " to fetch configuration", LogHelper.LogType.Error, false);
+                    }
                 }
             }
             catch (Exception ex)

@@ -7,6 +7,8 @@ using System.Linq;
 using Telbera.Cloud.General;
 using Telbera.Cloud.General.DataAccess;
 using Telbera.Cloud.General.Elements.Cloud;
+using Telbera.Cloud.General.Models.DB;
+using Telbera.Cloud.General.Models.EntityManager;
 using Telbera.MobileAction.DAL;
 using Telbera.MobileAction.DAL.DataManagers;
 using Environment = Telbera.MobileAction.DAL.Environment;
@@ -23,8 +25,9 @@ namespace Telbera.Cloud.General.Example
         {
             var path = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "telbera-example.db"));
             File.Delete(path);
-            var connectionString = "Data Source=" + path + ";Foreign Keys=True";
-            CreateDatabase(connectionString);
+            var connectionString = "Data Source=" + path + ";Foreign Keys=True;BinaryGUID=False";
+            CreateDatabase(connectionString, typeof(MobileActionDbEntities), "MobileActionModel.sql");
+            CreateDatabase(connectionString, typeof(DBAddoAppConfigEntities), "Models.DB.ServiceMgtModel.sql");
             Trace.Listeners.Add(new ConsoleTraceListener());
             var log = LogHelper.Instance;
 
@@ -68,15 +71,26 @@ namespace Telbera.Cloud.General.Example
             var userManager = new UserManager(connectionString);
             userManager.CreateNewUser("designer@telbera.example", "Designer#2026", "Dana", "Designer");
             Console.WriteLine("New portal user: " + (userManager.IsSuccess ? "created" : userManager.ErrorMessage));
-            return setup.IsSuccess && environment.ReturnValue.IsSuccess && userManager.IsSuccess ? 0 : 1;
+
+            // The ServiceMgt back end: a risk evaluation's SQL, looked up by the evaluation's id.
+            var evaluationId = AddEvaluation(connectionString);
+            var logic = new CustomAppManager(connectionString).GetLibraryTextBackEndLogicSql(evaluationId.ToString());
+            Console.WriteLine("Evaluation " + evaluationId + " back-end logic: " + logic);
+
+            // The app signing in while the environment is in service mode, then once it is suspended.
+            ChangeEnvironment(connectionString, e => e.ServiceMode = true);
+            Console.WriteLine("Sign-in in service mode: " + dataManager.GetEnvironment().ReturnValue.Message);
+            ChangeEnvironment(connectionString, e => e.EnvironmentActive = 0);
+            Console.WriteLine("Sign-in when suspended: " + dataManager.GetEnvironment().ReturnValue.Message);
+            return setup.IsSuccess && environment.ReturnValue.IsSuccess && userManager.IsSuccess && logic.Length > 0 ? 0 : 1;
         }
 
         /// <summary>
-        /// Creates the tables with the script shipped in the data layer.
+        /// Creates the tables with a script shipped in the data layer or the library.
         /// </summary>
-        private static void CreateDatabase(string connectionString)
+        private static void CreateDatabase(string connectionString, Type typeInAssembly, string scriptName)
         {
-            using (var script = new StreamReader(typeof(MobileActionDbEntities).Assembly.GetManifestResourceStream("MobileActionModel.sql")))
+            using (var script = new StreamReader(typeInAssembly.Assembly.GetManifestResourceStream(scriptName)))
             using (var connection = new SQLiteConnection(connectionString))
             using (var command = new SQLiteCommand(script.ReadToEnd(), connection))
             {
@@ -126,6 +140,35 @@ namespace Telbera.Cloud.General.Example
                     CustomToolType = db.CustomToolTypes.First(t => t.ToolTypeCode == "AddoLabel")
                 });
                 db.PageRows.Add(row);
+                db.SaveChanges();
+            }
+        }
+
+        /// <summary>
+        /// A risk library with one evaluation whose back-end logic is stored as the admin tool
+        /// stores it (square brackets for angle brackets).
+        /// </summary>
+        private static Guid AddEvaluation(string connectionString)
+        {
+            using (var db = new DBAddoAppConfigEntities(connectionString))
+            {
+                var library = new LIBRARY_TAB { LIBRARY_ID = Guid.NewGuid(), TITLE = "Lifting" };
+                var evaluation = new EVALUATION_TAB { EVALUATION_ID = Guid.NewGuid(), SEQ = 1, QUESTION = "Load over 100 kg?", BackEndLogic = "SELECT COUNT(*) FROM lifts WHERE load ] 100" };
+                library.EVALUATION_TAB.Add(evaluation);
+                db.LIBRARY_TAB.Add(library);
+                db.SaveChanges();
+                return evaluation.EVALUATION_ID;
+            }
+        }
+
+        /// <summary>
+        /// Changes the EXAMPLE environment as the admin portal does.
+        /// </summary>
+        private static void ChangeEnvironment(string connectionString, Action<Environment> change)
+        {
+            using (var db = new MobileActionDbEntities(connectionString))
+            {
+                change(db.Environments.Single(e => e.SystemId == "EXAMPLE"));
                 db.SaveChanges();
             }
         }

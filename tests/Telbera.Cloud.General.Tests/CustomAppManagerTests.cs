@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbera.Cloud.General.Collection;
@@ -70,6 +71,26 @@ namespace Telbera.Cloud.General.Tests
                 Assert.Equal(new[] { "schedulers" }, manager.GetIfsUserGroupsForApp(app.AddoAppId));
                 Assert.Equal(new[] { "schedulers" }, manager.GetIfsUserGroupsForPage(defaultPage.AddoPageId));
                 Assert.False(defaultPage.IsAccessDenied);
+            }
+        }
+
+        [X64Fact]
+        public void ARiskLibraryAndAnEvaluationsBackEndLogicAreFoundByTheirIds()
+        {
+            using (var database = new TestDatabase())
+            {
+                var library = new LIBRARY_TAB { LIBRARY_ID = Guid.NewGuid(), TITLE = "Lifting" };
+                var evaluation = new EVALUATION_TAB { EVALUATION_ID = Guid.NewGuid(), SEQ = 1, BackEndLogic = "SELECT risk FROM lifts WHERE load ] 100" };
+                library.EVALUATION_TAB.Add(evaluation);
+                using (var db = new DBAddoAppConfigEntities(database.ConnectionString))
+                {
+                    db.LIBRARY_TAB.Add(library);
+                    db.SaveChanges();
+                }
+
+                var manager = new CustomAppManager(database.ConnectionString);
+                Assert.Equal("Lifting", manager.GetLibraryItem(library.LIBRARY_ID).TITLE);
+                Assert.Equal("SELECT risk FROM lifts WHERE load > 100", manager.GetLibraryTextBackEndLogicSql(evaluation.EVALUATION_ID.ToString()));
             }
         }
     }

@@ -15,7 +15,7 @@ namespace Telbera.Cloud.General.Tests
 
         public TestDatabase()
         {
-            ConnectionString = "Data Source=" + _path + ";Foreign Keys=True";
+            ConnectionString = "Data Source=" + _path + ";Foreign Keys=True;BinaryGUID=False";
             Run(typeof(MobileActionDbEntities), "MobileActionModel.sql");
             Run(typeof(DBAddoAppConfigEntities), "Models.DB.ServiceMgtModel.sql");
         }

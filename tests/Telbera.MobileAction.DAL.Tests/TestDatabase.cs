@@ -13,7 +13,7 @@ namespace Telbera.MobileAction.DAL.Tests
 
         public TestDatabase()
         {
-            ConnectionString = "Data Source=" + _path + ";Foreign Keys=True";
+            ConnectionString = "Data Source=" + _path + ";Foreign Keys=True;BinaryGUID=False";
             using (var script = new StreamReader(typeof(MobileActionDbEntities).Assembly.GetManifestResourceStream("MobileActionModel.sql")))
             using (var connection = new SQLiteConnection(ConnectionString))
             using (var command = new SQLiteCommand(script.ReadToEnd(), connection))

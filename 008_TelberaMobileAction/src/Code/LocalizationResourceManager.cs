@@ -1,4 +1,5 @@
 using Telbera.MobileAction.Properties;
+using System;
 using System.ComponentModel;
 using System.Globalization;
 

@@ -1,4 +1,4 @@
-using Telbera.MobileAction.Extensions;
+using Telbera.Common.Extensions;
 
 namespace Telbera.MobileAction.Models
 {

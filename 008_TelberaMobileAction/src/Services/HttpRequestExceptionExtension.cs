@@ -1,4 +1,6 @@
+using System;
 using System.Net;
+using System.Net.Http;
 
 namespace Telbera.MobileAction.Services;
 

@@ -1,3 +1,5 @@
+using System;
+
 namespace Telbera.MobileAction.Services
 {
     public class ServiceAuthenticationException : Exception

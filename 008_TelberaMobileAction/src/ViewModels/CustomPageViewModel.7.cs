@@ -350,7 +350,7 @@ namespace Telbera.MobileAction.ViewModels
                 {
                     var photoOptions = new StoreCameraMediaOptions();
 
-                    // The photo is read fully into memory and resized before the temporary file is
+                    // The photo is read fully into memory before the temporary file is
                     // deleted. The delete comes after the stream is disposed, so the file is not
                     // still open when it is removed.
                     using (var mediaFile = await CrossMedia.Current.TakePhotoAsync(photoOptions))

@@ -1,5 +1,5 @@
-// Stand-in for Acr.UserDialogs (UserDialogs, IUserDialogs), which is not served: toasts, alerts and
-// prompts are shown as text and a prompt is answered by a line, through hooks the host can set.
+// Stand-in for Acr.UserDialogs (UserDialogs, IUserDialogs), which is not served: toasts and prompts
+// are shown as text and a prompt is answered by a line, through hooks the host can set.
 using System;
 using System.Threading.Tasks;
 
@@ -11,8 +11,6 @@ namespace Acr.UserDialogs
     public interface IUserDialogs
     {
         void Toast(string message, TimeSpan? dismissTimer = null);
-
-        void Alert(string message);
 
         Task<PromptResult> PromptAsync(PromptConfig config);
     }
@@ -41,8 +39,6 @@ namespace Acr.UserDialogs
     public class UserDialogsImpl : IUserDialogs
     {
         public void Toast(string message, TimeSpan? dismissTimer = null) => UserDialogs.Show("(toast) " + message);
-
-        public void Alert(string message) => UserDialogs.Show("(alert) " + message);
 
         /// <summary>
         /// Shows the prompt and reads answers until one is valid for <see cref="PromptConfig.OnTextChanged"/>,

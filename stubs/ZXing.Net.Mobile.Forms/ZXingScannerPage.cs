@@ -7,7 +7,7 @@ using ZXing;
 namespace ZXing.Net.Mobile.Forms
 {
     /// <summary>
-    /// A page that reads codes while it is shown, under the default overlay.
+    /// A page that reads the codes put in front of its camera.
     /// </summary>
     public class ZXingScannerPage : ContentPage
     {
@@ -15,49 +15,24 @@ namespace ZXing.Net.Mobile.Forms
 
         public ZXingScannerPage()
         {
-            var overlay = new ZXingDefaultOverlay();
-            overlay.FlashButton.Clicked += (sender, args) => IsScanningWithTorch = !IsScanningWithTorch;
             camera.TextChanged += (sender, args) => Read(args.NewTextValue);
-            Overlay = overlay;
-            Content = new Grid { Children = { camera, overlay } };
+            Content = camera;
         }
 
         /// <summary>
-        /// Raised with each code read while scanning and analysing; analysing then pauses until it is
-        /// turned on again.
+        /// Raised with each code read.
         /// </summary>
         public event Action<Result> OnScanResult;
-
-        public View Overlay { get; }
-
-        public bool IsScanning { get; set; }
-
-        public bool IsAnalyzing { get; set; } = true;
-
-        public bool IsScanningWithTorch { get; set; }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            IsScanning = true;
-        }
-
-        protected override void OnDisappearing()
-        {
-            IsScanning = false;
-            base.OnDisappearing();
-        }
 
         /// <summary>
         /// The console gives the code's text alone, so the result names no format.
         /// </summary>
         void Read(string text)
         {
-            if (string.IsNullOrEmpty(text) || !IsScanning || !IsAnalyzing)
+            if (string.IsNullOrEmpty(text))
             {
                 return;
             }
-            IsAnalyzing = false;
             OnScanResult?.Invoke(new Result(text, null, Array.Empty<ResultPoint>(), default(BarcodeFormat)));
         }
     }

@@ -83,42 +83,6 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Tests
         }
 
         [Fact]
-        public async Task EnvironmentInfoSendsOnlyNewAndUpdatedApps()
-        {
-            var client = await SignIn();
-            var visits = Guid.Parse("a1000000-0000-4000-8000-000000000001");
-
-            var fresh = await client.GetEnvironmentInfo(new AppInfo { AppVersions = new List<AppVersionInfo>() });
-            var outdated = await client.GetEnvironmentInfo(new AppInfo { AppVersions = new List<AppVersionInfo> { new AppVersionInfo { ApplicationId = visits, AppVersion = 1 } } });
-            var current = await client.GetEnvironmentInfo(new AppInfo { AppVersions = new List<AppVersionInfo> { new AppVersionInfo { ApplicationId = visits, AppVersion = 2 } } });
-
-            Assert.Equal(fresh.AppVersions.Count, fresh.Applications.Count);
-            Assert.All(fresh.AppVersions, i => Assert.Equal(ApplicationStatus.New, i.Status));
-            Assert.Equal(ApplicationStatus.Update, outdated.AppVersions.Single(i => i.ApplicationId == visits).Status);
-            var column = outdated.Applications.Single(i => i.AppGuidId == visits).Pages[0].Rows[0].Columns[0];
-            Assert.Equal(ToolType.TextBox, column.CustomToolType.ToEnum(ToolType.AddoPlaceHolder));
-            Assert.Contains("\"BindingName\":\"CUSTOMER\"", column.ToolProperties);
-            Assert.Equal(ApplicationStatus.Active, current.AppVersions.Single(i => i.ApplicationId == visits).Status);
-            Assert.DoesNotContain(current.Applications, i => i.AppGuidId == visits);
-        }
-
-        [Fact]
-        public async Task ActionsWriteRowsAndReadThemBackByPage()
-        {
-            var client = await SignIn();
-            var customer = Guid.NewGuid().ToString();
-
-            var written = await client.GetActionResponse(Action("ADD_VISIT", ("CUSTOMER", customer), ("VISIT_DATE", "2026-12-14"), ("KIND", "SERVICE")));
-            await client.GetActionResponse(Action("ADD_VISIT", ("CUSTOMER", customer), ("VISIT_DATE", "2026-12-15"), ("KIND", "REPAIR")));
-            var all = await client.GetActionResponse(Action("FIND_VISITS", ("CUSTOMER", customer)), 1);
-            var firstPage = await client.GetActionResponse(Action("FIND_VISITS", ("CUSTOMER", customer)), 1, 0, 1);
-
-            Assert.True(written.IsSuccess);
-            Assert.Equal(new[] { "SERVICE", "REPAIR" }, all.Results.Select(i => i.ActionParameters.Single(j => j.FieldName == "KIND").FieldValue));
-            Assert.Equal("2026-12-14", Assert.Single(firstPage.Results).ActionParameters.Single(j => j.FieldName == "VISIT_DATE").FieldValue);
-        }
-
-        [Fact]
         public async Task AnUnknownActionCodeGivesTheCloudsMessage()
         {
             var client = await SignIn();

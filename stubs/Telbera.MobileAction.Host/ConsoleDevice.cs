@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Xamarin.Forms;
@@ -213,7 +214,7 @@ namespace Telbera.MobileAction.Host
                     Add(builder, entry, $"entry   [{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}] {entry.Placeholder}{Disabled(entry)}");
                     return;
                 case InputView input:
-                    Add(builder, input, $"{input.GetType().Name.ToLowerInvariant()}  [{input.Text}]{Disabled(input)}");
+                    Add(builder, input, $"{input.GetType().Name.ToLowerInvariant()}  [{input.Text}]{(string.IsNullOrEmpty(input.Placeholder) ? "" : " " + input.Placeholder)}{Disabled(input)}");
                     return;
                 case Button button:
                     Add(builder, button, $"button  {button.Text}{Disabled(button)}");
@@ -233,6 +234,10 @@ namespace Telbera.MobileAction.Host
                     return;
                 case Image image:
                     Add(builder, image, "image   " + Describe(image.Source));
+                    return;
+                case WebView web:
+                    // The page as text: an HTML page without its tags, else its address.
+                    Add(builder, web, "web     " + (web.Source is HtmlWebViewSource html ? Regex.Replace(html.Html ?? "", "<[^>]*>", " ").Trim() : (web.Source as UrlWebViewSource)?.Url));
                     return;
                 case ListView list:
                     var cells = list.TemplatedItems;

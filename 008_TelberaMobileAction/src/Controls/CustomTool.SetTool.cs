@@ -9,8 +9,10 @@ using Telbera.MobileAction.Code;
 using Telbera.MobileAction.Controls.CustomControls;
 using Telbera.MobileAction.DataModels.DocBox;
 using Telbera.MobileAction.DataModels.LocalConfigs;
+using Telbera.MobileAction.Extensions;
 using Telbera.MobileAction.Models;
 using Xamarin.Forms;
+using AutoCompleteView2 = Telbera.MobileAction.Controls.AutoCompleteView;
 
 namespace Telbera.MobileAction.Controls
 {
@@ -63,6 +65,7 @@ namespace Telbera.MobileAction.Controls
             }
 
             CustomToolItem.IsFreshCopy = Property<bool>("IsFreshCopy");
+            CustomToolItem.RefreshAccessPage = Property<bool>("RefreshAccessPage");
             var actionPage = Property<string>("ActionPage");
             if (!string.IsNullOrEmpty(actionPage))
             {
@@ -78,13 +81,15 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.Textbox:
                 case ToolType.WelralinTextBox:
                 case ToolType.WelralinTextBoxTool:
+                    // A text box's display text is the text it holds; its placeholder names it.
                     textBox = (AddoTextBoxTool)properties;
-                    AddCaption();
+                    CustomToolItem.MinLength = textBox.MinLength;
                     var editor = new ExtendedEditor { Placeholder = textBox.PlaceHolderText, AutoSize = EditorAutoSizeOption.TextChanges };
                     entry = editor;
                     editor.TextChanged += Entry_TextChanged;
                     editor.Focused += Entry_Focused;
                     CustomToolItem.PropertyChanged += Entry_ToolItemPropertyChanged;
+                    CustomToolItem.ToolValue = textBox.DisplayText ?? string.Empty;
                     Children.Add(editor);
                     break;
                 case ToolType.NumberBox:
@@ -136,7 +141,7 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.Datepicker:
                 case ToolType.WelralinDatePicker:
                     dtProp = (WelralinDatePickerTool)properties;
-                    CustomToolItem.DateToolSet = new DateTool { DateValue = dtProp.CurrentDate ? DateTime.Today : (DateTime?)null };
+                    CustomToolItem.DateToolSet = new DateTool { DateValue = dtProp.CurrentDate ? DateTime.Today : (DateTime?)null, DateFormat = dtProp.DateFormat };
                     AddCaption();
                     datePickerTest = new ThemeLabel { Text = CustomToolItem.DateToolSet.DateToolValue };
                     var dateTap = new TapGestureRecognizer();
@@ -147,7 +152,8 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.CheckBox:
                 case ToolType.Checkbox:
                     checkBox = (AddoCheckBoxTool)properties;
-                    checkBoxTool = new ExtendedCheckBox();
+                    checkBoxTool = NewCheckBox();
+                    checkBoxTool.LabelText = CustomToolItem.DisplayText;
                     CustomToolItem.ToolValue = checkBox.YesNo ?? string.Empty;
                     checkBoxTool.IsChecked = CustomToolItem.GetYesNoValue();
                     checkBoxTool.PropertyChanged += CheckBox_PropertyChanged;
@@ -159,6 +165,7 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.NavigationButton:
                 case ToolType.WelralinButtonTool:
                     button = (AddoButtonTool)properties;
+                    CustomToolItem.CustomMessages = QuickAccess.GetCustomMessages(button, ViewModel);
                     var submitButton = new ThemeButton { Text = button.DisplayText };
                     submitButton.Clicked += SubmitButton_OnClicked;
                     CustomToolItem.PropertyChanged += (sender, args) =>
@@ -224,7 +231,7 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.YesNoOption:
                     yesNo = (AddoYesNoOptionTool)properties;
                     AddCaption();
-                    checkBoxTool = new ExtendedCheckBox();
+                    checkBoxTool = NewCheckBox();
                     CustomToolItem.ToolValue = yesNo.YesNo ?? string.Empty;
                     checkBoxTool.IsChecked = CustomToolItem.GetYesNoValue();
                     checkBoxTool.PropertyChanged += (sender, args) =>
@@ -257,9 +264,16 @@ namespace Telbera.MobileAction.Controls
                     emailToEntry = new Entry { Placeholder = ((AddoEmailSendToTool)properties).PlaceHolderText };
                     emailToEntry.TextChanged += (sender, args) => CustomToolItem.ToolValue = args.NewTextValue;
                     emailToEntry.Focused += EmailToEntry_Focused;
+                    CustomToolItem.SelectedEmails = new List<string>();
                     CustomToolItem.PropertyChanged += EmailTo_ToolItemPropertyChanged;
                     CustomToolItem.PropertyChanged += EmailTo_SelectedEmailsChanged;
+                    // The address book button opens the contacts, whose chosen addresses fill the entry.
+                    var addressBook = new Telbera.Common.Controls.ImageButton { Text = Properties.Resources.EmailAddress, Source = ImageFunctions.GetImageSource("IconEmail") };
+                    var addressBookTap = new TapGestureRecognizer();
+                    addressBookTap.Tapped += (sender, args) => ViewModel.ViewAddressBook(CustomToolItem);
+                    addressBook.GestureRecognizers.Add(addressBookTap);
                     Children.Add(emailToEntry);
+                    Children.Add(addressBook);
                     break;
                 case ToolType.SendMail:
                 case ToolType.Email:
@@ -314,7 +328,7 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.FolderButton:
                     folderButtonTool = (AddoFolderButtonTool)properties;
                     folder = ViewModel?.AppBase?.Parameters?.FirstOrDefault(e => string.Equals(e.FieldName, "PROFILE_VALUE", StringComparison.OrdinalIgnoreCase))?.FieldValue?.ToObject<DocBoxFolder>();
-                    folderButton = new FolderButton { Text = folderButtonTool.DisplayText };
+                    folderButton = new FolderButton { Text = folder?.Title ?? folderButtonTool.DisplayText };
                     var folderTap = new TapGestureRecognizer();
                     folderTap.Tapped += async (sender, args) =>
                     {
@@ -359,13 +373,72 @@ namespace Telbera.MobileAction.Controls
                 case ToolType.HiddenLabel:
                     IsVisible = false;
                     break;
+                case ToolType.InfoLabel:
+                    infoLabel = (AddoInfoLabelTool)properties;
+                    CustomToolItem.OriginalText = CustomToolItem.DisplayText;
+                    themeInfoLabel = new ThemeLabel();
+                    var infoTap = new TapGestureRecognizer();
+                    infoTap.Tapped += async (sender, args) => await ViewModel.TapLabelInfo(this, infoLabel.BackEndLogic, infoLabel.DbOption);
+                    themeInfoLabel.GestureRecognizers.Add(infoTap);
+                    CustomToolItem.PropertyChanged += InfoLabel_PropertyChanged;
+                    CustomToolItem.ToolValue = CustomToolItem.DisplayText;
+                    Children.Add(themeInfoLabel);
+                    break;
+                case ToolType.SearchBox:
+                case ToolType.WelralinSearchBox:
+                case ToolType.WelralinSearchBoxTool:
+                    // A pick runs the box's action with the picked record's value.
+                    searchBox = (AddoSearchBoxTool)properties;
+                    autoComplete = new AutoCompleteView2 { Placeholder = searchBox.PlaceHolderText, Command = new Command(BindingComboBoxLoader) };
+                    autoComplete.DataRequested += SearchBox_DataRequested;
+                    autoComplete.Focused += OnSearchFoucus;
+                    Children.Add(autoComplete);
+                    break;
+                case ToolType.SearchBar:
+                    // The search button runs the bar's action with the typed text.
+                    var searchBar = (AddoSearchBarTool)properties;
+                    entrySearch = new Entry { Placeholder = searchBar.PlaceHolderText };
+                    entrySearch.TextChanged += (sender, args) => CustomToolItem.ToolValue = args.NewTextValue;
+                    entrySearch.Focused += OnEntrySearchFocus;
+                    CustomToolItem.PropertyChanged += EntrySearch_ToolItemPropertyChanged;
+                    searchButton = new Telbera.Common.Controls.ImageButton { Text = Properties.Resources.Search, Source = ImageFunctions.GetImageSource("IconSearch") };
+                    var searchTap = new TapGestureRecognizer();
+                    searchTap.Tapped += async (sender, args) =>
+                    {
+                        if (Interlocked.CompareExchange(ref isSearchButtonClicked, 1, 0) == 0)
+                        {
+                            await ViewModel.SearchCommand(CustomToolItem.ToolId);
+                            isSearchButtonClicked = 0;
+                        }
+                    };
+                    searchButton.GestureRecognizers.Add(searchTap);
+                    Children.Add(entrySearch);
+                    Children.Add(searchButton);
+                    break;
                 default:
                     label = properties as WelralinLabelTool;
+                    labelDisplayText = CustomToolItem.DisplayText;
                     CustomToolItem.OriginalText = CustomToolItem.DisplayText;
-                    CustomToolItem.ToolValue = CustomToolItem.DisplayText;
                     themeLabel = new ThemeLabel();
-                    themeLabel.SetBinding(Label.TextProperty, new Binding(nameof(ToolItem.ToolValue), source: CustomToolItem));
                     Children.Add(themeLabel);
+                    if (label == null)
+                    {
+                        // A tool of another kind that has no view of its own shows its text.
+                        CustomToolItem.ToolValue = CustomToolItem.DisplayText;
+                        themeLabel.SetBinding(Label.TextProperty, new Binding(nameof(ToolItem.ToolValue), source: CustomToolItem));
+                        break;
+                    }
+
+                    // A label shows its text, cut to its display length when it reads more; a tap
+                    // opens the whole text.
+                    CustomToolItem.MaxLength = label.DisplayMaxLength;
+                    CustomToolItem.ReadMore = label.ReadMore;
+                    var labelTap = new TapGestureRecognizer();
+                    labelTap.Tapped += async (sender, args) => await ViewModel.TapLabel(CustomToolItem);
+                    themeLabel.GestureRecognizers.Add(labelTap);
+                    CustomToolItem.PropertyChanged += Label_ToolItemPropertyChanged;
+                    CustomToolItem.ToolValue = CustomToolItem.DisplayText;
+                    CustomToolItem.GetLargeTextToolValue(CustomToolItem.DisplayText);
                     break;
             }
         }
@@ -382,6 +455,15 @@ namespace Telbera.MobileAction.Controls
         {
             CustomToolItem.RemoveRiskCategoryItem(item);
         }
+
+        /// <summary>
+        /// A check box that shows the theme's checked and unchecked images.
+        /// </summary>
+        private static ExtendedCheckBox NewCheckBox() => new ExtendedCheckBox
+        {
+            CheckedImageSource = ImageFunctions.GetImageSource("IconCheckBoxChecked"),
+            UncheckedImageSource = ImageFunctions.GetImageSource("IconCheckBoxUnchecked"),
+        };
 
         /// <summary>
         /// Shows the tool's display text above it, when it has one.

@@ -202,6 +202,8 @@ namespace Telbera.MobileAction.Controls
                     return JsonConvert.DeserializeObject<WelralinDetailLabelTool>(json);
                 case ToolType.HiddenLabel:
                     return JsonConvert.DeserializeObject<WelralinHiddenLabelTool>(json);
+                case ToolType.InfoLabel:
+                    return JsonConvert.DeserializeObject<AddoInfoLabelTool>(json);
                 case ToolType.Button:
                 case ToolType.ActionButton:
                 case ToolType.NavigationButton:

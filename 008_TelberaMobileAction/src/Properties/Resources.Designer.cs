@@ -464,6 +464,9 @@ namespace Telbera.MobileAction.Properties
         /// <summary>Looks up a localized string similar to sales@example.com</summary>
         public static string SalesEmail => ResourceManager.GetString("SalesEmail", resourceCulture);
 
+        /// <summary>Looks up a localized string similar to Search</summary>
+        public static string Search => ResourceManager.GetString("Search", resourceCulture);
+
         /// <summary>Looks up a localized string similar to selected</summary>
         public static string Selected => ResourceManager.GetString("Selected", resourceCulture);
 

@@ -40,7 +40,8 @@ namespace Telbera.MobileAction.ViewModels
                 List<ActionParameter> lstParameters = new List<ActionParameter>();
                 // The request parameters act as the fallback for criteria matching when no backend
                 // logic runs for this phase.
-                var request = await GetActionRequest(tool.CustomToolItem.CustomMessages.DbOption, listItem, resultNumber, false);
+                var request = await GetActionRequest(tool.CustomToolItem.CustomMessages.DbOption, listItem, resultNumber, false, results,
+                     tool.CustomToolItem.CustomMessages.BackendLogic);
 
                 lstParameters = request.Parameters;
 

@@ -49,6 +49,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 		GpsTool,
 		HiddenLabel,
 		ImageButton,
+		InfoLabel,
 		Label,
 		LinebreakPage,
 		LinkLabel,

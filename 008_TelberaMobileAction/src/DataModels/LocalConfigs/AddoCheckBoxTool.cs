@@ -9,7 +9,10 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
     {
         public string ToolName { get; set; } = string.Empty;
         public string BindingName { get; set; } = string.Empty;
-        public string DisplayText { get; set; } = "Label";
+        /// <summary>
+        /// The caption beside the box; none unless the tool sets it.
+        /// </summary>
+        public string DisplayText { get; set; } = string.Empty;
         /// <summary>
         /// Stored as text and defaults to "False" through bool.FalseString.
         /// </summary>

@@ -14,8 +14,11 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         [DataMember]
         public string ToolName { get; set; } = string.Empty;
 
+        /// <summary>
+        /// The text the box holds; empty unless the tool sets it.
+        /// </summary>
         [DataMember]
-        public string DisplayText { get; set; } = "Text Box";
+        public string DisplayText { get; set; } = string.Empty;
 
         [DataMember]
         public string PlaceHolderText { get; set; } = string.Empty;
@@ -29,15 +32,14 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
         [DataMember]
         public string InOut { get; set; } = ToolDefault.DefaultInOut;
 
+        [DataMember]
+        public int MaxLength { get; set; } = ToolDefault.MaxLength;
+
         /// <summary>
-        /// Both MaxLength and MinLength default to 10000, so a minimum that is never overridden
-        /// equals the maximum. ToolDefault.MinLength is 0.
+        /// The fewest characters the text must have; none unless the tool sets it.
         /// </summary>
         [DataMember]
-        public int MaxLength { get; set; } = 10000;
-
-        [DataMember]
-        public int MinLength { get; set; } = 10000;
+        public int MinLength { get; set; } = ToolDefault.MinLength;
 
         [DataMember]
         public int ToolHeight { get; set; } = 40;

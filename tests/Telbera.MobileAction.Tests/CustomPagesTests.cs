@@ -98,16 +98,88 @@ namespace Telbera.MobileAction.Tests
             _device.Execute($"{verb} {line.Split('.')[0].Trim()} {value}".Trim());
         }
 
-        [Fact]
-        public void AFormsButtonRunsItsActionAndTheListPageShowsTheRowItWrote()
+        /// <summary>
+        /// Saves a visit for the customer on the Visits form and answers the button's "Visit saved" message.
+        /// </summary>
+        private void SaveVisit(string customer)
         {
             Do("tap", "tap     Visits");
-            Do("type", "extendededitor  []", "Nordic Tools");
+            Do("type", "extendededitor  [] Customer name", customer);
+            Do("tap", "button  Save");
+            Do("tap", "label   OK");
+        }
+
+        [Fact]
+        public void AFormsButtonRunsItsActionShowsItsMessageAndTheListPageShowsTheRowItWrote()
+        {
+            Do("tap", "tap     Visits");
+            Do("type", "extendededitor  [] Customer name", "Nordic Tools");
             Do("pick", "picker  Kind", "2");
             Do("tap", "button  Save");
+            Assert.True(Shows("label   Visit saved, 1 in all"), Screen);
+            Do("tap", "label   OK");
 
             Assert.True(Shows("label   Nordic Tools"), Screen);
             Assert.Contains("label   SALE", Screen);
+            // The date tool's configured format is the one written.
+            Assert.Contains("label   " + DateTime.Today.ToString("yyyy-MM-dd"), Screen);
+        }
+
+        [Fact]
+        public void TheVisitsPageCountsTheVisitsOnATapAndFindsACustomersFirstVisit()
+        {
+            SaveVisit("Acme");
+            Do("tap", "label   Count my visits");
+            Assert.True(Shows("label   1"), Screen);
+
+            Do("type", "entry   [] Customer", "Acme");
+            Do("tap", "tap     Search");
+            Assert.True(Shows("label   First visit"), Screen);
+            Assert.Contains("label   Acme", Screen);
+        }
+
+        [Fact]
+        public void ANewContactIsSavedWithAnAddressBookEmailAndNoPhoneAndTheListShowsItAtOnce()
+        {
+            File.WriteAllText(Path.Combine(_data, "contacts.json"), "[{\"Name\":\"Erik Lund\",\"Emails\":[\"erik.lund@example.com\"]}]");
+            Do("tap", "tap     Contacts");
+            Assert.True(Shows("label   Service desk"), Screen);
+            Do("tap", "button  Add contact");
+            Do("type", "extendededitor  [] Name", "Erik Lund");
+            Do("tap", "tap     Email address");
+            Assert.True(Shows("label   erik.lund@example.com"), Screen);
+            var screen = Screen.Split('\n').ToList();
+            _device.Execute("tap " + screen.Skip(screen.FindIndex(i => i.Contains("erik.lund@example.com"))).First(i => i.Contains("switch")).Split('.')[0].Trim());
+            Do("tap", "button  Done");
+            Assert.True(Shows("entry   [erik.lund@example.com]"), Screen);
+            Do("tap", "button  Save");
+
+            Assert.True(Shows("label   Erik Lund"), Screen);
+            Assert.Contains("button  Add contact", Screen);
+            Do("type", "extendedsearchbar", "Erik");
+            Do("tap", "item    Erik Lund");
+            Assert.True(Shows("label   erik.lund@example.com"), Screen);
+        }
+
+        [Fact]
+        public void ANameTypedAndClearedFallsShortOfItsMinimumLength()
+        {
+            Do("tap", "tap     Contacts");
+            Do("tap", "button  Add contact");
+            Do("type", "extendededitor  [] Name", "X");
+            Do("type", "extendededitor  [X] Name", "");
+            Do("tap", "button  Save");
+
+            Assert.True(Shows("Enter at least 1 characters in Name."), Screen);
+        }
+
+        [Fact]
+        public void ALongLabelShowsItsStartAndATapShowsItWhole()
+        {
+            Do("tap", "tap     Contacts");
+            Do("tap", "Read more");
+
+            Assert.True(Shows("web     The service desk answers questions on orders, deliveries and invoices on weekdays from 8 to 16."), Screen);
         }
 
         [Fact]
@@ -123,9 +195,7 @@ namespace Telbera.MobileAction.Tests
         [Fact]
         public void ADownloadToolFetchesTheDocumentAndOpensIt()
         {
-            Do("tap", "tap     Visits");
-            Do("type", "extendededitor  []", "Acme");
-            Do("tap", "button  Save");
+            SaveVisit("Acme");
             Do("tap", "button  Visit report");
 
             var file = Path.Combine(Code.FileService.Instance.DocumentsPath, "Attachments", "report.txt");
@@ -222,6 +292,10 @@ namespace Telbera.MobileAction.Tests
             Assert.True(Shows("label   Site tidy"), Screen);
             Assert.Contains("tap     Rainy", Screen);
             Assert.Contains("label   Power", Screen);
+            // The check box shows its caption and the theme's image of its state.
+            Do("tap", "tap     Fire exit clear");
+            var screen = Screen.Split('\n').ToList();
+            Assert.Contains("Theme/iconcheckboxchecked.png", screen[screen.FindIndex(i => i.Contains("tap     Fire exit clear")) + 2]);
         }
 
         [Fact]
@@ -248,8 +322,11 @@ namespace Telbera.MobileAction.Tests
             Do("tap", "button  Assessment");
             Do("type", "extendededitor  []", "Slippery");
             Do("tap", "button  Done");
-
             Assert.True(Shows("label   \u2713"), Screen);
+
+            // Reopened, the assessment holds its text.
+            Do("tap", "button  Assessment");
+            Assert.True(Shows("extendededitor  [Slippery]"), Screen);
         }
 
         [Fact]
@@ -267,19 +344,17 @@ namespace Telbera.MobileAction.Tests
             {
                 Do("tap", "tap     Documents");
                 // The app's DocBox panel lists its top folder (Manuals); inside it, the subfolder (Drawings) comes first.
-                Do("tap", "tap     Open folder");
+                Do("tap", "tap     Manuals");
                 Assert.True(Shows("label   Pump manual"), Screen);
-                Do("tap", "tap     Open folder");
+                Do("tap", "tap     Drawings");
                 Assert.True(Shows("label   Pump drawing"), Screen);
-                _device.Execute("back");
-                Assert.True(Shows("label   Pump manual"), Screen);
                 // The file button shows no text: it is the line after the file's title.
                 var screen = Screen.Split('\n').ToList();
-                _device.Execute("tap " + screen[screen.FindIndex(i => i.Contains("label   Pump manual")) + 1].Split('.')[0].Trim());
+                _device.Execute("tap " + screen[screen.FindIndex(i => i.Contains("label   Pump drawing")) + 1].Split('.')[0].Trim());
 
-                var file = Path.Combine(Code.FileService.ToAbsolutePath("files/Temp"), "pump-manual.txt");
+                var file = Path.Combine(Code.FileService.ToAbsolutePath("files/Temp"), "pump-drawing.txt");
                 Assert.True(Until(() => File.Exists(file)), Screen);
-                Assert.StartsWith("Pump manual", File.ReadAllText(file));
+                Assert.StartsWith("Pump drawing", File.ReadAllText(file));
             }
             finally
             {

@@ -3,6 +3,7 @@
 // it shows as platform-enabled and shows their alerts, action sheets and prompts, and those of Acr.UserDialogs.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -15,7 +16,7 @@ namespace Telbera.MobileAction.Host
 {
     public class ConsoleDevice
     {
-        public const string Help = "commands: tap N | type N text | pick N index | back | quit";
+        public const string Help = "commands: tap N | type N text | pick N index | sign N file | back | quit";
 
         readonly Application application;
         readonly List<(Element Element, object Item)> shown = new List<(Element, object)>();
@@ -191,6 +192,8 @@ namespace Telbera.MobileAction.Host
         static string Hex(Color color) => color == Color.Default ? "default" : color.ToHex();
 
         readonly HashSet<ScrollView> scrolls = new HashSet<ScrollView>();
+        readonly HashSet<VisualElement> focusables = new HashSet<VisualElement>();
+        VisualElement focused;
 
         void Add(StringBuilder builder, Element element, string text, object item = null)
         {
@@ -205,6 +208,9 @@ namespace Telbera.MobileAction.Host
             // There is no screen to scroll: a requested scroll is finished at once.
             if (element is ScrollView scroll && scrolls.Add(scroll))
                 ((IScrollViewController)scroll).ScrollToRequested += (sender, args) => ((IScrollViewController)scroll).SendScrollFinished();
+            // The app's Focus() and Unfocus() ask the platform, which moves the focus.
+            if (element is VisualElement focusable && focusables.Add(focusable))
+                focusable.FocusChangeRequested += (sender, args) => args.Result = Focus(focusable, args.Focus);
             switch (element)
             {
                 case Label label:
@@ -238,6 +244,9 @@ namespace Telbera.MobileAction.Host
                 case WebView web:
                     // The page as text: an HTML page without its tags, else its address.
                     Add(builder, web, "web     " + (web.Source is HtmlWebViewSource html ? Regex.Replace(html.Html ?? "", "<[^>]*>", " ").Trim() : (web.Source as UrlWebViewSource)?.Url));
+                    return;
+                case SignaturePad.Forms.SignaturePadView pad:
+                    Add(builder, pad, "signature " + (pad.ImagePath == null ? "(blank)" : Path.GetFileName(pad.ImagePath)));
                     return;
                 case ListView list:
                     var cells = list.TemplatedItems;
@@ -317,6 +326,9 @@ namespace Telbera.MobileAction.Host
                 case "pick" when element.Element is Picker picker && parts.Length > 2 && int.TryParse(parts[2], out var index):
                     picker.SelectedIndex = index;
                     return;
+                case "sign" when element.Element is SignaturePad.Forms.SignaturePadView pad && parts.Length > 2 && File.Exists(DataFile(parts[2])):
+                    pad.ImagePath = DataFile(parts[2]);
+                    return;
             }
             Console.WriteLine(Help);
         }
@@ -337,7 +349,24 @@ namespace Telbera.MobileAction.Host
                 Console.WriteLine(Help);
         }
 
-        static void Tap(Element element, object item)
+        /// <summary>
+        /// A file in the data folder, where the signature images are.
+        /// </summary>
+        static string DataFile(string name) => Path.Combine(Xamarin.Forms.DependencyService.Get<DependencyService.IFileService>().DocumentsPath, name);
+
+        /// <summary>
+        /// Gives the element the focus or takes it away; as on a device, one element has the focus at a time.
+        /// </summary>
+        bool Focus(VisualElement element, bool focus)
+        {
+            if (focus && focused != null && focused != element)
+                Focus(focused, false);
+            ((IElementController)element).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, focus);
+            focused = focus ? element : focused == element ? null : focused;
+            return true;
+        }
+
+        void Tap(Element element, object item)
         {
             if (element is VisualElement visual && !visual.IsEnabled)
                 return;
@@ -359,7 +388,7 @@ namespace Telbera.MobileAction.Host
                     list.NotifyRowTapped((int)item, list.TemplatedItems[(int)item]);
                     return;
                 case InputView input:
-                    ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                    Focus(input, true);
                     return;
             }
             var view = element as View;

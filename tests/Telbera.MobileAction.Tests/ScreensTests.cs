@@ -232,5 +232,36 @@ namespace Telbera.MobileAction.Tests
 
             Assert.True(RunUntil(() => Screen.Contains("Service desk")), Screen);
         }
+
+        [Fact]
+        public void ASearchBoxOpensItsSearchPageEachTime()
+        {
+            Start();
+            SignIn();
+            Do("tap", "tap     Visits");
+            Do("tap", "] Find a contact");
+            Assert.True(RunUntil(() => _device.CurrentPage is SearchPage), Screen);
+            _loop.BeginInvoke(() => _device.Execute("back"));
+
+            Do("tap", "] Find a contact");
+            Assert.True(RunUntil(() => _device.CurrentPage is SearchPage), Screen);
+        }
+
+        [Fact]
+        public void ASignatureFromTheDataFolderGoesIntoTheSignOffReport()
+        {
+            File.WriteAllBytes(Path.Combine(_data, "signature.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D });
+            Start();
+            SignIn();
+            var report = Path.Combine(Code.FileService.ToAbsolutePath("files/Temp"), "completed.pdf");
+            if (File.Exists(report))
+                File.Delete(report);
+            Do("tap", "tap     Inspections");
+            Do("sign", "signature (blank)", "signature.png");
+            Do("tap", "button  Sign-off report");
+
+            Assert.True(RunUntil(() => File.Exists(report)), Screen);
+            Assert.Contains("Signature: iVBORw0=", File.ReadAllText(report));
+        }
     }
 }

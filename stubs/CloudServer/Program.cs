@@ -47,7 +47,7 @@ namespace CloudServer
             string Env(string systemId) => Path.Combine(data, "environments", systemId ?? string.Empty);
             JObject Read(string path) => File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : new JObject();
 
-            // Each route but sign-in, status, AD FS and SSO runs with the session's environment folder and user.
+            // Each route but sign-in, status, AD FS, SSO and the push installations runs with the session's environment folder and user.
             void Route(string method, string pattern, Func<HttpContext, JObject, string, string, Task<IResult>> handler, bool open = false)
             {
                 app.MapMethods(pattern, new[] { method }, async (HttpContext context) =>
@@ -167,18 +167,19 @@ namespace CloudServer
                 b["BinaryData"] = file == null ? null : File.ReadAllBytes(file);
                 return Task.FromResult(file == null ? NotFound(c, $"User document '{b["Title"]}'") : Json(b));
             });
+            // The device registers before it signs in: installations/<InstallationId>.json in the data folder.
             Route("PUT", "/api/notifications/installations", (c, b, e, u) =>
             {
-                Directory.CreateDirectory(Path.Combine(e, "installations"));
-                File.WriteAllText(Path.Combine(e, "installations", Path.GetFileName((string)b["InstallationId"] ?? "device") + ".json"), b.ToString());
+                Directory.CreateDirectory(Path.Combine(data, "installations"));
+                File.WriteAllText(Path.Combine(data, "installations", Path.GetFileName((string)b["InstallationId"] ?? "device") + ".json"), b.ToString());
                 return Task.FromResult(Results.Text((string)b["InstallationId"]));
-            });
+            }, true);
             Route("DELETE", "/api/notifications/installations/{id}", (c, b, e, u) =>
             {
-                var file = Path.Combine(e, "installations", Path.GetFileName((string)c.Request.RouteValues["id"]) + ".json");
+                var file = Path.Combine(data, "installations", Path.GetFileName((string)c.Request.RouteValues["id"]) + ".json");
                 File.Delete(file);
                 return Task.FromResult(Results.Text((string)c.Request.RouteValues["id"]));
-            });
+            }, true);
             Route("POST", "/api/action", async (c, b, e, u) =>
             {
                 var request = b["Request"] as JObject ?? new JObject();

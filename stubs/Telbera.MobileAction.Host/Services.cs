@@ -1,6 +1,6 @@
 // Stand in for the platform services 005 implements on Android (DependencyService/FileService,
 // NotificationService, DeviceInstallationService, AdalAuthenticator), on this machine's file system
-// and console.
+// and console, and for the push service (Firebase Cloud Messaging).
 using System;
 using System.IO;
 using System.Linq;
@@ -88,27 +88,50 @@ namespace Telbera.MobileAction.Host
     }
 
     /// <summary>
-    /// This machine has no push notification service: the device id is kept in the data folder.
+    /// The device's push installation, as 005 makes it: the device id, the push service "fcm" and the
+    /// token the push service handed the device, with the first tag.
     /// </summary>
     public class DeviceInstallationService : IDeviceInstallationService
     {
-        readonly string idFile;
-
-        public DeviceInstallationService(string dataPath) => idFile = Path.Combine(dataPath, "device-id");
-
         public string Token { get; set; }
 
-        public bool NotificationsSupported => false;
+        /// <summary>
+        /// The push service stand-in is always there.
+        /// </summary>
+        public bool NotificationsSupported => true;
 
-        public string GetDeviceId()
+        /// <summary>
+        /// As on Android, where both read the Android id, the device id that the app tags its
+        /// installation with.
+        /// </summary>
+        public string GetDeviceId() => Plugin.DeviceInfo.CrossDeviceInfo.Current.Id;
+
+        public DeviceInstallation GetDeviceInstallation(params string[] tags)
         {
-            if (!File.Exists(idFile))
-                File.WriteAllText(idFile, Guid.NewGuid().ToString("N"));
-            return File.ReadAllText(idFile);
+            if (string.IsNullOrWhiteSpace(Token))
+                throw new Exception("Unable to resolve token for FCM");
+            var installation = new DeviceInstallation { InstallationId = GetDeviceId(), Platform = "fcm", PushChannel = Token };
+            installation.Tags.Add(tags[0]);
+            return installation;
         }
+    }
 
-        public DeviceInstallation GetDeviceInstallation(params string[] tags) =>
-            throw new Exception("This device has no push notification service");
+    /// <summary>
+    /// Stands in for the push service (Firebase Cloud Messaging), which can't be had here: it hands the
+    /// device its token, made once and kept in the data folder, and pushes nothing.
+    /// </summary>
+    public static class PushService
+    {
+        /// <summary>
+        /// The device's token, as Firebase's instance id gives it to MainActivity's OnSuccess.
+        /// </summary>
+        public static string GetToken(string dataPath)
+        {
+            var file = Path.Combine(dataPath, "push-token");
+            if (!File.Exists(file))
+                File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+            return File.ReadAllText(file);
+        }
     }
 
     /// <summary>

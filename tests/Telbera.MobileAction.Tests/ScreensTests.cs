@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
 using Telbera.Common.Code;
 using Telbera.MobileAction.Host;
 using Telbera.MobileAction.Views;
@@ -20,6 +21,7 @@ namespace Telbera.MobileAction.Tests
     public sealed class ScreensTests : IAsyncLifetime
     {
         private readonly string _data = Directory.CreateTempSubdirectory().FullName;
+        private readonly string _cloudData = Directory.CreateTempSubdirectory().FullName;
         private WebApplication _server;
         private readonly MainLoop _loop = new MainLoop();
         private ConsoleDevice _device;
@@ -27,14 +29,13 @@ namespace Telbera.MobileAction.Tests
         public async Task InitializeAsync()
         {
             var sample = Path.Combine(AppContext.BaseDirectory, "SampleData");
-            var cloudData = Directory.CreateTempSubdirectory().FullName;
             foreach (var file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories).Where(i => !i.EndsWith(".db")))
             {
-                var target = Path.Combine(cloudData, Path.GetRelativePath(sample, file));
+                var target = Path.Combine(_cloudData, Path.GetRelativePath(sample, file));
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-            _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", cloudData, "--Logging:LogLevel:Default", "Warning" });
+            _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", _cloudData, "--Logging:LogLevel:Default", "Warning" });
             await _server.StartAsync();
             File.WriteAllText(Path.Combine(_data, "settings.json"), $"{{\"CloudUrl\":\"{_server.Urls.First()}\"}}");
         }
@@ -111,6 +112,20 @@ namespace Telbera.MobileAction.Tests
             Assert.Contains("tap     Visits", Screen);
             Assert.Contains("tap     Contacts", Screen);
             Assert.Equal(Color.FromHex("#1F4E79"), Xamarin.Forms.Application.Current.Resources["HeaderBackgroundColor"]);
+        }
+
+        [Fact]
+        public void SignInRegistersTheDeviceWithItsUserTag()
+        {
+            Start();
+            SignIn();
+
+            var device = Plugin.DeviceInfo.CrossDeviceInfo.Current.Id;
+            var installation = Path.Combine(_cloudData, "installations", device + ".json");
+            Assert.True(RunUntil(() => File.Exists(installation)), Screen);
+            var stored = JObject.Parse(File.ReadAllText(installation));
+            Assert.Equal(device + "#anna", (string)stored["Tags"][0]);
+            Assert.False(string.IsNullOrEmpty((string)stored["PushChannel"]));
         }
 
         [Fact]

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -203,6 +204,11 @@ namespace CloudServer
                         {
                             command.Parameters.AddWithValue(name, (object)(string)parameter["FieldValue"] ?? DBNull.Value);
                         }
+                    }
+                    // A parameter the SQL names that the request does not carry is null.
+                    foreach (var name in Regex.Matches(sql, @"@\w+").Select(i => i.Value).Distinct().Where(i => !command.Parameters.Contains(i)).ToList())
+                    {
+                        command.Parameters.AddWithValue(name, DBNull.Value);
                     }
                     using var reader = await command.ExecuteReaderAsync();
                     while (await reader.ReadAsync())

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -6,6 +7,8 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using Telbera.Common.Code;
+using Telbera.MobileAction.Controls;
+using Telbera.MobileAction.DependencyService;
 using Telbera.MobileAction.Host;
 using Telbera.MobileAction.Views;
 using Xamarin.Forms;
@@ -52,6 +55,8 @@ namespace Telbera.MobileAction.Tests
         private void Start(string page = "", string app = "", string notification = "")
         {
             Code.Config.loginStatus = false;
+            PushNotificationActionService.PushNotificationStatus = false;
+            PushNotificationActionService.NotificationUser = string.Empty;
             SynchronizationContext.SetSynchronizationContext(null);
             _device = new ConsoleDevice(Program.Start(_loop, _data, page, app, notification));
         }
@@ -101,6 +106,13 @@ namespace Telbera.MobileAction.Tests
         public void SignInOpensTheEnvironmentsAppsInItsTheme()
         {
             Start();
+            // Every menu the page builds names its apps, the first one too.
+            var menu = new List<string>();
+            Xamarin.Forms.Application.Current.DescendantAdded += (sender, args) =>
+            {
+                if (args.Element is MenuListItem item)
+                    menu.Add(item.Text);
+            };
             Do("type", "] System ID", "SAMPLE");
             Do("type", "] Username", "anna");
             Assert.Contains("button  Log in (disabled)", Screen);
@@ -112,6 +124,7 @@ namespace Telbera.MobileAction.Tests
             Assert.Contains("tap     Visits", Screen);
             Assert.Contains("tap     Contacts", Screen);
             Assert.Equal(Color.FromHex("#1F4E79"), Xamarin.Forms.Application.Current.Resources["HeaderBackgroundColor"]);
+            Assert.DoesNotContain(string.Empty, menu);
         }
 
         [Fact]
@@ -240,12 +253,45 @@ namespace Telbera.MobileAction.Tests
         }
 
         [Fact]
-        public void APushNotificationStartOpensItsPage()
+        public void APushNotificationStartOpensItsPageWithItsRecord()
         {
+            Start();
+            SignIn();
+            Do("tap", "tap     Contacts");
+            Do("tap", "button  Add contact");
+            Do("type", "] Name", "Anna Berg");
+            Do("type", "] Phone", "+46 70 111 22 33");
+            Do("tap", "button  Save");
+            Assert.True(RunUntil(() => Screen.Contains("label   Anna Berg")), Screen);
+
             Start("ContactList", "Contacts", "{\"Tags\":[\"device-1#anna\"],\"Notification\":[{\"PageName\":\"ContactList\",\"OpenPage\":true,\"PageParameters\":[{\"NAME\":\"Service desk\"}]}]}");
             SignIn();
 
-            Assert.True(RunUntil(() => Screen.Contains("Service desk")), Screen);
+            Assert.True(RunUntil(() => Screen.Contains("label   +46 8 123 456")), Screen);
+            Assert.Contains("label   Service desk", Screen);
+            Assert.DoesNotContain("+46 70 111 22 33", Screen);
+        }
+
+        [Fact]
+        public void APushNotificationStartOfARememberedUserOpensItsPageOfATranslatedApp()
+        {
+            Start();
+            SignIn();
+            Assert.True(RunUntil(OnMainPage), Screen);
+            Start();
+            Do("type", "] Password", "anna123");
+            Do("tap", "switch  off");
+            Do("tap", "button  Log in");
+            Do("tap", "tap     Visits");
+            Do("type", "] Customer name", "Harbour Cafe");
+            Do("tap", "button  Save");
+            Assert.True(RunUntil(() => Screen.Contains("Visit saved")), Screen);
+
+            // A notification names the app as it is stored: Visits by its translation key.
+            const string visits = "[6f1c2a10-0000-4000-8000-000000000001]";
+            Start("VisitList", visits, "{\"AppName\":\"" + visits + "\",\"Tags\":[\"device-1#anna\"],\"Notification\":[{\"PageName\":\"VisitList\",\"OpenPage\":true,\"PageParameters\":[]}]}");
+
+            Assert.True(RunUntil(() => Screen.Contains("label   Harbour Cafe")), Screen);
         }
 
         [Fact]

@@ -772,6 +772,7 @@ namespace Telbera.MobileAction.ViewModels
             {
                 if (RememberMe)
                 {
+                    page.LoginClicked?.Invoke(page, EventArgs.Empty);
                     await this.Login(page, isDemo: Telbera.MobileAction.Code.Application.Instance.IsDemo);
                 }
             }

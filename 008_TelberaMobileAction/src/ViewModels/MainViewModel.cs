@@ -658,11 +658,12 @@ namespace Telbera.MobileAction.ViewModels
                             // Translations are downloaded again when the server version is newer,
                             // when the chosen culture is different from the stored one, or when
                             // the server reports version 0. A 0 means they are fetched on every
-                            // load.
+                            // load. The version is stored with the texts, so that a load running
+                            // alongside does not take texts still on their way as stored.
                             if (version < environmentConfigs.LanguageVersion || localeName != modelLocaleName || environmentConfigs.LanguageVersion == 0)
                             {
-                                EnvironmentModel languageModel = LocalLogic.UpdateLanguageVersion(environmentConfigs.SystemId, localeName, environmentConfigs.LanguageVersion);
                                 var items = await CloudClient.Instance.GetTranslateTexts(new LanguageConfig { LanguageCode = localeName });
+                                EnvironmentModel languageModel = LocalLogic.UpdateLanguageVersion(environmentConfigs.SystemId, localeName, environmentConfigs.LanguageVersion);
                                 LocalLogic.UpdateTranslationTexts(items, languageModel.Id);
                                 languageModel = null;
                             }
@@ -703,12 +704,11 @@ namespace Telbera.MobileAction.ViewModels
                     foreach (var item in items)
                     {
                         // Apps marked hidden are left out of the menu, and a missing flag counts
-                        // as shown. The app name is replaced with its translation on the stored
-                        // item itself.
+                        // as shown. The app keeps its stored name, by which a notification and
+                        // the next page find it; the menu shows its translation.
                         bool? hideApp = item.HideApp;
                         if (!hideApp.GetValueOrDefault())
                         {
-                            item.AddoAppName = QuickAccess.GetTranslatedText(item.AddoAppName);
                             result.Add(item);
                         }
                     }

@@ -35,6 +35,12 @@ namespace Telbera.MobileAction.Views {
         public double keyBoardHeight { get; set; }
 
         /// <summary>
+        /// What a tap on Log in does besides signing in: it registers the device for push
+        /// notifications and arms a notification's page for the user; an automatic sign-in does it too.
+        /// </summary>
+        public EventHandler LoginClicked { get; }
+
+        /// <summary>
         /// NotificationPage is empty for a normal start; when it is set, tagsNames are read as
         /// "deviceId#user" pairs after login to decide who the pending notification belongs to.
         /// </summary>
@@ -203,7 +209,7 @@ namespace Telbera.MobileAction.Views {
                     loginViewModel.RememberMe = e.Value;
                 };
 
-                LoginButton.Clicked += (s, e) =>
+                LoginButton.Clicked += LoginClicked = (s, e) =>
                 {
                     // This is the logo StackLayout named ContentView in the XAML, not a Xamarin
                     // ContentView.

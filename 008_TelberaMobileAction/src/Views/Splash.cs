@@ -26,8 +26,7 @@ namespace Telbera.MobileAction.Views
         }
 
         /// <summary>
-        /// A non-empty push notification page name starts the fade and login handoff from the
-        /// constructor; otherwise only an expired session on iOS does so.
+        /// An expired session on iOS starts the fade and login handoff from the constructor.
         /// </summary>
         public Splash(string PushNotificationPageName, string[] TagNames, bool isSessionExpired = false)
 		{
@@ -65,13 +64,10 @@ namespace Telbera.MobileAction.Views
 
             Content = rootLayout;
             
-            // A null page name also passes this check, so only an empty name skips the early
-            // start.
+            // A push notification's start, like any other, hands off when the platform shows the
+            // page and OnAppearing runs.
             if (PushNotificationPage != "")
             {
-                // Calling OnAppearing here means it can run again when the page really appears,
-                // subscribing the resume handler twice.
-                OnAppearing();
                 return;
             }
 

@@ -189,6 +189,8 @@ namespace Telbera.MobileAction.Tests
             Start();
             SignIn();
             Do("tap", "tap     Settings");
+            // Analytics run until the user turns them off.
+            Assert.Contains("switch  on", Screen.Split('\n').SkipWhile(i => !i.EndsWith("Analytics Status")).Skip(1).First());
             Do("pick", "Choose date format", "4");
             Do("pick", "Choose currency format", "3");
             Assert.Equal("sv-SE", SettingsService.LoadSettings("CurrentDateFormat"));

@@ -8,7 +8,8 @@ namespace Telbera.Common.Code
 {
     /// <summary>
     /// The app's saved settings: string values by key, kept in one JSON file in the user's local
-    /// application data folder. A key never saved reads as null.
+    /// application data folder. A key never saved reads as null from the instance and as an empty
+    /// string from the static LoadSettings.
     /// </summary>
     public class SettingsService
     {
@@ -59,9 +60,12 @@ namespace Telbera.Common.Code
             }
         }
 
+        /// <summary>
+        /// The key's value, or an empty string when it was never saved.
+        /// </summary>
         public static string LoadSettings(string key)
         {
-            return Instance.LoadSettings(new[] { key })[key];
+            return Instance.LoadSettings(new[] { key })[key] ?? string.Empty;
         }
 
         public static void SaveSettings(string key, string value)

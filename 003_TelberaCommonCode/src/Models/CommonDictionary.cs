@@ -9,11 +9,12 @@ namespace Telbera.Common.Models
     public static class CommonDictionary
     {
         /// <summary>
-        /// The clouds to sign in to, by name: the one whose address the "CloudUrl" setting holds.
+        /// The clouds to sign in to, by name: the one whose address the "CloudUrl" setting holds, null
+        /// while none is saved.
         /// </summary>
         public static Dictionary<string, string> CloudUrls => new Dictionary<string, string>
         {
-            { "Cloud", SettingsService.LoadSettings("CloudUrl") }
+            { "Cloud", SettingsService.Instance.LoadSettings("CloudUrl")["CloudUrl"] }
         };
     }
 }

@@ -239,6 +239,7 @@ namespace Telbera.MobileAction.Tests
             Do("tap", "label   Environment");
 
             Assert.True(RunUntil(() => Screen.Contains(": SQLite")), Screen);
+            Assert.Contains(Screen.Split('\n'), i => i.EndsWith("label   Cloud"));
             Assert.Contains("tap     User guide", Screen);
             Assert.Contains(": data.db", Screen);
         }

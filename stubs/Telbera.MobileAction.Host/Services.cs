@@ -1,10 +1,12 @@
 // Stand in for the platform services 005 implements on Android (DependencyService/FileService,
 // NotificationService, DeviceInstallationService, AdalAuthenticator), on this machine's file system
-// and console, and for the push service (Firebase Cloud Messaging).
+// and console, for the push service (Firebase Cloud Messaging) and for MSAL's sign-in window.
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.Identity.Client.Extensibility;
 using Telbera.Common.Code;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.DependencyService;
@@ -135,18 +137,35 @@ namespace Telbera.MobileAction.Host
     }
 
     /// <summary>
-    /// Sign-in stand-in: there is no ADFS sign-in window on this machine, so a sign-in is cancelled.
+    /// Stands in for ADAL's AD FS sign-in window: a prompt on the screen asks for the user's name. As the
+    /// window does, a sign-in keeps the token data, here the user's name; a cancel keeps nothing.
     /// </summary>
     public class AdalAuthenticator : IAdalAuthenticator
     {
-        public Task<AuthenticationResultCode> Authenticate(string resource, string clientId, string returnUri, string adfsUri)
+        public async Task<AuthenticationResultCode> Authenticate(string resource, string clientId, string returnUri, string adfsUri)
         {
-            Console.WriteLine($"(ADFS sign-in at {adfsUri} is not available on this machine)");
-            return Task.FromResult(AuthenticationResultCode.Canceled);
+            var user = await Xamarin.Forms.Application.Current.MainPage.DisplayPromptAsync("AD FS sign-in", $"Sign in to {resource} at {adfsUri}", "Sign in", "Cancel", "User name");
+            if (string.IsNullOrEmpty(user))
+                return AuthenticationResultCode.Canceled;
+            AdalAuthentication.Instance.AdfsTokenData = user;
+            return AuthenticationResultCode.Successful;
         }
 
         public void ClearADFS()
         {
+        }
+    }
+
+    /// <summary>
+    /// MSAL's sign-in window for Azure AD: none stands in here, since its token comes from Microsoft's
+    /// authority, so the sign-in is cancelled.
+    /// </summary>
+    public class MsalWebUi : ICustomWebUi
+    {
+        public Task<Uri> AcquireAuthorizationCodeAsync(Uri authorizationUri, Uri redirectUri, CancellationToken cancellationToken)
+        {
+            Console.WriteLine($"(Azure AD sign-in at {authorizationUri.GetLeftPart(UriPartial.Path)} is not available on this machine)");
+            return Task.FromCanceled<Uri>(new CancellationToken(true));
         }
     }
 }

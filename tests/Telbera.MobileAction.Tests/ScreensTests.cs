@@ -142,6 +142,25 @@ namespace Telbera.MobileAction.Tests
         }
 
         [Fact]
+        public void AnAdfsSignInReachesTheMenuAndACancelStaysOnTheLoginPage()
+        {
+            Start();
+            Do("type", "] System ID", "ADFS");
+            // An AD FS system's login page asks for no user name and password.
+            Assert.True(RunUntil(() => !Screen.Contains("] Username") && !Screen.Contains("Log in (disabled)")), Screen);
+            Do("tap", "button  Log in");
+            Do("tap", "button  Cancel");
+            Assert.True(RunUntil(() => Screen.Contains("button  Log in") && Navigation.CurrentPage is LoginPage), Screen);
+
+            Do("tap", "button  Log in");
+            Do("type", "] User name", "anna");
+            Do("tap", "button  Sign in");
+
+            Assert.True(RunUntil(OnMainPage), Screen);
+            Assert.Contains("tap     Notices", Screen);
+        }
+
+        [Fact]
         public void AWrongPasswordShowsTheCloudsMessage()
         {
             Start();

@@ -1,10 +1,12 @@
 // Stand in for the platform services 005 implements on Android (DependencyService/FileService,
 // NotificationService, DeviceInstallationService, AdalAuthenticator), on this machine's file system
-// and console.
+// and console, for the push service (Firebase Cloud Messaging) and for MSAL's sign-in window.
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.Identity.Client.Extensibility;
 using Telbera.Common.Code;
 using Telbera.MobileAction.Code;
 using Telbera.MobileAction.DependencyService;
@@ -88,42 +90,82 @@ namespace Telbera.MobileAction.Host
     }
 
     /// <summary>
-    /// This machine has no push notification service: the device id is kept in the data folder.
+    /// The device's push installation, as 005 makes it: the device id, the push service "fcm" and the
+    /// token the push service handed the device, with the first tag.
     /// </summary>
     public class DeviceInstallationService : IDeviceInstallationService
     {
-        readonly string idFile;
-
-        public DeviceInstallationService(string dataPath) => idFile = Path.Combine(dataPath, "device-id");
-
         public string Token { get; set; }
 
-        public bool NotificationsSupported => false;
+        /// <summary>
+        /// The push service stand-in is always there.
+        /// </summary>
+        public bool NotificationsSupported => true;
 
-        public string GetDeviceId()
+        /// <summary>
+        /// As on Android, where both read the Android id, the device id that the app tags its
+        /// installation with.
+        /// </summary>
+        public string GetDeviceId() => Plugin.DeviceInfo.CrossDeviceInfo.Current.Id;
+
+        public DeviceInstallation GetDeviceInstallation(params string[] tags)
         {
-            if (!File.Exists(idFile))
-                File.WriteAllText(idFile, Guid.NewGuid().ToString("N"));
-            return File.ReadAllText(idFile);
+            if (string.IsNullOrWhiteSpace(Token))
+                throw new Exception("Unable to resolve token for FCM");
+            var installation = new DeviceInstallation { InstallationId = GetDeviceId(), Platform = "fcm", PushChannel = Token };
+            installation.Tags.Add(tags[0]);
+            return installation;
         }
-
-        public DeviceInstallation GetDeviceInstallation(params string[] tags) =>
-            throw new Exception("This device has no push notification service");
     }
 
     /// <summary>
-    /// Sign-in stand-in: there is no ADFS sign-in window on this machine, so a sign-in is cancelled.
+    /// Stands in for the push service (Firebase Cloud Messaging), which can't be had here: it hands the
+    /// device its token, made once and kept in the data folder, and pushes nothing.
+    /// </summary>
+    public static class PushService
+    {
+        /// <summary>
+        /// The device's token, as Firebase's instance id gives it to MainActivity's OnSuccess.
+        /// </summary>
+        public static string GetToken(string dataPath)
+        {
+            var file = Path.Combine(dataPath, "push-token");
+            if (!File.Exists(file))
+                File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+            return File.ReadAllText(file);
+        }
+    }
+
+    /// <summary>
+    /// Stands in for ADAL's AD FS sign-in window: a prompt on the screen asks for the user's name. As the
+    /// window does, a sign-in keeps the token data, here the user's name; a cancel keeps nothing.
     /// </summary>
     public class AdalAuthenticator : IAdalAuthenticator
     {
-        public Task<AuthenticationResultCode> Authenticate(string resource, string clientId, string returnUri, string adfsUri)
+        public async Task<AuthenticationResultCode> Authenticate(string resource, string clientId, string returnUri, string adfsUri)
         {
-            Console.WriteLine($"(ADFS sign-in at {adfsUri} is not available on this machine)");
-            return Task.FromResult(AuthenticationResultCode.Canceled);
+            var user = await Xamarin.Forms.Application.Current.MainPage.DisplayPromptAsync("AD FS sign-in", $"Sign in to {resource} at {adfsUri}", "Sign in", "Cancel", "User name");
+            if (string.IsNullOrEmpty(user))
+                return AuthenticationResultCode.Canceled;
+            AdalAuthentication.Instance.AdfsTokenData = user;
+            return AuthenticationResultCode.Successful;
         }
 
         public void ClearADFS()
         {
+        }
+    }
+
+    /// <summary>
+    /// MSAL's sign-in window for Azure AD: none stands in here, since its token comes from Microsoft's
+    /// authority, so the sign-in is cancelled.
+    /// </summary>
+    public class MsalWebUi : ICustomWebUi
+    {
+        public Task<Uri> AcquireAuthorizationCodeAsync(Uri authorizationUri, Uri redirectUri, CancellationToken cancellationToken)
+        {
+            Console.WriteLine($"(Azure AD sign-in at {authorizationUri.GetLeftPart(UriPartial.Path)} is not available on this machine)");
+            return Task.FromCanceled<Uri>(new CancellationToken(true));
         }
     }
 }

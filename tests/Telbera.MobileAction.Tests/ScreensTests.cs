@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
 using Telbera.Common.Code;
+using Telbera.MobileAction.Controls;
+using Telbera.MobileAction.DependencyService;
 using Telbera.MobileAction.Host;
 using Telbera.MobileAction.Views;
 using Xamarin.Forms;
@@ -20,6 +24,7 @@ namespace Telbera.MobileAction.Tests
     public sealed class ScreensTests : IAsyncLifetime
     {
         private readonly string _data = Directory.CreateTempSubdirectory().FullName;
+        private readonly string _cloudData = Directory.CreateTempSubdirectory().FullName;
         private WebApplication _server;
         private readonly MainLoop _loop = new MainLoop();
         private ConsoleDevice _device;
@@ -27,14 +32,13 @@ namespace Telbera.MobileAction.Tests
         public async Task InitializeAsync()
         {
             var sample = Path.Combine(AppContext.BaseDirectory, "SampleData");
-            var cloudData = Directory.CreateTempSubdirectory().FullName;
             foreach (var file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories).Where(i => !i.EndsWith(".db")))
             {
-                var target = Path.Combine(cloudData, Path.GetRelativePath(sample, file));
+                var target = Path.Combine(_cloudData, Path.GetRelativePath(sample, file));
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-            _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", cloudData, "--Logging:LogLevel:Default", "Warning" });
+            _server = CloudServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", _cloudData, "--Logging:LogLevel:Default", "Warning" });
             await _server.StartAsync();
             File.WriteAllText(Path.Combine(_data, "settings.json"), $"{{\"CloudUrl\":\"{_server.Urls.First()}\"}}");
         }
@@ -51,6 +55,8 @@ namespace Telbera.MobileAction.Tests
         private void Start(string page = "", string app = "", string notification = "")
         {
             Code.Config.loginStatus = false;
+            PushNotificationActionService.PushNotificationStatus = false;
+            PushNotificationActionService.NotificationUser = string.Empty;
             SynchronizationContext.SetSynchronizationContext(null);
             _device = new ConsoleDevice(Program.Start(_loop, _data, page, app, notification));
         }
@@ -100,6 +106,13 @@ namespace Telbera.MobileAction.Tests
         public void SignInOpensTheEnvironmentsAppsInItsTheme()
         {
             Start();
+            // Every menu the page builds names its apps, the first one too.
+            var menu = new List<string>();
+            Xamarin.Forms.Application.Current.DescendantAdded += (sender, args) =>
+            {
+                if (args.Element is MenuListItem item)
+                    menu.Add(item.Text);
+            };
             Do("type", "] System ID", "SAMPLE");
             Do("type", "] Username", "anna");
             Assert.Contains("button  Log in (disabled)", Screen);
@@ -111,6 +124,40 @@ namespace Telbera.MobileAction.Tests
             Assert.Contains("tap     Visits", Screen);
             Assert.Contains("tap     Contacts", Screen);
             Assert.Equal(Color.FromHex("#1F4E79"), Xamarin.Forms.Application.Current.Resources["HeaderBackgroundColor"]);
+            Assert.DoesNotContain(string.Empty, menu);
+        }
+
+        [Fact]
+        public void SignInRegistersTheDeviceWithItsUserTag()
+        {
+            Start();
+            SignIn();
+
+            var device = Plugin.DeviceInfo.CrossDeviceInfo.Current.Id;
+            var installation = Path.Combine(_cloudData, "installations", device + ".json");
+            Assert.True(RunUntil(() => File.Exists(installation)), Screen);
+            var stored = JObject.Parse(File.ReadAllText(installation));
+            Assert.Equal(device + "#anna", (string)stored["Tags"][0]);
+            Assert.False(string.IsNullOrEmpty((string)stored["PushChannel"]));
+        }
+
+        [Fact]
+        public void AnAdfsSignInReachesTheMenuAndACancelStaysOnTheLoginPage()
+        {
+            Start();
+            Do("type", "] System ID", "ADFS");
+            // An AD FS system's login page asks for no user name and password.
+            Assert.True(RunUntil(() => !Screen.Contains("] Username") && !Screen.Contains("Log in (disabled)")), Screen);
+            Do("tap", "button  Log in");
+            Do("tap", "button  Cancel");
+            Assert.True(RunUntil(() => Screen.Contains("button  Log in") && Navigation.CurrentPage is LoginPage), Screen);
+
+            Do("tap", "button  Log in");
+            Do("type", "] User name", "anna");
+            Do("tap", "button  Sign in");
+
+            Assert.True(RunUntil(OnMainPage), Screen);
+            Assert.Contains("tap     Notices", Screen);
         }
 
         [Fact]
@@ -161,6 +208,8 @@ namespace Telbera.MobileAction.Tests
             Start();
             SignIn();
             Do("tap", "tap     Settings");
+            // Analytics run until the user turns them off.
+            Assert.Contains("switch  on", Screen.Split('\n').SkipWhile(i => !i.EndsWith("Analytics Status")).Skip(1).First());
             Do("pick", "Choose date format", "4");
             Do("pick", "Choose currency format", "3");
             Assert.Equal("sv-SE", SettingsService.LoadSettings("CurrentDateFormat"));
@@ -209,6 +258,7 @@ namespace Telbera.MobileAction.Tests
             Do("tap", "label   Environment");
 
             Assert.True(RunUntil(() => Screen.Contains(": SQLite")), Screen);
+            Assert.Contains(Screen.Split('\n'), i => i.EndsWith("label   Cloud"));
             Assert.Contains("tap     User guide", Screen);
             Assert.Contains(": data.db", Screen);
         }
@@ -225,12 +275,76 @@ namespace Telbera.MobileAction.Tests
         }
 
         [Fact]
-        public void APushNotificationStartOpensItsPage()
+        public void APushNotificationStartOpensItsPageWithItsRecord()
         {
+            Start();
+            SignIn();
+            Do("tap", "tap     Contacts");
+            Do("tap", "button  Add contact");
+            Do("type", "] Name", "Anna Berg");
+            Do("type", "] Phone", "+46 70 111 22 33");
+            Do("tap", "button  Save");
+            Assert.True(RunUntil(() => Screen.Contains("label   Anna Berg")), Screen);
+
             Start("ContactList", "Contacts", "{\"Tags\":[\"device-1#anna\"],\"Notification\":[{\"PageName\":\"ContactList\",\"OpenPage\":true,\"PageParameters\":[{\"NAME\":\"Service desk\"}]}]}");
             SignIn();
 
-            Assert.True(RunUntil(() => Screen.Contains("Service desk")), Screen);
+            Assert.True(RunUntil(() => Screen.Contains("label   +46 8 123 456")), Screen);
+            Assert.Contains("label   Service desk", Screen);
+            Assert.DoesNotContain("+46 70 111 22 33", Screen);
+        }
+
+        [Fact]
+        public void APushNotificationStartOfARememberedUserOpensItsPageOfATranslatedApp()
+        {
+            Start();
+            SignIn();
+            Assert.True(RunUntil(OnMainPage), Screen);
+            Start();
+            Do("type", "] Password", "anna123");
+            Do("tap", "switch  off");
+            Do("tap", "button  Log in");
+            Do("tap", "tap     Visits");
+            Do("type", "] Customer name", "Harbour Cafe");
+            Do("tap", "button  Save");
+            Assert.True(RunUntil(() => Screen.Contains("Visit saved")), Screen);
+
+            // A notification names the app as it is stored: Visits by its translation key.
+            const string visits = "[6f1c2a10-0000-4000-8000-000000000001]";
+            Start("VisitList", visits, "{\"AppName\":\"" + visits + "\",\"Tags\":[\"device-1#anna\"],\"Notification\":[{\"PageName\":\"VisitList\",\"OpenPage\":true,\"PageParameters\":[]}]}");
+
+            Assert.True(RunUntil(() => Screen.Contains("label   Harbour Cafe")), Screen);
+        }
+
+        [Fact]
+        public void ASearchBoxOpensItsSearchPageEachTime()
+        {
+            Start();
+            SignIn();
+            Do("tap", "tap     Visits");
+            Do("tap", "] Find a contact");
+            Assert.True(RunUntil(() => _device.CurrentPage is SearchPage), Screen);
+            _loop.BeginInvoke(() => _device.Execute("back"));
+
+            Do("tap", "] Find a contact");
+            Assert.True(RunUntil(() => _device.CurrentPage is SearchPage), Screen);
+        }
+
+        [Fact]
+        public void ASignatureFromTheDataFolderGoesIntoTheSignOffReport()
+        {
+            File.WriteAllBytes(Path.Combine(_data, "signature.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D });
+            Start();
+            SignIn();
+            var report = Path.Combine(Code.FileService.ToAbsolutePath("files/Temp"), "completed.pdf");
+            if (File.Exists(report))
+                File.Delete(report);
+            Do("tap", "tap     Inspections");
+            Do("sign", "signature (blank)", "signature.png");
+            Do("tap", "button  Sign-off report");
+
+            Assert.True(RunUntil(() => File.Exists(report)), Screen);
+            Assert.Contains("Signature: iVBORw0=", File.ReadAllText(report));
         }
     }
 }

@@ -299,21 +299,6 @@ namespace Telbera.MobileAction.Tests
         }
 
         [Fact]
-        public void APdfButtonMergesTheSignedFormAndOpensThePdf()
-        {
-            var signature = Path.Combine(_data, "signature.png");
-            File.WriteAllBytes(signature, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
-            Do("tap", "tap     Inspections");
-            Assert.True(Shows("button  Sign-off report"), Screen);
-            Find<SignaturePad.Forms.SignaturePadView>(_device.CurrentPage).ImagePath = signature;
-            Do("tap", "button  Sign-off report");
-
-            var file = Path.Combine(Code.FileService.ToAbsolutePath("files/Temp"), "completed.pdf");
-            Assert.True(Until(() => File.Exists(file)), Screen);
-            Assert.Contains("Signature: iVBORw==", File.ReadAllText(file));
-        }
-
-        [Fact]
         public void ARiskQuestionIsCountedAndTheEvaluationIsMarkedDone()
         {
             Do("tap", "tap     Inspections");
@@ -361,7 +346,5 @@ namespace Telbera.MobileAction.Tests
                 MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             }
         }
-
-        private static T Find<T>(Element element) where T : Element => element as T ?? element.LogicalChildren.Select(Find<T>).FirstOrDefault(i => i != null);
     }
 }

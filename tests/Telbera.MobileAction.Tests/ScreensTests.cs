@@ -145,6 +145,10 @@ namespace Telbera.MobileAction.Tests
         public void AnAdfsSignInReachesTheMenuAndACancelStaysOnTheLoginPage()
         {
             Start();
+            // As a user reads the page before typing, the start's own check of the empty system is answered first:
+            // the app keeps the answer that comes last.
+            Assert.True(RunUntil(() => Screen.Contains("] System ID")), Screen);
+            RunUntil(() => false, 2);
             Do("type", "] System ID", "ADFS");
             // An AD FS system's login page asks for no user name and password.
             Assert.True(RunUntil(() => !Screen.Contains("] Username") && !Screen.Contains("Log in (disabled)")), Screen);

@@ -158,9 +158,8 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
 
                     var aiList = aiFields.Select(pairs => pairs.Select(i =>
                     {
-                        // A column without "=" gives a null key, and ToDictionary throws
-                        // ArgumentNullException on a null key; a key repeated in one row throws
-                        // ArgumentException.
+                        // A column without "=" gives a null key and is skipped; for a key
+                        // repeated in one row the first value is kept.
                         var t = i.IndexOf("=", StringComparison.OrdinalIgnoreCase);
 
                         // Key is the text before the first "="; "=x" gives an empty key.
@@ -170,7 +169,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
                         var valueTuple = t > -1 && t + 1 < i.Length ? i.Substring(t + 1) : null;
 
                         return new KeyValuePair<string, string>(keyValueTuple, valueTuple);
-                    }).ToDictionary(i => i.Key, i => i.Value));
+                    }).Where(i => i.Key != null).GroupBy(i => i.Key).ToDictionary(g => g.Key, g => g.First().Value));
 
                     result.AddRange(aiList);
                 }

@@ -824,7 +824,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
             public string File_Name { get; set; }
 
             /// <summary>
-            /// Two properties both carry the GROUP_ID key.
+            /// Only this property carries the GROUP_ID key.
             /// </summary>
             [Field("GROUP_ID")]
             public string GROUP_ID { get; set; }
@@ -836,7 +836,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable
             /// Defaults to the string "FALSE" rather than a bool, so it is non-null and
             /// ToQueryString always includes it.
             /// </summary>
-            [Field("GROUP_ID")]
+            [Field("SET_GROUP")]
             public string SET_GROUP { get; set; } = "FALSE";
         }
 

@@ -29,14 +29,13 @@ namespace Telbera.Cloud.General.Collection.Forms
         public string InOut { get; set; } = ToolDefault.DefaultInOut;
 
         /// <summary>
-        /// Both MaxLength and MinLength default to 10000, so a minimum that is never overridden
-        /// equals the maximum. ToolDefault.MinLength is 0.
+        /// MaxLength defaults to 10000 and MinLength to ToolDefault.MinLength, which is 0.
         /// </summary>
         [DataMember]
         public int MaxLength { get; set; } = 10000;
 
         [DataMember]
-        public int MinLength { get; set; } = 10000;
+        public int MinLength { get; set; } = ToolDefault.MinLength;
 
         [DataMember]
         public int ToolHeight { get; set; } = 40;

@@ -584,7 +584,7 @@ namespace Telbera.Cloud.General.DataAccess
                         if (userDocument.IsEnvironmentDoc)
                         {
                             guideDoc = db.Environments.Include("GuideDocs")
-                                .Where(e => e.SystemId.Trim().Equals(this.SystemId))?.FirstOrDefault().GuideDocs.FirstOrDefault(d => d.Title == userDocument.Title);
+                                .Where(e => e.SystemId.Trim().Equals(this.SystemId))?.FirstOrDefault()?.GuideDocs.FirstOrDefault(d => d.Title == userDocument.Title);
                         }
                         else
                         {
@@ -604,7 +604,7 @@ namespace Telbera.Cloud.General.DataAccess
             }
             catch (Exception ex)
             {
-                this.LogHelper.WriteLog(new ReturnValue() { Exception = ex }.Message, LogHelper.LogType.Error);
+                this.LogHelper?.WriteLog(new ReturnValue() { Exception = ex }.Message, LogHelper.LogType.Error);
             }
 
             return new Elements.Cloud.UserDocument();

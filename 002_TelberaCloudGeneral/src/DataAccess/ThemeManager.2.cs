@@ -897,6 +897,8 @@ namespace Telbera.Cloud.General.DataAccess
         IsCustomTool = 0,
       });
 
+      themeCategories.Add(themeCategory);
+
       themeCategoryOrder++;
 
       themeCategory = new ThemeToolCategory

@@ -29,7 +29,7 @@ namespace Telbera.Cloud.General.DataAccess
                     {
                         var customer = new Customer
                         {
-                            Id = (mobileActionDbEntities.Themes.Max(u => (int?)u.Id) ?? 0) + 1,
+                            Id = (mobileActionDbEntities.Customers.Max(u => (int?)u.Id) ?? 0) + 1,
                             CustomerName = "TelberaDefault",
                             CustomerLogo = null,
                             IsActive = 2

@@ -280,9 +280,9 @@ namespace Telbera.Cloud.General.DataAccess
             {
                 var result = new ReturnValue();
                 result.SetException("Fail to get database version number",ex);
-                // logHelper is dereferenced without a null check here, unlike in the other
+                // logHelper may be null here, as in the other
                 // methods.
-                logHelper.WriteLog(result.ErrorMessage, LogHelper.LogType.Warning);
+                logHelper?.WriteLog(result.ErrorMessage, LogHelper.LogType.Warning);
             }
 
             return AppVersion.PreviousVersion;
@@ -401,7 +401,7 @@ namespace Telbera.Cloud.General.DataAccess
                        return result.ServiceMode;
                    }
 
-                   logHelper.WriteLog(systemId + " doesn't exist. Please add " + systemId + " system id first and try again!", LogHelper.LogType.Warning);
+                   logHelper?.WriteLog(systemId + " doesn't exist. Please add " + systemId + " system id first and try again!", LogHelper.LogType.Warning);
                }
             }
             catch (Exception ex)

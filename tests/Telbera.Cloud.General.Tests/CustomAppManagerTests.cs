@@ -60,6 +60,7 @@ namespace Telbera.Cloud.General.Tests
                 var manager = NewManager(database, out var clientId);
                 Assert.True(manager.AddIfsUserGroup(new IFSUserGroup { IFSUserGroupName = "planners", GroupActive = 1 }).IsSuccess);
                 Assert.False(manager.AddIfsUserGroup(new IFSUserGroup { IFSUserGroupName = "planners", GroupActive = 1 }).IsSuccess);
+                Assert.False(manager.AddIfsUserGroup(new IFSUserGroup { IFSUserGroupName = "Planners", GroupActive = 1 }).IsSuccess);
                 var group = manager.GetIfsUserGroups(true).Single();
                 group.IFSUserGroupName = "schedulers";
                 Assert.True(manager.UpdateIfsUserGroup(group).IsSuccess);

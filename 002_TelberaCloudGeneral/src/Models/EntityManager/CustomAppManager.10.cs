@@ -101,9 +101,9 @@ namespace Telbera.Cloud.General.Models.EntityManager
             {
                 using (var adc = new DBWelralinAppConfigEntities(ConnectionString))
                 {
-                    // The stored name is lowercased but the incoming name is compared as given, so
-                    // a model name holding upper-case letters never matches and passes this check.
-                    if (!adc.IFSUserGroups.Any(e => e.IFSUserGroupName.ToLower() == model.IFSUserGroupName.ToString()))
+                    // Both the stored and the incoming names are lowercased, so the check ignores
+                    // case.
+                    if (!adc.IFSUserGroups.Any(e => e.IFSUserGroupName.ToLower() == model.IFSUserGroupName.ToLower()))
                     {
                         // Ids are assigned here as the current maximum plus one, starting at 1 on
                         // an empty table; two concurrent adds can read the same maximum and pick
@@ -142,7 +142,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     {
                         // The name must be unique among other groups only, so a group can keep its
                         // own name on update.
-                        if (!adc.IFSUserGroups.Any(e => e.IFSUserGroupName.ToLower() == model.IFSUserGroupName.ToString() && e.IFSUserGroupId != model.IFSUserGroupId))
+                        if (!adc.IFSUserGroups.Any(e => e.IFSUserGroupName.ToLower() == model.IFSUserGroupName.ToLower() && e.IFSUserGroupId != model.IFSUserGroupId))
                         {
                             // The detached model is attached as fully modified, so every mapped
                             // column is overwritten with the model's values, including ones the
@@ -284,7 +284,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     var welralinPage = adc.AddoPages.FirstOrDefault(e => e.AddoPageId == pageId);
                     // An unknown page gives null, the same as a database error, unlike the app
                     // overload which returns an empty list.
-                    results = welralinPage?.IFSUserGroups.Select(e => e.IFSUserGroupName.Trim()).ToList();
+                    results = welralinPage?.IFSUserGroups.Select(e => e.IFSUserGroupName.SafeTrim()).ToList();
                 }
             }
             catch (System.Data.Entity.Core.EntityException ex)

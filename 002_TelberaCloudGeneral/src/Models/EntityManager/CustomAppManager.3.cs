@@ -289,7 +289,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         {
                             AddoAppId = appId,
                             AddoAppName = app.AddoAppName.Trim(),
-                            IFSUserGroupCode = app.WelralinAppGroup.Trim(),
+                            IFSUserGroupCode = app.WelralinAppGroup.SafeTrim(),
                             ClientId = app.ClientId,
                             ClientName = app.ClientName.Trim(),
                             AddoAppSort = app.AddoAppSort,

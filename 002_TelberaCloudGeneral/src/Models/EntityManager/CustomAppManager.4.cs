@@ -36,7 +36,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                             var eligible = true;
                             if (eligible)
                             {
-                                eligible = page.IFSUserGroups.Select(e => e.IFSUserGroupName).ToList().Where(p => groups.Any(k => k.ToLower().Trim().Equals(p.Trim().ToLower()))).Any();
+                                eligible = page.IFSUserGroups.Select(e => e.IFSUserGroupName).ToList().Where(p => groups != null && groups.Any(k => k.ToLower().Trim().Equals(p.Trim().ToLower()))).Any();
                             }
                             pageResults.Add(new AddoPageItem()
                             {
@@ -129,6 +129,13 @@ namespace Telbera.Cloud.General.Models.EntityManager
                 ErrorMessage = exception.Message;
                 InnerExceptionMessage = exception.InnerException?.Message;
                 actionResult.IsSuccess = false;
+            }
+            finally
+            {
+                reader.Dispose();
+                s.Dispose();
+                cmd.Dispose();
+                conn.Dispose();
             }
             return result;
         }
@@ -398,6 +405,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         var newpage = context.AddoPages.First(e => e.AddoPageId == model.AddoPageId);
                         if (newpage != null)
                         {
+                            var transaction = context.Database.BeginTransaction();
                             var dpg = newpage.IFSUserGroups?.ToList();
                             if(dpg != null)
                             {
@@ -446,6 +454,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
 
                                 context.AddoPageLogics.Add(pageLogic);
                             }
+                            if (model.IFSGroups != null)
                             foreach (var ifsGroup in model.IFSGroups)
                             {
                                 var ifsGrp = context.IFSUserGroups.FirstOrDefault(e => e.IFSUserGroupName.Trim().Equals(ifsGroup));
@@ -455,6 +464,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                                 }
                             }
                             context.SaveChanges();
+                            transaction.Commit();
                             UpgradeVersion(context, model.AddoAppId);
                             retVal = new ReturnValue() { IsSuccess = true };
                         }

@@ -26,6 +26,7 @@ namespace Telbera.Cloud.General.Tests
             using (var database = new TestDatabase())
             {
                 var manager = NewManager(database, out var clientId);
+                Assert.False(manager.AddNewClient(new ClientItem { ClientName = "Acme" }).IsSuccess);
                 var app = new AddoAppItem { ClientId = clientId, AddoAppName = "Orders", MainPageFontSize = 16 };
                 Assert.True(manager.AddCustomApplication(app).IsSuccess);
                 Assert.False(manager.AddCustomApplication(new AddoAppItem { ClientId = clientId, AddoAppName = "Orders", MainPageFontSize = 16 }).IsSuccess);

@@ -298,10 +298,9 @@ namespace Telbera.Cloud.General.Models.EntityManager
                 using (DBAddoAppConfigEntities dbContext = new DBAddoAppConfigEntities(this.ConnectionString))
                 {
                     var entity = new AddoClient { ClientName = model.ClientName };
-                    // A duplicate is only detected when both the name and the given id match an
-                    // existing row, so the same name with a different or zero id is added again as
-                    // a new client.
-                    if (!dbContext.AddoClients.Any(e => e.ClientName == model.ClientName && e.ClientId == model.ClientId))
+                    // A duplicate is detected when the name matches an existing row, whatever id
+                    // the model carries, so the same name is not added again as a new client.
+                    if (!dbContext.AddoClients.Any(e => e.ClientName == model.ClientName))
                     {
                         // The new id is the highest stored client id plus one, or 1 for an empty
                         // table; with ids 1 and 3 stored, the new client gets 4.

@@ -58,10 +58,9 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         // Takes the first role row only; a user with several role rows is listed
                         // under one of them.
                         var userRole = context.AspNetUserRoles.FirstOrDefault(a => a.UserId == user.Id);
-                        // If the user has no role row, userRole is null and this lambda throws
-                        // NullReferenceException, which the EntityException handler below does not
-                        // catch.
-                        var role = context.AspNetRoles.FirstOrDefault(rl => rl.Id == userRole.RoleId);
+                        // If the user has no role row, userRole is null and the user is listed
+                        // without a type name.
+                        var role = userRole == null ? null : context.AspNetRoles.FirstOrDefault(rl => rl.Id == userRole.RoleId);
                         // Email is trimmed, so a null Email throws here.
                         userList.Add(new WelralinUserItem
                         {
@@ -69,7 +68,7 @@ namespace Telbera.Cloud.General.Models.EntityManager
                             Email = user.Email.Trim(),
                             FirstName = user.FirstName,
                             LastName = user.LastName,
-                            UserTypeName = role.Name == "SuperUser" ? "User" : role.Name
+                            UserTypeName = role == null ? null : (role.Name == "SuperUser" ? "User" : role.Name)
                         });
                     }
                 }
@@ -142,10 +141,10 @@ namespace Telbera.Cloud.General.Models.EntityManager
                         user2.Email,
                         user2.RiskLibraryEnable
                     }).FirstOrDefault();
-                    // Dereferences user before the null check below, so an unknown userId throws
-                    // NullReferenceException here rather than returning the empty item.
-                    var userRole = context.AspNetUserRoles.FirstOrDefault(userrole => userrole.UserId == user.Id);
-                    var role = context.AspNetRoles.FirstOrDefault(i => i.Id == userRole.RoleId);
+                    // An unknown userId leaves userRole and role null, so the empty item is
+                    // returned.
+                    var userRole = user == null ? null : context.AspNetUserRoles.FirstOrDefault(userrole => userrole.UserId == user.Id);
+                    var role = userRole == null ? null : context.AspNetRoles.FirstOrDefault(i => i.Id == userRole.RoleId);
 
                     // Also false when the user has no role row, because role is then null.
                     if (user != null && role != null)
@@ -254,13 +253,29 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     if (model.WelralinUserId != null)
                     {
                         AspNetUser user = context.AspNetUsers.FirstOrDefault(e => e.Id == model.WelralinUserId);
+                        if (user == null)
+                        {
+                            return new ReturnValue
+                            {
+                                IsSuccess = false,
+                                ErrorMessage = "Invalid User Details"
+                            };
+                        }
                         user.FirstName = model.FirstName;
                         user.LastName = model.LastName;
                         user.RiskLibraryEnable = model.RiskLibrary;
                         var userType = context.AspNetRoles.FirstOrDefault(x => x.Name == model.UserTypeName);
-                        // Changes only the first role row; the user must already have one, or the
-                        // assignment below throws.
+                        // Changes only the first role row; the user must already have one, or an
+                        // error is returned.
                         var userrole = context.AspNetUserRoles.FirstOrDefault(e => e.UserId == user.Id);
+                        if (userType == null || userrole == null)
+                        {
+                            return new ReturnValue
+                            {
+                                IsSuccess = false,
+                                ErrorMessage = "Invalid User Details"
+                            };
+                        }
                         // Same rule as AddCustomUser: a User with risk-library access is stored
                         // under role Id "3".
                         if (userType.Name == "User" && user.RiskLibraryEnable)
@@ -304,12 +319,12 @@ namespace Telbera.Cloud.General.Models.EntityManager
                     if (!string.IsNullOrEmpty(model.WelralinUserId))
                     {
                         AspNetUser user = context.AspNetUsers.FirstOrDefault(e => e.Id == model.WelralinUserId);
-                        var welralinRole = context.AspNetUserRoles.FirstOrDefault(x => x.UserId == user.Id);
-                        // The user and its role row are removed together by one SaveChanges. Other
+                        var welralinRole = context.AspNetUserRoles.Where(x => x.UserId == user.Id).ToList();
+                        // The user and its role rows are removed together by one SaveChanges. Other
                         // rows that reference the user, such as claims and logins, are not removed
                         // here.
                         context.AspNetUsers.Remove(user);
-                        context.AspNetUserRoles.Remove(welralinRole);
+                        context.AspNetUserRoles.RemoveRange(welralinRole);
                         context.SaveChanges();
                         return new ReturnValue
                         {

@@ -93,7 +93,7 @@ namespace Telbera.Cloud.General
 
         private static string GetBackEndText(string tag, string htmlStr)
         {
-            tag = "(<" + tag + ".*?>.*?</" + tag + ">)";
+            tag = "(<" + tag + "\\b.*?>.*?</" + tag + ">)";
             // Breaks and entities are normalised before matching so the lazy pattern sees the
             // markup in one consistent form.
             htmlStr = ModifyBackEnd(htmlStr);
@@ -285,7 +285,7 @@ namespace Telbera.Cloud.General
                     if (item.Contains(ActionStyle.BackEndLogic.ToString()) || item.Contains(ActionStyle.Click.ToString()) ||
                         item.Contains(ActionStyle.LongClick.ToString()))
                     {
-                        var newGuid = Guid.NewGuid().ToString();
+                        var newGuid = (currentBackend.BackEndCode.StartsWith("D-") ? "D-" : "") + Guid.NewGuid().ToString();
                         property = property.Replace(currentBackend.BackEndCode, newGuid);
                         currentBackend.BackEndCode = newGuid;
                         return property;

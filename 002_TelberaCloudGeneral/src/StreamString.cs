@@ -24,7 +24,16 @@ namespace Telbera.Cloud.General
             var len = _ioStream.ReadByte() * 256;
             len += _ioStream.ReadByte();
             var inBuffer = new byte[len];
-            _ioStream.Read(inBuffer, 0, len);
+            var offset = 0;
+            while (offset < len)
+            {
+                var read = _ioStream.Read(inBuffer, offset, len - offset);
+                if (read == 0)
+                {
+                    break;
+                }
+                offset += read;
+            }
 
             return _streamEncoding.GetString(inBuffer);
         }

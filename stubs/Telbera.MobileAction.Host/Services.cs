@@ -113,7 +113,7 @@ namespace Telbera.MobileAction.Host
             if (string.IsNullOrWhiteSpace(Token))
                 throw new Exception("Unable to resolve token for FCM");
             var installation = new DeviceInstallation { InstallationId = GetDeviceId(), Platform = "fcm", PushChannel = Token };
-            installation.Tags.Add(tags[0]);
+            installation.Tags.AddRange(tags);
             return installation;
         }
     }

@@ -49,8 +49,9 @@ namespace Telbera.MobileAction.Android.DependencyService
 
             var test = Resources.CloudUrl;
             var deviceid = GetDeviceId();
-            // Only the first tag is kept. An empty tags array throws IndexOutOfRangeException.
-            installation.Tags.Add(tags[0]);
+            // Every supplied tag is kept.
+            foreach (var tag in tags)
+                installation.Tags.Add(tag);
 
             return installation;
         }

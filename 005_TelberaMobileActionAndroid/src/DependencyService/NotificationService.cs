@@ -62,9 +62,9 @@ namespace Telbera.MobileAction.Android.DependencyService
             var intent = new Intent(AndroidApp.Context, typeof(MainActivity));
             intent.PutExtra(TitleKey, title);
             intent.PutExtra(MessageKey, message);
-            // Every call uses request code 0 with OneShot, so the pending intent can be used only
-            // once.
-            var pendingIntent = PendingIntent.GetActivity(AndroidApp.Context, PendingIntentId, intent, PendingIntentFlags.OneShot);
+            // Each call uses its own request code with OneShot, so each pending intent keeps its own
+            // extras and can be used only once.
+            var pendingIntent = PendingIntent.GetActivity(AndroidApp.Context, PendingIntentId + _messageId, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
 
 
             var notification = new NotificationCompat.Builder(AndroidApp.Context, ChannelId)

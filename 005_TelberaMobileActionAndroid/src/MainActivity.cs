@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using System.Linq;
 
 using Android.App;
 using Android.Content;
@@ -227,14 +228,16 @@ namespace Telbera.MobileAction.Android
                     }
 
                     // An empty path can come from a cancelled recording or a result that belongs
-                    // to sign-in. In that case the recorder task is left pending and the result
-                    // goes to the sign-in continuation helper instead.
+                    // to sign-in. In that case any pending recorder task is completed with the
+                    // empty result and the result also goes to the sign-in continuation helper.
                     if (!string.IsNullOrEmpty(audioRecorderResult.FilePath))
                     {
                         AudioRecorderTaskCompletionSource.SetResult(audioRecorderResult);
                     }
                     else
                     {
+                        AudioRecorderTaskCompletionSource?.TrySetResult(audioRecorderResult);
+
                         // Sign-in results that share request code 0 with RequestRecording are
                         // routed to the helper that matches the active authentication library.
                         if (Code.CloudClient.Instance.IsMsalAuthentication)
@@ -308,13 +311,16 @@ namespace Telbera.MobileAction.Android
             if (intent?.Extras != null)
             {
                 var notificationMessage = intent.Extras.GetString("NotificationMessage");
-                // Throws if the extras lack "NotificationMessage" or if the payload has no
-                // notification entries, because element 0 is read with no check.
-                var notificationValues = JsonConvert.DeserializeObject<NotificationData>(notificationMessage);
-                PushNotificationFirebaseMessagingService.PushNotificationPageName = notificationValues.Notification[0].PageName.ToString();
-                PushNotificationFirebaseMessagingService.PushNotificationAppName = notificationValues.AppName.ToString();
-                PushNotificationFirebaseMessagingService.OpenPages = notificationValues.Notification[0].OpenPage;
-                PushNotificationFirebaseMessagingService.Notification = notificationMessage;
+                // Skipped if the extras lack "NotificationMessage" or if the payload has no
+                // notification entries.
+                var notificationValues = notificationMessage == null ? null : JsonConvert.DeserializeObject<NotificationData>(notificationMessage);
+                if (notificationValues?.Notification != null && notificationValues.Notification.Any())
+                {
+                    PushNotificationFirebaseMessagingService.PushNotificationPageName = notificationValues.Notification[0].PageName.ToString();
+                    PushNotificationFirebaseMessagingService.PushNotificationAppName = notificationValues.AppName.ToString();
+                    PushNotificationFirebaseMessagingService.OpenPages = notificationValues.Notification[0].OpenPage;
+                    PushNotificationFirebaseMessagingService.Notification = notificationMessage;
+                }
             }
             base.OnNewIntent(intent);
 
@@ -340,7 +346,7 @@ namespace Telbera.MobileAction.Android
 
         /// <summary>
         /// Only copies the payload into the static notification fields; nothing is shown to the
-        /// user. It assumes the same "NotificationMessage" shape as OnNewIntent and fails the same
+        /// user. It assumes the same "NotificationMessage" shape as OnNewIntent and skips the same
         /// way when it is missing.
         /// </summary>
         private void CreateNotificationFromIntent(Intent intent)
@@ -352,11 +358,14 @@ namespace Telbera.MobileAction.Android
                 string message1 = intent.Extras.GetString("message");
                 string notificationMessage=intent.Extras.GetString("NotificationMessage");
 
-                var notificationValues = JsonConvert.DeserializeObject<NotificationData>(notificationMessage);
-                PushNotificationFirebaseMessagingService.PushNotificationPageName = notificationValues.Notification[0].PageName.ToString();
-                PushNotificationFirebaseMessagingService.PushNotificationAppName = notificationValues.AppName.ToString();
-                PushNotificationFirebaseMessagingService.OpenPages = notificationValues.Notification[0].OpenPage;
-                PushNotificationFirebaseMessagingService.Notification = notificationMessage;
+                var notificationValues = notificationMessage == null ? null : JsonConvert.DeserializeObject<NotificationData>(notificationMessage);
+                if (notificationValues?.Notification != null && notificationValues.Notification.Any())
+                {
+                    PushNotificationFirebaseMessagingService.PushNotificationPageName = notificationValues.Notification[0].PageName.ToString();
+                    PushNotificationFirebaseMessagingService.PushNotificationAppName = notificationValues.AppName.ToString();
+                    PushNotificationFirebaseMessagingService.OpenPages = notificationValues.Notification[0].OpenPage;
+                    PushNotificationFirebaseMessagingService.Notification = notificationMessage;
+                }
 
             }
         }

@@ -66,9 +66,9 @@ namespace Telbera.MobileAction.Android.Renderers
             base.OnElementPropertyChanged(sender, e);
             if (e.PropertyName == Label.TextProperty.PropertyName)
             {
-                // Empty or whitespace text is ignored, so clearing Text keeps the earlier text on
+                // Empty or whitespace text is copied too, so clearing Text clears the text on
                 // screen.
-                if (this.Control != null && this.Element != null && !string.IsNullOrWhiteSpace(this.Element.Text))
+                if (this.Control != null && this.Element != null)
                 {
                     this.textView.Text = this.Element.Text;
                 }

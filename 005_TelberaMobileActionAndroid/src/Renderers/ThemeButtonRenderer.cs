@@ -2,6 +2,7 @@ using System.ComponentModel;
 using Telbera.MobileAction.Android.Renderers;
 using Telbera.MobileAction.Code;
 using Android.Content;
+using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Xamarin.Forms.Platform.Android;
 
@@ -21,17 +22,25 @@ namespace Telbera.MobileAction.Android.Renderers
             : base(context)
         {
         }
+        private Drawable enabledBackground;
+        private ColorStateList enabledTextColors;
+        private GradientDrawable disabledDrawable;
         /// <summary>
         /// Re-draws the button control, when the button is disabled
         /// </summary>
         private void RedrawButton()
         {
-            // Only the disabled state is drawn here. An enabled button keeps whatever the base
+            // Only the disabled state is drawn here. An enabled button gets back whatever the base
             // renderer drew.
             if (this.Control != null && this.Element != null)
             {
                 if (!this.Element.IsEnabled)
                 {
+                    if (this.disabledDrawable == null || this.Control.Background != this.disabledDrawable)
+                    {
+                        this.enabledBackground = this.Control.Background;
+                        this.enabledTextColors = this.Control.TextColors;
+                    }
                     var disabledColor = Application.Instance.CurrentReources.DisabledButtonBackgroundColor.ToAndroid().ToArgb();
                     // Both gradient stops use the same colour, so the fill is solid.
                     var accentedDisabledDrawable = new GradientDrawable(
@@ -46,6 +55,19 @@ namespace Telbera.MobileAction.Android.Renderers
                     this.Control.SetTextColor(Application.Instance.CurrentReources.DisabledButtonTextColor.ToAndroid());
                     accentedDisabledDrawable.SetCornerRadius(this.Element.CornerRadius);
                     this.Control.SetBackground(accentedDisabledDrawable);
+                    this.disabledDrawable = accentedDisabledDrawable;
+                }
+                else if (this.disabledDrawable != null)
+                {
+                    if (this.Control.Background == this.disabledDrawable)
+                    {
+                        this.Control.SetBackground(this.enabledBackground);
+                    }
+                    if (this.enabledTextColors != null)
+                    {
+                        this.Control.SetTextColor(this.enabledTextColors);
+                    }
+                    this.disabledDrawable = null;
                 }
             }
         }

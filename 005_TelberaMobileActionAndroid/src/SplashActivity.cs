@@ -51,7 +51,6 @@ namespace Telbera.MobileAction.Android
                 intent.SetAction(Intent.ActionView);
                 intent.SetData(Intent.Data);
             }
-            StartActivity(intent);
             // Forms and the dialog library are set up here because this activity is the launcher;
             // calls to UserDialogs would fail if this step were skipped.
             Xamarin.Forms.Forms.Init(this, bundle);
@@ -63,9 +62,8 @@ namespace Telbera.MobileAction.Android
             Xamarin.Forms.Forms.ViewInitialized += delegate
             {
             };
-            // MainActivity is started a second time after the splash delay, this time without the
-            // link data.
-            System.Threading.Tasks.Task.Delay(Code.Application.Instance.SplashScreenTime).ContinueWith(task => { StartActivity(typeof(MainActivity)); });
+            // MainActivity is started once after the splash delay, with the link data.
+            System.Threading.Tasks.Task.Delay(Code.Application.Instance.SplashScreenTime).ContinueWith(task => { StartActivity(intent); });
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] global::Android.Content.PM.Permission[] grantResults)
@@ -90,13 +88,21 @@ namespace Telbera.MobileAction.Android
                 var action = intent.GetStringExtra("action");
                 if (action != null)
                 {
-                    // The extra holds the JSON of a notification. The first list entry must exist
-                    // and must have a PageName and an AppName, or this throws.
-                    var notification = JsonConvert.DeserializeObject<NotificationData>(action);
-                    PushNotificationFirebaseMessagingService.PushNotificationPageName = notification.Notification[0].PageName.ToString();
-                    PushNotificationFirebaseMessagingService.PushNotificationAppName = notification.AppName.ToString();
-                    PushNotificationFirebaseMessagingService.OpenPages = notification.Notification[0].OpenPage;
-                    PushNotificationFirebaseMessagingService.PushNotificationMessage = action;
+                    try
+                    {
+                        // The extra holds the JSON of a notification. The first list entry must exist
+                        // and must have a PageName and an AppName, or the payload is ignored.
+                        var notification = JsonConvert.DeserializeObject<NotificationData>(action);
+                        var pageName = notification.Notification[0].PageName.ToString();
+                        var appName = notification.AppName.ToString();
+                        PushNotificationFirebaseMessagingService.PushNotificationPageName = pageName;
+                        PushNotificationFirebaseMessagingService.PushNotificationAppName = appName;
+                        PushNotificationFirebaseMessagingService.OpenPages = notification.Notification[0].OpenPage;
+                        PushNotificationFirebaseMessagingService.PushNotificationMessage = action;
+                    }
+                    catch
+                    {
+                    }
                 }
             }
         }

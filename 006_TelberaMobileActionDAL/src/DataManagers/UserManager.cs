@@ -50,6 +50,7 @@ namespace Telbera.MobileAction.DAL.DataManagers
             }
             catch (System.Exception exception)
             {
+                IsSuccess = false;
                 // With both messages present, the text is "Error : " plus the outer message, a
                 // newline and the inner message. Without an inner message only the outer one is
                 // used, and with no message a fixed text is used.

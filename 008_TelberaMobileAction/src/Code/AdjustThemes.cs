@@ -200,15 +200,15 @@ namespace Telbera.MobileAction.Code
             // BackgroundCircle is read above but not added here, so only Gps follows ListDetails
             // in the dictionary.
             output.Add("Gps", themes.Gps);
-            // Screens must look these file-type icons up by the exact key string written here, not
-            // by the property name.
-            output.Add("Pdf9632 ", themes.Pdf9632);
-            output.Add("Xlsx9632 ", themes.Xlsx9632);
-            output.Add("Pst9632 ", themes.Pst9632);
-            output.Add("Pptx962 ", themes.Pptx962);
-            output.Add("Docx9632 ", themes.Docx9632);
-            output.Add("Jpg9632 ", themes.Jpg9632);
-            output.Add("Undefined9632 ", themes.Undefined9632);
+            // Screens look these file-type icons up by the exact key string written here, which
+            // matches the property name.
+            output.Add("Pdf9632", themes.Pdf9632);
+            output.Add("Xlsx9632", themes.Xlsx9632);
+            output.Add("Pst9632", themes.Pst9632);
+            output.Add("Pptx962", themes.Pptx962);
+            output.Add("Docx9632", themes.Docx9632);
+            output.Add("Jpg9632", themes.Jpg9632);
+            output.Add("Undefined9632", themes.Undefined9632);
             // SplashScreen and the entries that follow are added after the images, in a different
             // order from how they were read. Each key still has to be unique.
             output.Add("SplashScreen", themes.SplashScreen);

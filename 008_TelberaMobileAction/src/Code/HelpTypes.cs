@@ -151,10 +151,10 @@ namespace Telbera.MobileAction.Code
         {
             get
             {
-                // ConfirmButton must be non-null here, or Equals throws. The match is ordinal and
+                // ConfirmButton may be null here. The match is ordinal and
                 // case-sensitive: only "ButtonOne" picks ButtonOne, and any other value picks
                 // ButtonTwo.
-                var result = ConfirmButton.Equals(nameof(ButtonOne)) ? ButtonOne : ButtonTwo;
+                var result = string.Equals(ConfirmButton, nameof(ButtonOne)) ? ButtonOne : ButtonTwo;
                 // Example: ConfirmButton "ButtonTwo" with ButtonTwo empty gives Resources.Yes.
                 if (String.IsNullOrEmpty(result))
                     result = Resources.Yes;
@@ -169,7 +169,7 @@ namespace Telbera.MobileAction.Code
             {
                 // Always the button that AcceptButton did not pick, falling back to Resources.No
                 // when that one is empty.
-                var result = ConfirmButton.Equals(nameof(ButtonOne)) ? ButtonTwo : ButtonOne;
+                var result = string.Equals(ConfirmButton, nameof(ButtonOne)) ? ButtonTwo : ButtonOne;
                 if (String.IsNullOrEmpty(result))
                     result = Resources.No;
 

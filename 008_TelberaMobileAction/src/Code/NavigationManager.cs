@@ -166,9 +166,13 @@ namespace Telbera.MobileAction.Code
             {
                 TrackPageList.Remove(lastTrackPageItem);
             }
-            // Blocks on the async close. An open modal is closed instead of a stacked page, one
-            // level per call.
-            var isModalClosed = CloseModalPage().GetAwaiter().GetResult();
+            // Starts the async close without waiting on it. An open modal is closed instead of a
+            // stacked page, one level per call.
+            var isModalClosed = MainViewModel.Page.Navigation.ModalStack.Count > 0;
+            if (isModalClosed)
+            {
+                _ = CloseModalPage();
+            }
             if (!isModalClosed)
             {
                 if (!IsRootLevel)

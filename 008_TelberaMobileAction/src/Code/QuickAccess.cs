@@ -417,7 +417,7 @@ namespace Telbera.MobileAction.Code
                     }
                 }
 
-                if (condition.Conditions.Count > 0)
+                if (condition.Conditions?.Count > 0)
                 {
                     conditions.Add(condition);
                 }
@@ -1241,7 +1241,7 @@ namespace Telbera.MobileAction.Code
                                 foreach (var toolWithFormat in toolsWithFormats)
                                 {
                                     var tool = toolWithFormat.Split('^');
-                                    if (tool.Length > 1)
+                                    if (tool.Length > 2)
                                     {
                                         param.Tools.Add(new ToolFormat
                                         {

@@ -155,10 +155,7 @@ namespace Telbera.MobileAction.Code
         {
             lock (_lock)
             {
-                if (ListItems?.Count > arrayIndex)
-                    ListItems.CopyTo(array, arrayIndex);
-                else
-                    ListItems.AddRange(array.ToList());
+                ListItems?.CopyTo(array, arrayIndex);
             }
         }
 

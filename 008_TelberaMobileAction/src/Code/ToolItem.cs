@@ -900,11 +900,12 @@ namespace Telbera.MobileAction.Code
                             });
                         }
 
-                        // The image answer wins. Without one, the value is read
-                        // case-insensitively, so anything other than "false" shows as Yes.
+                        // The image answer wins. Without one, a missing value counts as "false",
+                        // and the value is read case-insensitively, so anything other than "false"
+                        // shows as Yes.
                         if (string.IsNullOrEmpty(imageYesNoValue))
                         {
-                            imageYesNoValue = ToolValue.Equals(bool.FalseString, StringComparison.OrdinalIgnoreCase)
+                            imageYesNoValue = (ToolValue ?? bool.FalseString).Equals(bool.FalseString, StringComparison.OrdinalIgnoreCase)
                                 ? Resources.No
                                 : Resources.Yes;
                         }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt;
 using Telbera.MobileAction.Code;
+using Telbera.MobileAction.Controls;
 using Xunit;
 
 namespace Telbera.MobileAction.Tests
@@ -38,6 +39,22 @@ namespace Telbera.MobileAction.Tests
             Assert.Equal(new[] { WelralinFormatType.FontColor, WelralinFormatType.Visibility }, format.Tools.Select(i => i.FormatType));
             Assert.Equal("#FF0000", format.Tools[0].Setting);
             Assert.Equal(expected, QuickAccess.IsCriteriaMatch(format.Bindings, parameters));
+        }
+
+        [Theory]
+        [InlineData("A^=^1^Text^OR:B^=^2^Text", "1", "0", true)]
+        [InlineData("A^=^1^Text^OR:B^=^2^Text", "0", "0", false)]
+        [InlineData("A^=^1^Text:OR:B^=^2^Text", "0", "2", true)]
+        [InlineData("A^=^1^Text:AND:B^=^2^Text", "0", "2", false)]
+        public void AnActionButtonIsEnabledWhenItsConditionRowsAndGroupsHold(string condition, string a, string b, bool expected)
+        {
+            var parameters = new List<ActionParameter>
+            {
+                new ActionParameter { FieldName = "A", FieldValue = a },
+                new ActionParameter { FieldName = "B", FieldValue = b }
+            };
+
+            Assert.Equal(expected, new CustomTool().SetEnable(parameters, condition, true));
         }
     }
 }

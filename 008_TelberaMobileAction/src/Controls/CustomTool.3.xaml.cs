@@ -61,6 +61,8 @@ namespace Telbera.MobileAction.Controls
                     foreach (ButtonCondition conditionSet in conditionSets)
                     {
                         string tempRow = string.Empty;
+                        rowResult = true;
+                        tempResult = true;
                         // tempCondOp is the previous group's operator and is empty for the first
                         // group, so the first group's result is always applied as an AND.
                         string tempCondOp = tempConditionOp;
@@ -214,7 +216,7 @@ namespace Telbera.MobileAction.Controls
                                         }
                                         else if (tempRowOp.ToUpper().Equals("OR"))
                                         {
-                                            tempResult = tempResult || rowResult;
+                                            tempResult = tempResult || rowPassed;
                                         }
                                         else
                                         {
@@ -236,9 +238,9 @@ namespace Telbera.MobileAction.Controls
                                 result = false;
                             }
                         }
-                        else if (conditionSet.GroupOperator.Equals("OR"))
+                        else if (tempCondOp.Equals("OR"))
                         {
-                            result = result || groupResult;
+                            result = result || tempResult;
                         }
                         else
                         {
@@ -375,12 +377,12 @@ namespace Telbera.MobileAction.Controls
         {
             // The CRLF pair must be replaced before lone CR and LF, or each pair would become two
             // line breaks. A null text makes Regex.Replace throw ArgumentNullException.
-            text = System.Text.RegularExpressions.Regex.Replace(text, @"\r\n", Environment.NewLine);
+            text = System.Text.RegularExpressions.Regex.Replace(text, @"\r\n", "\n");
             // Two carriage returns in a row become a single break. This must run before the
             // lone-CR pass below, which would turn them into two breaks.
-            text = System.Text.RegularExpressions.Regex.Replace(text, @"\r\r", Environment.NewLine);
+            text = System.Text.RegularExpressions.Regex.Replace(text, @"\r\r", "\n");
+            text = System.Text.RegularExpressions.Regex.Replace(text, @"\r", "\n");
             text = System.Text.RegularExpressions.Regex.Replace(text, @"\n", Environment.NewLine);
-            text = System.Text.RegularExpressions.Regex.Replace(text, @"\r", Environment.NewLine);
             // This pattern matches the two literal characters backslash and n, so line breaks
             // stored as escaped text also become real breaks.
             text = System.Text.RegularExpressions.Regex.Replace(text, @"\\n", Environment.NewLine);

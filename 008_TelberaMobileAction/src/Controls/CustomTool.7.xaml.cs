@@ -277,15 +277,14 @@ namespace Telbera.MobileAction.Controls
             }
         }
 
-        Telbera.MobileAction.Models.Attachment attachment = null;
         private void OpenAttachment(Telbera.MobileAction.Models.Attachment item)
         {
-            this.ViewModel.OpenAttachment(attachment);
+            this.ViewModel.OpenAttachment(item);
         }
 
         private void RemoveAttachment(Telbera.MobileAction.Models.Attachment item)
         {
-            this.CustomToolItem.RemoveAttachment(attachment);
+            this.CustomToolItem.RemoveAttachment(item);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Telbera.MobileAction.Controls
             if(CustomListPanel?.ListPages?.Count > 0)
             {
                 // Nothing is loaded when the cached index is beyond the page count.
-                if (CustomListPanel.ListPages.Count >= ViewModel.AppBase.PageCache.CurrentIndex)
+                if (CustomListPanel.ListPages.Count > ViewModel.AppBase.PageCache.CurrentIndex)
                 {
                     await SetListPanel(CustomListPanel.ListPages, ViewModel.AppBase.PageCache.CurrentIndex, (WelralinListPanelTool)ToolProperties, false);
                 }

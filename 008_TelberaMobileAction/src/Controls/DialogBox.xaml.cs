@@ -214,6 +214,13 @@ namespace Telbera.MobileAction.Controls
 
             DisplayDialog(title, message, confirmationButton, cancelButton, messageType);
 
+            // A confirmation always needs the No/Yes pair, whatever the message kind.
+            if (messageType != MessageType.Question && messageType != MessageType.Warning)
+            {
+                ButtonPanel.Children.Clear();
+                SetButtons(confirmationButton, cancelButton);
+            }
+
             return task.Task;
         }
 

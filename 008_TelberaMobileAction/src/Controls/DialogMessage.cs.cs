@@ -57,6 +57,7 @@ public partial class DialogMessage : Popup
         // The XAML binds to this control's own properties, such as Title, Message and IconSource,
         // not to an outside view model.
         BindingContext = this;
+        UpdateButtons();
     }
 
     /// <summary>

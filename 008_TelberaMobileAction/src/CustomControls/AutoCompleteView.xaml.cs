@@ -150,7 +150,7 @@ public partial class AutoCompleteView : StackLayout
 
     public void SetHeightRequest( double height)
     {
-        ResultsPanel.HeightRequest = 1000;
+        ResultsPanel.HeightRequest = height;
     }
     private void OnItemSelected(object sender, ItemTappedEventArgs e)
     {
@@ -171,6 +171,8 @@ public partial class AutoCompleteView : StackLayout
     {
         try
         {
+            if (DataRequested != null && IsDataRetrieved)
+                return;
             SelectedItem = null;
             ResultsListView.ItemsSource = null;
             IsLoading = true;
@@ -221,6 +223,9 @@ public partial class AutoCompleteView : StackLayout
             }
             IsDataRetrieved = false;
             IsLoading = false;
+            // Text typed while the request was pending is searched once the request completes.
+            if (DataRequested != null && (SearchBar.Text ?? string.Empty) != (e.NewTextValue ?? string.Empty))
+                OnDataRequested(sender, new TextChangedEventArgs(e.NewTextValue, SearchBar.Text));
         }
         catch(Exception ex)
         {

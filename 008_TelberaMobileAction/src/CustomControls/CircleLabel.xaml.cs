@@ -151,9 +151,9 @@ public partial class CircleLabel : VerticalStackLayout
             Padding = 0.2
         };
 
-        // The inner circle shrinks by Border only when it stays positive; with Diameter 40 and
-        // Border 4 it is 36, but Border 50 leaves it at 40.
-        var diameter = Diameter > Border ? Diameter - Border : Diameter;
+        // The inner circle shrinks by Border on each side only when it stays positive; with
+        // Diameter 40 and Border 4 it is 32, but Border 50 leaves it at 40.
+        var diameter = Diameter > 2 * Border ? Diameter - 2 * Border : Diameter;
 
         var circle = new Frame
         {

@@ -36,7 +36,7 @@ public class LogoLabelHandler : LabelHandler
         float textSize = typedArray.GetDimension(0, DefaultMinTextSize);
         handler.PlatformView.SetMinTextSize((int)textSize);
         handler.PlatformView.SetTypeface(Typeface.CreateFromAsset(handler.PlatformView.Context.Assets, "Fonts/Micra.ttf"), TypefaceStyle.Normal);
-        handler.PlatformView.SetAutoSizeTextTypeUniformWithConfiguration(DefaultMinTextSize, textSize, 1, (int)global::Android.Util.ComplexUnitType.Sp);
+        handler.PlatformView.SetAutoSizeTextTypeUniformWithConfiguration((int)DefaultMinTextSize, (int)textSize, 1, (int)global::Android.Util.ComplexUnitType.Sp);
         handler.PlatformView.SetMaxLines(1);
         handler.PlatformView.Text = label.Text;
 #endif

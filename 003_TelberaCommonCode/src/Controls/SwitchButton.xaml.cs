@@ -669,6 +669,7 @@ public partial class SwitchButton : StackLayout, ISwipeCallBack
         SwitchValue = switchValue;
         IsNeutralHidden = hideNeutral;
         SetValue(switchValue);
+        Neutral.IsVisible = Neutral.IsVisible && !hideNeutral;
     }
 
     private void MoveToYes()

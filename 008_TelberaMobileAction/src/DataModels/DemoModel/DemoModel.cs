@@ -29,7 +29,8 @@ namespace Telbera.MobileAction.DataModels.DemoModel
                 ClientId = 1,
                 WelralinAppId = _appId,
                 WelralinAppName = DemoApps.SJA.ToString(),
-                WelralinAppSort = (short)1
+                WelralinAppSort = (short)1,
+                Pages = GetPages(DemoApps.SJA)
             });
 
             return appList;

@@ -6,6 +6,7 @@ using Document = Telbera.Cloud.Apps.IxlaLix.Client.Portable.Document;
 
 namespace Telbera.MobileAction.DataModels.DocBox
 {
+    [DataContract]
     public class DocBoxFile : IDocBoxData
     {
         private DocBoxFolder _parent;

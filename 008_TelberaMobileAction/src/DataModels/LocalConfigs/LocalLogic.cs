@@ -45,9 +45,9 @@ namespace Telbera.MobileAction.DataModels.LocalConfigs
             var apps = new List<AddoAppItem>();
             if (configs != null && configs.AppVersions?.Count > 0)
             {
-                // This value carries over between iterations when Applications is empty, so a
-                // later version entry can reuse the config matched by an earlier one.
-                ApplicationConfigs resultApplicationConfig = new ApplicationConfigs();
+                // This value stays null when Applications is empty, so the New, Update and
+                // DeleteSecurity entries are skipped.
+                ApplicationConfigs resultApplicationConfig = null;
                 foreach (AppVersionInfo appVersion in configs.AppVersions.ToList())
                 {
                     if (configs.Applications?.Count > 0)

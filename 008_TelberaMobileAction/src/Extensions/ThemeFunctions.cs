@@ -83,7 +83,7 @@ namespace Telbera.MobileAction.Extensions
                         FileService.Instance.Save(localpath, stream);
                     var absoluteFilePath = Path.Combine(FileService.Instance.DocumentsPath, Path.Combine(localpath));
                     var image = new Xamarin.Forms.Image();
-                    image.Source = localpath;
+                    image.Source = absoluteFilePath;
                     return image;
                 }
                 else

@@ -61,10 +61,10 @@ namespace Telbera.MobileAction.Platforms.iOS.DependencyService
 
             UNUserNotificationCenter.Current.AddNotificationRequest(request, (err) =>
             {
-                // This callback runs outside the caller, so the exception cannot reach
-                // ShowNotification.
+                // This callback runs outside the caller, so a failure is logged here instead of
+                // reaching ShowNotification.
                 if (err is not null)
-                    throw new Exception($"Failed to schedule notification: {err}");
+                    Console.WriteLine($"Failed to schedule notification: {err}");
             });
 
             return messageId;

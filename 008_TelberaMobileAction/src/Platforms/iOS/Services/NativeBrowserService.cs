@@ -18,12 +18,15 @@ namespace Telbera.MobileAction.Platforms.iOS.Services
 
         private NSObject authorizationObserver;
 
+        private TaskCompletionSource<BrowserResult> pendingLogin;
+
         public async Task<BrowserResult> LaunchBrowser(string url)
         {
             if (string.IsNullOrWhiteSpace(url))
                 throw new ArgumentException("Missing URL", nameof(url));
 
             var loginTaskCompletionSource = new TaskCompletionSource<BrowserResult>();
+            pendingLogin = loginTaskCompletionSource;
             var callBackURL = new NSString("IfsCloudAuthentication");
             NSObject observer = null;
 
@@ -57,7 +60,7 @@ namespace Telbera.MobileAction.Platforms.iOS.Services
                         throw new InvalidOperationException("RootViewController is null.");
                     }
 
-                    // Never completes if the user closes the browser without the callback being
+                    // Cancelled if the user closes the browser without the callback being
                     // posted.
                     return await loginTaskCompletionSource.Task;
                 }
@@ -76,6 +79,11 @@ namespace Telbera.MobileAction.Platforms.iOS.Services
                     NSNotificationCenter.DefaultCenter.RemoveObserver(observer);
                 }
             }
+        }
+
+        public override void DidFinish(SFSafariViewController controller)
+        {
+            pendingLogin?.TrySetCanceled();
         }
 
         public void Dispose(bool disposing)

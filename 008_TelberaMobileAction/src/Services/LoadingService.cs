@@ -30,7 +30,7 @@ namespace Telbera.MobileAction.Services
             {
                 // Replaces an existing overlay instead of stacking a second one, so the newest
                 // message wins.
-                if (currentPopup != null)
+                if (currentPopup != null && navigation.PopupStack.Contains(currentPopup))
                 {
                     await navigation.RemovePageAsync(currentPopup);
                     currentPopup = null;

@@ -139,12 +139,12 @@ namespace Telbera.MobileAction.ViewModels
 
         /// <summary>
         /// Starts the download on a worker thread and clears the loading flag at once, without
-        /// waiting for it to finish.
+        /// waiting for it to finish, and again when it finishes.
         /// </summary>
         public void ViewDoc(string title)
         {
             // 2023.8.2 to avoid freezing, without waiting for the reply
-            Task.Run(async () => await ViewPdf(title));
+            Task.Run(async () => { await ViewPdf(title); Page.MainViewModel.IsLoading = false; });
             Page.MainViewModel.IsLoading = false;
         }
 

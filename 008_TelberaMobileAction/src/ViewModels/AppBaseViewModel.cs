@@ -232,7 +232,9 @@ namespace Telbera.MobileAction.ViewModels
                     }
                     else
                     {
-                        string newValue = currentValue.Replace(ParameterSeparator + parameter.FieldValue, string.Empty);
+                        var remaining = new List<string>(ResultArray);
+                        remaining.Remove(parameter.FieldValue);
+                        string newValue = string.Join(ParameterSeparator, remaining);
                         Field.FieldValue = newValue;
                         return;
                     }

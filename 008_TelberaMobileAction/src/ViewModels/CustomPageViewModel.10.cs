@@ -64,7 +64,8 @@ namespace Telbera.MobileAction.ViewModels
                 if (listPanelRow != null)
                 {
                     CustomTool listPanelTool = listPanelRow.ListPanel;
-                    if (listPanelTool?.CustomListPanel?.ListPages?.Count > 0)
+                    if (listPanelTool?.CustomListPanel?.ListPages?.Count > 0 && listPanelTool.CustomListPanel
+                            .ListPages[listPanelTool.CustomListPanel.ActivePageIndex].CustomPageViewModel?.Rows != null)
                     {
                         // Only rows on the active page are counted, so rows selected on other
                         // pages do not add to the total.

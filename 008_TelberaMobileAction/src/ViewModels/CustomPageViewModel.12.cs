@@ -106,8 +106,21 @@ namespace Telbera.MobileAction.ViewModels
 					stackLayout.Children.Add(item);
 			}
 
-			// Rows after the last separator are never added, so a trailing group without a
-			// separator does not appear.
+			// Rows after the last separator form a trailing group laid out the same way.
+			if (stackLayout.Children.Count > 0)
+			{
+				var grid = new Grid();
+				grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(.1, GridUnitType.Star) });
+				grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(.1, GridUnitType.Star) });
+				grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(.9, GridUnitType.Star) });
+				Grid.SetRow(imageControl, 0);
+				Grid.SetColumn(imageControl, 0);
+				grid.Children.Add(imageControl);
+				Grid.SetRow(stackLayout, 0);
+				Grid.SetColumn(stackLayout, 1);
+				grid.Children.Add(stackLayout);
+				pageLayout.Children.Add(grid);
+			}
 			return pageLayout;
 		}
 

@@ -77,10 +77,9 @@ namespace Telbera.MobileAction.ViewModels
                 // instead of the caller's.
                 if (!string.IsNullOrEmpty(welralinPageItem.BackEndCode))//Execute page code
                 {
-                    if (actionResults != null)
+                    if (actionResults?.Count > 0)
                     {
-                        // FirstOrDefault gives null for an empty list, so a non-null but empty
-                        // actionResults fails here.
+                        // Only a non-empty actionResults is merged into the request.
                         MergeParameters(actionResult.Parameters, actionResults.FirstOrDefault().ActionParameters);
                     }
 
@@ -103,9 +102,7 @@ namespace Telbera.MobileAction.ViewModels
                         if (actionResult.Parameters != null)
                         {
                             // Request parameters whose names are missing from the server results
-                            // are added first, by case-insensitive name. The AddRange after this
-                            // loop then appends every request parameter again, so those parameters
-                            // appear twice.
+                            // are added, by case-insensitive name.
                             foreach (var para in actionResult.Parameters)
                             {
                                 if (!appBase.Parameters.Any(e => e.FieldName.Equals(para.FieldName, StringComparison.OrdinalIgnoreCase)))
@@ -113,8 +110,6 @@ namespace Telbera.MobileAction.ViewModels
                                     appBase.Parameters.Add(para);
                                 }
                             }
-
-                            appBase.Parameters.AddRange(actionResult.Parameters);
                         }
 
                         if (this.AppBase?.Parameters != null)
@@ -167,7 +162,7 @@ namespace Telbera.MobileAction.ViewModels
                         // are not added.
                         if (actionResults != null)
                         {
-                            results = actionResults.Count > 0 ? actionResults[0].ActionParameters : new List<ActionParameter>();
+                            results = actionResults.Count > 0 ? actionResults[0].ActionParameters?.ToList() : new List<ActionParameter>();
                             if (!string.IsNullOrEmpty(executionPanel) && this.AppBase?.Parameters != null && results != null)
                             {
                                 foreach (var para in this.AppBase.Parameters)
@@ -211,8 +206,9 @@ namespace Telbera.MobileAction.ViewModels
                         results = results ?? new List<ActionParameter>();
                         results = this.SystemData(results);
                         // parentResults holds the caller's actionResults captured before the page
-                        // code ran. Its first entry's parameters are appended last.
-                        if (parentResults.Count > 0)
+                        // code ran. Its first entry's parameters are appended last when page code
+                        // replaced actionResults.
+                        if (parentResults.Count > 0 && !ReferenceEquals(parentResults, actionResults))
                         {
                             if (parentResults[0].ActionParameters?.Count > 0)
                             {

@@ -481,23 +481,23 @@ namespace Telbera.MobileAction.ViewModels
 
                                                 if (variables != null && variables.Count > 0)
                                                 {
+                                                    var boundText = col.CustomToolItem?.OriginalText;
                                                     foreach (var variable in variables)
                                                     {
                                                         var parameter = list[0].ActionParameters.FirstOrDefault(e => string.Equals(e.FieldName.Trim(), variable, StringComparison.OrdinalIgnoreCase));
                                                         if (parameter != null)
                                                         {
-                                                            // Each replacement starts again from OriginalText.
-                                                            // When several variables match, DisplayText ends up
-                                                            // holding the text produced for the last variable
-                                                            // found.
-                                                            imageButton.DisplayText = QuickAccess.ReplaceTextBindVariable(col.CustomToolItem?.OriginalText, variable, parameter.FieldValue);
+                                                            // Each replacement builds on the text produced by the
+                                                            // previous one, so every matched variable is
+                                                            // substituted in DisplayText.
+                                                            imageButton.DisplayText = boundText = QuickAccess.ReplaceTextBindVariable(boundText, variable, parameter.FieldValue);
                                                             continue;
                                                         }
 
                                                         parameter = list[0].ActionParameters.FirstOrDefault(e => string.Equals(e.FieldName.Trim(), $"{variable}_", StringComparison.OrdinalIgnoreCase));
                                                         if (parameter != null)
                                                         {
-                                                            imageButton.DisplayText = QuickAccess.ReplaceTextBindVariable(col.CustomToolItem?.OriginalText, variable, parameter.FieldValue).Trim();
+                                                            imageButton.DisplayText = boundText = QuickAccess.ReplaceTextBindVariable(boundText, variable, parameter.FieldValue).Trim();
                                                             continue;
                                                         }
                                                     }

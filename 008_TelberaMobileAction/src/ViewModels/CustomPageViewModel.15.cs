@@ -74,6 +74,7 @@ namespace Telbera.MobileAction.ViewModels
                 // Allows up to 20 retries. A failed or error response is not shown to the user and
                 // leaves Results as they were.
                 ActionResponse actionResponse = await CloudClient.Instance.GetActionResponse(actionRequest, totalRetries: 20);
+                this.IsLoading = false;
                 if (actionResponse.IsSuccess && QuickAccess.NoCloudError(Page, actionResponse, skipError: true))
                 {
                     appBaseViewModel.Results = actionResponse.Results ?? new List<ActionReturnResult>();

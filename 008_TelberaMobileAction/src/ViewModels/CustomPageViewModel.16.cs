@@ -305,16 +305,15 @@ namespace Telbera.MobileAction.ViewModels
                     }
                 }
 
-                // This reads AppBase.AppItem and PageItem without null checks. If either is null
-                // the exception is caught below, and the catch block's own use of them would then
-                // throw out of this method.
-                Common.Code.CrashesService.TrackInfo(null, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, functionName, logCode.ToString());
+                // AppBase.AppItem and PageItem may still be null here, so their names are read
+                // with null-conditional access, as in the catch block below.
+                Common.Code.CrashesService.TrackInfo(null, null, AppBase?.AppItem?.AddoAppName, AppBase?.PageItem?.AddoPageName, functionName, logCode.ToString());
 
                 return true;
             }
             catch (Exception ex)
             {
-                Common.Code.CrashesService.TrackInfo(ex, null, AppBase.AppItem.AddoAppName, AppBase.PageItem.AddoPageName, functionName, logCode.ToString(), true);
+                Common.Code.CrashesService.TrackInfo(ex, null, AppBase?.AppItem?.AddoAppName, AppBase?.PageItem?.AddoPageName, functionName, logCode.ToString(), true);
                 // The user is told the page could not load. The caller gets false rather than the
                 // exception.
                 await ((Page)Page).DisplayAlert(Properties.Resources.Error, Properties.Resources.PageLoadFail, Properties.Resources.Cancel);

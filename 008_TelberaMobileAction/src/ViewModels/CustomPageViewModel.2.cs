@@ -371,9 +371,9 @@ namespace Telbera.MobileAction.ViewModels
                 // otherwise the indexer throws. The ?. only guards against a null entry, not a
                 // short list.
                 parameterWithResults = parameterWithResults.AddParameters(AppBase.Results[resultNumber]?.ActionParameters);
-                // This checks the original parameters argument, not the merged list. When the
-                // caller passes null, nothing is bound, even if the result itself has values.
-                if (parameters != null)
+                // This checks the merged list, so the result's own values are bound even when
+                // the caller passes null.
+                if (parameterWithResults != null)
                 {
                     parameterWithResults = parameterWithResults.AddParameterRange(attachmentResults);
 

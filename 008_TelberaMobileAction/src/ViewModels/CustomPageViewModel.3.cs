@@ -133,7 +133,7 @@ namespace Telbera.MobileAction.ViewModels
                 {
                     // Only the first result's parameters become the page parameters. All results
                     // are kept in Results.
-                    baseModel.Parameters = actionResultNew.Results.Count > 0 ? actionResultNew.Results[0].ActionParameters : new List<ActionParameter>();
+                    baseModel.Parameters = actionResultNew.Results.Count > 0 ? actionResultNew.Results[0].ActionParameters?.ToList() : new List<ActionParameter>();
                     baseModel.Results = actionResultNew.Results;
                 }
                 else
@@ -152,11 +152,6 @@ namespace Telbera.MobileAction.ViewModels
                         {
                             baseModel.Parameters.Add(para);
                         }
-                    }
-
-                    if (actionResult.Parameters?.Count > 0)
-                    {
-                        baseModel.Parameters.AddRange(actionResult.Parameters);
                     }
                 }
             }

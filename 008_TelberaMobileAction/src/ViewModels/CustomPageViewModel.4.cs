@@ -608,11 +608,12 @@ namespace Telbera.MobileAction.ViewModels
             var tool = GetToolFromRows(buttonName, ToolType.ResultSelect);
             try
             {
-                // Passing any parameters list clears AppBase.Parameters and adds system data
+                // Passing any parameters list replaces AppBase.Parameters and adds system data
                 // before the action runs.
                 if (parameters != null)
                 {
                     AppBase.Parameters = new List<ActionParameter>();
+                    AppBase.Parameters = parameters;
                     SystemData();
                 }
 

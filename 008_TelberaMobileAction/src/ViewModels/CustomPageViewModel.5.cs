@@ -428,6 +428,7 @@ namespace Telbera.MobileAction.ViewModels
                                 }
                                 actionResult.Parameters = GetSystemData(actionResult.Parameters);
 
+                                executionList.Clear();
                                 executionList.Add(actionResult.Parameters);
                                 // With ExecuteMultiTimes, the single request list is replaced by
                                 // one list per selected row, so the back end is called once per
@@ -484,6 +485,10 @@ namespace Telbera.MobileAction.ViewModels
                                             {
                                                 resultsInfo = await CloudClient.Instance.GetActionResponse(actionResult, 20, 0, 100);
                                             }
+                                            else
+                                            {
+                                                resultsInfo.IsSuccess = false;
+                                            }
                                         }
                                     }
                                     if (QuickAccess.NoCloudError(Page, resultsInfo, false))
@@ -539,7 +544,7 @@ namespace Telbera.MobileAction.ViewModels
                                     )
                                 {
                                     declareType = resultsInfo.ActionType;
-                                    SetCountLabel(countLabel, actionResults.Count.ToString());
+                                    SetCountLabel(countLabel, (actionResults?.Count ?? 0).ToString());
                                     if (resultsInfo.ActionType == ActionTypes.Declare.ToString())
                                     {
                                         continueExecution = await ExecuteCustomMessage(tool, true, actionResults, listItem, resultNumber, true, isActionButton);

@@ -75,7 +75,7 @@ namespace Telbera.MobileAction.ViewModels
                         {
                             foreach (var column in row.Columns)
                             {
-                                if (column.CustomToolItem.ToolId == txtboxProp.ToolName)
+                                if (column.CustomToolItem != null && column.CustomToolItem.ToolId == txtboxProp.ToolName)
                                 {
                                     column.CustomToolItem.ToolValue = customTool.CustomToolItem?.ToolValue;
                                     OnEvaluationSet?.Invoke(column.CustomToolItem?.ToolId, !string.IsNullOrEmpty(column.CustomToolItem?.ToolValue));
@@ -89,7 +89,7 @@ namespace Telbera.MobileAction.ViewModels
                         {
                             foreach (var column in row.Columns)
                             {
-                                if (column.CustomToolItem.ToolId == riskQuestionProp.ToolName)
+                                if (column.CustomToolItem != null && column.CustomToolItem.ToolId == riskQuestionProp.ToolName)
                                 {
                                     column.CustomToolItem.ToolValue = customTool.CustomToolItem?.ToolValue;
                                     OnEvaluationSet?.Invoke(column.CustomToolItem?.ToolId, !string.IsNullOrEmpty(column.CustomToolItem?.ToolValue));
@@ -104,7 +104,7 @@ namespace Telbera.MobileAction.ViewModels
                         {
                             foreach (var column in row.Columns)
                             {
-                                if (column.CustomToolItem.ToolId == clrskPorp.ToolName)
+                                if (column.CustomToolItem != null && column.CustomToolItem.ToolId == clrskPorp.ToolName)
                                 {
                                     if (customTool.CustomToolItem?.SelectedRiskControls != null)
                                     {
@@ -139,7 +139,7 @@ namespace Telbera.MobileAction.ViewModels
                         {
                             foreach (var column in row.Columns)
                             {
-                                if (column.CustomToolItem.ToolId == sigPorp.ToolName)
+                                if (column.CustomToolItem != null && column.CustomToolItem.ToolId == sigPorp.ToolName)
                                 {
                                     // The old value is cleared first, so the field stays empty if
                                     // there is no signature pad or no image stream.
@@ -616,16 +616,16 @@ namespace Telbera.MobileAction.ViewModels
             if (tool.Type == ToolType.WelralinAttachmentTool && parentTool.Type == ToolType.WelralinButtonTool)
             {
                 var parentProperties = (WelralinButtonTool)parentTool.ToolProperties;
+                var buttonName = parentProperties.ToolName;
                 if (!string.IsNullOrEmpty(toolParentId))
                 {
-                    // The group id is prefixed to the button name, and the prefixed name is stored
-                    // back into the button's properties. For example, group "grp1" and button
-                    // "Save" give "grp1_Save".
-                    parentProperties.ToolName = toolParentId + "_" + parentProperties.ToolName;
+                    // The group id is prefixed to the button name used in the comparison below.
+                    // For example, group "grp1" and button "Save" give "grp1_Save".
+                    buttonName = toolParentId + "_" + parentProperties.ToolName;
                 }
                 var properties = (WelralinAttachmentTool)tool.ToolProperties;
 
-                if (!string.IsNullOrEmpty(properties.CheckinButton) && parentProperties.ToolName.Equals(properties.CheckinButton) && tool.CustomToolItem?.SelectedAttachments != null)
+                if (!string.IsNullOrEmpty(properties.CheckinButton) && buttonName.Equals(properties.CheckinButton) && tool.CustomToolItem?.SelectedAttachments != null)
                 {
                     if (tool.CustomToolItem?.SelectedAttachments.Count > 0)
                     {

@@ -300,7 +300,8 @@ namespace Telbera.MobileAction.ViewModels
                         {
                             foreach (var itemColumn in item.Columns)
                             {
-                                foreach (var child in itemColumn?.CustomToolItem?.ChildElements)
+                                if (itemColumn?.CustomToolItem?.ChildElements == null) continue;
+                                foreach (var child in itemColumn.CustomToolItem.ChildElements)
                                 {
                                     column = child?.Columns?.FirstOrDefault(e => e.CustomToolItem?.ToolId == tool.ToolName);
                                     ClearToolText(column, tool);

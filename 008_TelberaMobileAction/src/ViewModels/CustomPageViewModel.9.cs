@@ -164,7 +164,7 @@ namespace Telbera.MobileAction.ViewModels
                                 if (filePanelRow?.Columns != null && filePanelRow.Columns.Count > 0)
                                 {
                                     var fileProperties = (WelralinFileExplorerPanelTool) RowItem.GetToolProperties(ToolType.FileExplorerPanel, filePanelRow.Columns[0].AddoToolProperty);
-                                    if (!string.IsNullOrEmpty(fileProperties.BackEndLogic))
+                                    if (options != null && !string.IsNullOrEmpty(fileProperties.BackEndLogic))
                                     {
                                         options.ActionCode = fileProperties.BackEndLogic;
                                         options.Parameters = options.Parameters ?? new List<ActionParameter>();
@@ -280,7 +280,7 @@ namespace Telbera.MobileAction.ViewModels
                         var rows = new List<RowItem>();
                         var response = await CloudClient.Instance.GetActionResponse(options, 20, 0, 100);
                         // Any failed or empty response falls through and returns an empty list.
-                        if (response.IsSuccess && QuickAccess.NoCloudError(Page, response) && response.Results != null)
+                        if (response != null && response.IsSuccess && QuickAccess.NoCloudError(Page, response) && response.Results != null)
                         {
                             foreach (var result in response.Results)
                             {
@@ -332,7 +332,7 @@ namespace Telbera.MobileAction.ViewModels
                     options.IsPageCode = true;
 
                     var response = await CloudClient.Instance.GetActionResponse(options, 20, 0, 100);
-                    if (response.IsSuccess && QuickAccess.NoCloudError(Page, response) && response.Results != null)
+                    if (response != null && response.IsSuccess && QuickAccess.NoCloudError(Page, response) && response.Results != null)
                     {
                         foreach (var result in response.Results)
                         {

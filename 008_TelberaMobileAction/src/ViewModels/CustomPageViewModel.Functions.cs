@@ -235,12 +235,12 @@ namespace Telbera.MobileAction.ViewModels
 			// "nothing to upload" from an upload.
 			if (attachmentSupport.FileAttachments?.Count > 0)
 			{
-				var isFileAdded = false;
+				var isFileAdded = true;
 				foreach (var attachment in attachmentSupport.FileAttachments)
 				{
-					// isFileAdded is overwritten on each pass, so only the last file's check-in
-					// result decides the outcome below.
-					isFileAdded = await CheckInNewDocument(attachmentSupport.ToolProperty, attachment,
+					// isFileAdded stays true only if every file's check-in succeeds, so any
+					// failure decides the outcome below.
+					isFileAdded &= await CheckInNewDocument(attachmentSupport.ToolProperty, attachment,
 						attachmentSupport.AttachmentDetails, attachmentSupport.LuName,
 						GetKeyRef(inputParamenters, results, attachmentSupport.KeyRef), attachmentSupport.GroupId, inputParamenters, results);
 				}

@@ -380,15 +380,17 @@ namespace Telbera.MobileAction.ViewModels
 			{
 				// The incoming value only serves as a trigger: the width comes from the icon
 				// flags, 25 when approve or document box is visible, else 110 for select all, else
-				// 0. If the trigger equals the stored width, nothing is recomputed.
-				if (_endIconsWidth != value)
+				// 0. The change is raised only when the derived width differs from the stored one.
+				double width;
+				if (IsApproveIconVisible || IsDocBoxIconVisible)
+					width = 25;
+				else if (IsSelectAllVisible)
+					width = 110;
+				else
+					width = 0;
+				if (_endIconsWidth != width)
 				{
-					if (IsApproveIconVisible || IsDocBoxIconVisible)
-						_endIconsWidth = 25;
-					else if (IsSelectAllVisible)
-						_endIconsWidth = 110;
-					else
-						_endIconsWidth = 0;
+					_endIconsWidth = width;
 					
 					OnPropertyChanged();
 				}

@@ -767,6 +767,7 @@ namespace Telbera.MobileAction.ViewModels
                 {
                     await MsalAuthentication.Instance.SignOutAsync();
                 }
+                return;
             }
             if (CanLogin || Telbera.MobileAction.Code.Application.Instance.IsDemo)
             {
@@ -835,6 +836,7 @@ namespace Telbera.MobileAction.ViewModels
             {
                 await page.DisplayError(Telbera.MobileAction.Code.Application.Instance.Title, Resources.Cloud,
                     $"{Resources.CloudClient} {Resources.CloudError}");
+                this.IsLoading = false;
                 return false;
             }
 
@@ -863,6 +865,7 @@ namespace Telbera.MobileAction.ViewModels
                     }
                     catch (OperationCanceledException)
                     {
+                        cts = new CancellationTokenSource();
                         PageLoadingText = string.Format(Resources.CancelLoading, Resources.InitialConfigLoadingText);
                     }
 

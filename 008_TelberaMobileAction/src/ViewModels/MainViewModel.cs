@@ -609,12 +609,13 @@ namespace Telbera.MobileAction.ViewModels
                     try
                     {
                         EnableCancelLoading = true;
-                        // Cancelling leaves environmentConfigs as a new empty object, not null, so
-                        // the block below still runs with default values.
+                        // Cancelling sets environmentConfigs to null, so the block below does not
+                        // run and the stored environment, apps and documents are kept.
                         environmentConfigs = await CloudClient.Instance.GetEnvironmentInfo(appInfo, cts.Token);
                     }
                     catch (OperationCanceledException)
                     {
+                        environmentConfigs = null;
                         PageLoadingText = string.Format(Resources.CancelLoading, Resources.EnvironmentConfigLadingText);
                         EnableCancelLoading = false;
                     }
@@ -940,8 +941,7 @@ namespace Telbera.MobileAction.ViewModels
                                         }
 
                                         // Notification values replace any returned parameter of
-                                        // the same name, ignoring case, then are all added again,
-                                        // so each one appears twice.
+                                        // the same name, ignoring case.
                                         if (actionRequest.Parameters.Count() > 0)
                                         {
                                             foreach (var para in actionRequest.Parameters)
@@ -960,32 +960,30 @@ namespace Telbera.MobileAction.ViewModels
                                                     ParentAppBase.Parameters.Add(para);
                                                 }
                                             }
-
-                                            ParentAppBase.Parameters.AddRange(actionRequest.Parameters);
                                         }
                                     }
                                 }
 
 
 
-                                // If the back-end call fails, or the page has no back-end code, no
-                                // page is opened and the notification is dropped without a
-                                // message.
-                                AppBaseViewModel appBase = new AppBaseViewModel
-                                {
-                                    AppItem = nextPage.App ?? ParentAppBase.AppItem,
-                                    PageItem = nextPage.Page,
-                                    Page = ParentAppBase.Page,
-                                    ParentAppBase = ParentAppBase,
-                                    Results = actionResult ?? new List<ActionReturnResult>(),
-                                    Parameters = ParentAppBase.Parameters ?? new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(),
-                                    PreviousParameters = pushNotificationParameter ?? new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>()
-                                };
-
-                                CustomPage detailPage = new CustomPage(Page, appBase, false, CustomPageView);
-                                NavigationManager.Instance.OpenPage(detailPage, true);
                             }
                         }
+
+                        // If the back-end call fails, or the page has no back-end code, the page
+                        // still opens with the notification parameters.
+                        AppBaseViewModel appBase = new AppBaseViewModel
+                        {
+                            AppItem = nextPage.App ?? ParentAppBase.AppItem,
+                            PageItem = nextPage.Page,
+                            Page = ParentAppBase.Page,
+                            ParentAppBase = ParentAppBase,
+                            Results = actionResult ?? new List<ActionReturnResult>(),
+                            Parameters = ParentAppBase.Parameters ?? new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(),
+                            PreviousParameters = pushNotificationParameter ?? new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>()
+                        };
+
+                        CustomPage detailPage = new CustomPage(Page, appBase, false, CustomPageView);
+                        NavigationManager.Instance.OpenPage(detailPage, true);
                     }
 
                     return;
@@ -1140,10 +1138,6 @@ namespace Telbera.MobileAction.ViewModels
                                         ParentAppBase.Parameters.Add(para);
                                     }
                                 }
-
-                                // The request parameters are then added a second time, so each one
-                                // appears twice in the final list.
-                                ParentAppBase.Parameters.AddRange(actionResult.Parameters);
                             }
                         }
                     }
@@ -1236,7 +1230,7 @@ namespace Telbera.MobileAction.ViewModels
 
         /// <summary>
         /// This method is async void, so a failing back-end call is not caught by ViewMainPage's
-        /// try, and IsLoading stays true.
+        /// try; it is caught here and the page opens with no parameters.
         /// </summary>
         public async void GetPageLoadResults(MobileAction.DataModels.LocalEntity.AddoPageItem page, MobileAction.DataModels.LocalEntity.AddoAppItem app)
         {
@@ -1261,9 +1255,18 @@ namespace Telbera.MobileAction.ViewModels
                 // System data is added to the request parameters before the call.
                 actionResult.Parameters = actionResult.Parameters.AddParameterRange(QuickAccess.GetSystemData(), true);
 
-                ActionResponse response = await CloudClient.Instance.GetActionResponse(actionResult);
+                ActionResponse response = null;
 
-                if (QuickAccess.NoCloudError(Page, response, false))
+                try
+                {
+                    response = await CloudClient.Instance.GetActionResponse(actionResult);
+                }
+                catch (Exception ex)
+                {
+                    CrashesService.TrackInfo(ex, null, app?.AddoAppName, null, null, null, true);
+                }
+
+                if (response != null && QuickAccess.NoCloudError(Page, response, false))
                 {
                     List<ActionReturnResult> result = response.Results;
 
@@ -1281,15 +1284,12 @@ namespace Telbera.MobileAction.ViewModels
                         foreach (Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter para in actionResult.Parameters)
                         {
                             // Only request parameters whose name, ignoring case, is not already
-                            // returned are added here; then all of them are added again, so those
-                            // names appear twice.
+                            // returned are added here.
                             if (!appBase.Parameters.Any(e => e.FieldName.Equals(para.FieldName, StringComparison.OrdinalIgnoreCase)))
                             {
                                 appBase.Parameters.Add(para);
                             }
                         }
-
-                        appBase.Parameters.AddRange(actionResult.Parameters);
                     }
 
                     // A main page gets the result rows and an empty parameter list; other page

@@ -145,11 +145,11 @@ namespace Telbera.MobileAction.ViewModels
         public ICommand GoBackCommand { get; protected set; }
 
         /// <summary>
-        /// Row is null-checked, but the cast result is not, so a missing signature pad throws here.
+        /// Row and the cast result are null-checked, so a missing row or signature pad is skipped.
         /// </summary>
         private void CleanSignature()
         {
-            ((ExtendedSignaturePadView)Row?.Columns[0].SignatureTool).Clear();
+            ((ExtendedSignaturePadView)Row?.Columns[0].SignatureTool)?.Clear();
         }
 
         private void GoBack()

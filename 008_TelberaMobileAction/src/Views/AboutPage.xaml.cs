@@ -52,9 +52,9 @@ namespace Telbera.MobileAction.Views
             var tapGestureRecognizer = new TapGestureRecognizer();
             tapGestureRecognizer.Tapped += OnExpanderTapped;
             ExpanderText.GestureRecognizers.Add(tapGestureRecognizer);
-            string systemId = CloudClient.Instance.ConnectionInfo.SystemId;
+            string systemId = CloudClient.Instance.ConnectionInfo?.SystemId;
             string cloudName = viewModel.GetCloudName();
-            string dbServerName = CloudClient.Instance.ConnectionInfo.HostUrl.Split('/')[2];
+            string dbServerName = CloudClient.Instance.ConnectionInfo?.HostUrl.Split('/')[2];
             string IFSVersion = "";
             string IFSDataBaseUrl = "";
             string connectionType = "";

@@ -1,3 +1,4 @@
+using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Text.RegularExpressions;
@@ -17,8 +18,16 @@ namespace Telbera.MobileAction.Views
             InitializeComponent();
             var viewModel = new LabelDisplayViewModel(page);
 
-            page.SizeChanged += (sender, args) => {
+            EventHandler sizeHandler = (sender, args) => {
                 SetMarkdownView(displayText);
+            };
+            page.SizeChanged += sizeHandler;
+            PropertyChanged += (sender, args) => {
+                if (args.PropertyName != nameof(Parent))
+                    return;
+                page.SizeChanged -= sizeHandler;
+                if (Parent != null)
+                    page.SizeChanged += sizeHandler;
             };
 
             SetMarkdownView(displayText);

@@ -911,7 +911,7 @@ namespace Telbera.MobileAction.ViewModels
                             actionRequest.Parameters = pushNotificationParameter;
                             actionRequest.HttpMethod = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.HttpPost.Get.ToString();
                             actionRequest.DbOption = currentPage.DbOption;
-                            actionRequest.MediaFields = QuickAccess.GetMediaNames(currentPage.Rows); //DEV67990 ,DEV29836
+                            actionRequest.MediaFields = QuickAccess.GetMediaNames(currentPage.Rows);
                             // Blocking on .Result stops this synchronous method until the back end
                             // answers; the call runs on a pool thread so it does not wait on the
                             // UI context.
@@ -933,7 +933,7 @@ namespace Telbera.MobileAction.ViewModels
                                         actionResult = actionResponse.Result.Results;
                                         if (actionResult.Count() > 0)
                                         {
-                                            ParentAppBase.Parameters = actionResult.Count > 0 ? actionResult[0].ActionParameters : new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(); //DEV38157 Null PreviousParameter
+                                            ParentAppBase.Parameters = actionResult.Count > 0 ? actionResult[0].ActionParameters : new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>();
                                         }
                                         else
                                         {
@@ -1094,7 +1094,7 @@ namespace Telbera.MobileAction.ViewModels
                         actionResult.Parameters = list;
                         actionResult.HttpMethod = Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.HttpPost.Get.ToString();
                         actionResult.DbOption = currentPage.DbOption;
-                        actionResult.MediaFields = QuickAccess.GetMediaNames(currentPage.Rows); //DEV67990 ,DEV29836
+                        actionResult.MediaFields = QuickAccess.GetMediaNames(currentPage.Rows);
                         // Reading .Result blocks the calling thread until the back-end call has
                         // finished; the work runs on Task.Run so the awaited call does not need
                         // this synchronization context to finish.
@@ -1109,7 +1109,7 @@ namespace Telbera.MobileAction.ViewModels
                                 // The first result row's parameters become the base set; an empty
                                 // result gives an empty list, so the request parameters below are
                                 // the only values.
-                                ParentAppBase.Parameters = result2.Count > 0 ? result2[0].ActionParameters : new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(); //DEV38157 Null PreviousParameter
+                                ParentAppBase.Parameters = result2.Count > 0 ? result2[0].ActionParameters : new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>();
                             }
                             else
                             {
@@ -1149,7 +1149,7 @@ namespace Telbera.MobileAction.ViewModels
                         Page = ParentAppBase.Page,
                         ParentAppBase = ParentAppBase,
                         Results = result2 ?? new List<ActionReturnResult>(),
-                        Parameters = ParentAppBase.Parameters ?? new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(), //DEV90650 - Invalid login - sub page attributes not showed in list view
+                        Parameters = ParentAppBase.Parameters ?? new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(),
                         PreviousParameters = list ?? new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(),
                         IsAppMainPage = true //dev72412 - Query String concerns for Application and Application Item
                     };
@@ -1249,7 +1249,7 @@ namespace Telbera.MobileAction.ViewModels
                     HttpMethod = HttpPost.Get.ToString(),
                     Parameters = new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(),
                     DbOption = page.DbOption,
-                    MediaFields = QuickAccess.GetMediaNames(page.Rows) //DEV67990, DEV29836 - Display mobile actions images in Phone
+                    MediaFields = QuickAccess.GetMediaNames(page.Rows)
                 };
 
                 // System data is added to the request parameters before the call.
@@ -1272,7 +1272,7 @@ namespace Telbera.MobileAction.ViewModels
 
                     if (result != null)
                     {
-                        appBase.Parameters = result.Count > 0 ? result[0].ActionParameters : new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>(); //DEV38157 Null PreviousParameter
+                        appBase.Parameters = result.Count > 0 ? result[0].ActionParameters : new List<Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt.ActionParameter>();
                     }
                     else
                     {

@@ -380,11 +380,11 @@ namespace Telbera.MobileAction.ViewModels
                                         var list = status.Split('^').ToList();
                                         if (list.Count == 4 && list[0] == toolName)
                                         {
-                                            var checkToolName = list[1];
-                                            var checkType = list[2];
-                                            var checkValue = list[3];
+                                            var checkCondition = list[1];
+                                            var checkValue = list[2];
+                                            var checkType = list[3];
 
-                                            return new Tuple<string, string, string, string>(checkToolName, checkType, checkValue, displayText);
+                                            return new Tuple<string, string, string, string>(checkCondition, checkValue, checkType, displayText);
                                         }
                                     }
                                 }

@@ -300,7 +300,8 @@ namespace Telbera.MobileAction.ViewModels
                         {
                             foreach (var itemColumn in item.Columns)
                             {
-                                foreach (var child in itemColumn?.CustomToolItem?.ChildElements)
+                                if (itemColumn?.CustomToolItem?.ChildElements == null) continue;
+                                foreach (var child in itemColumn.CustomToolItem.ChildElements)
                                 {
                                     column = child?.Columns?.FirstOrDefault(e => e.CustomToolItem?.ToolId == tool.ToolName);
                                     ClearToolText(column, tool);
@@ -379,11 +380,11 @@ namespace Telbera.MobileAction.ViewModels
                                         var list = status.Split('^').ToList();
                                         if (list.Count == 4 && list[0] == toolName)
                                         {
-                                            var checkToolName = list[1];
-                                            var checkType = list[2];
-                                            var checkValue = list[3];
+                                            var checkCondition = list[1];
+                                            var checkValue = list[2];
+                                            var checkType = list[3];
 
-                                            return new Tuple<string, string, string, string>(checkToolName, checkType, checkValue, displayText);
+                                            return new Tuple<string, string, string, string>(checkCondition, checkValue, checkType, displayText);
                                         }
                                     }
                                 }

@@ -34,15 +34,22 @@ namespace Telbera.Cloud.General.Tests
                 var page = manager.AddPage(new AddoPageItem { AddoAppId = app.AddoAppId, AddoPageName = "Details", AddoPageTitle = "Order", IFSGroups = new List<string>() });
                 Assert.True(page.ActionReturn.IsSuccess);
                 page.Rows = new List<AddoRowTool> { new AddoRowTool() };
-                page.Rows[0].AddColumn(new AddoColumnTool { AddoToolType = ToolType.AddoLabel, AddoToolProperty = "{\"ToolName\":\"Title\",\"Visibility\":false}" });
+                page.Rows[0].AddColumn(new AddoColumnTool { AddoToolType = ToolType.AddoLabel, AddoToolProperty = "{\"ToolName\":\"Title\",\"DisplayText\":\"Orders due\",\"ActionAppName\":\"Orders\",\"Visibility\":false}" });
                 Assert.True(manager.UpdateTools(page).IsSuccess);
                 page.AddoPageTitle = "Order details";
                 Assert.True(manager.UpdatePage(page).IsSuccess);
+                // A rename reaches the tools that name the app, and no other text.
+                app.AddoAppName = "Sales";
+                app.AppMainPage = "DefaultPage";
+                Assert.True(manager.UpdateApp(app).IsSuccess);
+                using (var db = new DBAddoAppConfigEntities(database.ConnectionString))
+                    Assert.Contains("\"ActionAppName\":\"Sales\"", db.AddoColumns.Single().AddoToolProperty);
 
                 var details = manager.GetPageDetails(page.AddoPageId, true);
                 var tool = (AddoLabelTool)details.Rows.Single().Columns.Single().AddoTool;
                 Assert.Equal("Order details", details.AddoPageTitle);
                 Assert.Equal("Title", tool.ToolName);
+                Assert.Equal("Orders due", tool.DisplayText);
                 Assert.False(tool.Visibility);
                 Assert.Equal(new[] { "DefaultPage", "Details" }, manager.GetPagesList(app.AddoAppId).Select(p => p.AddoPageName).OrderBy(n => n));
 

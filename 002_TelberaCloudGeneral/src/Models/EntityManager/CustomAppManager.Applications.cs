@@ -258,12 +258,10 @@ namespace Telbera.Cloud.General.Models.EntityManager
                                         {
                                             foreach (var col in cols)
                                             {
-                                                // Plain substring replace: every occurrence of the
-                                                // old name in the property text is swapped,
-                                                // including where it appears inside a longer word or
-                                                // value. An old name of "Sales" turns "SalesReport"
-                                                // into the new name followed by "Report".
-                                                var prop = col.AddoToolProperty.Replace(oldname, model.AddoAppName);
+                                                // Only a JSON string value that is the old name
+                                                // as a whole, such as an ActionAppName, is swapped,
+                                                // so "SalesReport" stays when "Sales" is renamed.
+                                                var prop = col.AddoToolProperty.Replace(Newtonsoft.Json.JsonConvert.ToString(oldname), Newtonsoft.Json.JsonConvert.ToString(model.AddoAppName));
                                                 col.AddoToolProperty = prop;
                                             }
                                         }

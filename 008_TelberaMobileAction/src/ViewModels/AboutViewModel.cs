@@ -158,11 +158,10 @@ namespace Telbera.MobileAction.ViewModels
             // Doesn't work when multiple Url being used.
             var cloudUrls = CommonDictionary.CloudUrls;
 
-            // IndexOf returns -1 when the host URL is not in the dictionary, and ElementAt then
-            // throws.
+            // A host URL that is not in the dictionary has no cloud name.
             int index = cloudUrls.Values.ToList().IndexOf(CloudClient.Instance.ConnectionInfo.HostUrl);
 
-            return cloudUrls.ElementAt(index).Key;
+            return index < 0 ? string.Empty : cloudUrls.ElementAt(index).Key;
         }
         #endregion
     }

@@ -56,5 +56,15 @@ namespace Telbera.MobileAction.Tests
 
             Assert.Equal(expected, new CustomTool().SetEnable(parameters, condition, true));
         }
+
+        [Theory]
+        [InlineData("3", true)]
+        [InlineData("2", false)]
+        public void AStatusCheckOfTypeNumberComparesFractions(string current, bool expected)
+        {
+            var check = new ConditionItem { Condition = "]", ConditionValue = "2.5", ConditionType = "Number", CurrentValue = current };
+
+            Assert.Equal(expected, CustomTool.CheckControllerConditions(check));
+        }
     }
 }

@@ -308,9 +308,9 @@ namespace Telbera.MobileAction.Controls
 
                 if (conditionItem.ConditionType.Equals(AddoDataType.Number.ToString()))
                 {
-                    // Number values are parsed the same way as Integer ones.
-                    var conditionValue = !string.IsNullOrEmpty(conditionItem.ConditionValue) ? Convert.ToInt32(conditionItem.ConditionValue) : 0;
-                    var currentValue = !string.IsNullOrEmpty(conditionItem.CurrentValue) ? Convert.ToInt32(conditionItem.CurrentValue) : 0;
+                    // Number values are parsed as decimals, so fractions compare too.
+                    var conditionValue = !string.IsNullOrEmpty(conditionItem.ConditionValue) ? Convert.ToDecimal(conditionItem.ConditionValue) : 0;
+                    var currentValue = !string.IsNullOrEmpty(conditionItem.CurrentValue) ? Convert.ToDecimal(conditionItem.CurrentValue) : 0;
 
                     if (conditionItem.Condition == "]" && currentValue < conditionValue)
                     {

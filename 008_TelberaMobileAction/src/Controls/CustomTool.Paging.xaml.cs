@@ -324,7 +324,7 @@ namespace Telbera.MobileAction.Controls {
 			switch (Type) {
 				case ToolType.TextBox:
 					var tPar = (AddoTextBoxTool)ToolProperties;
-					if (CustomToolItem.ToolValue.Length < CustomToolItem.MinLength) {
+					if ((CustomToolItem.ToolValue?.Length ?? 0) < CustomToolItem.MinLength) {
 						result = string.Format(Properties.Resources.MinLength, tPar.MinLength,
 							!string.IsNullOrEmpty(tPar.PlaceHolderText) ? tPar.PlaceHolderText : Properties.Resources.SomeFields);
 					}

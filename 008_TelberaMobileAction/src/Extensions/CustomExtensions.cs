@@ -108,8 +108,8 @@ namespace Telbera.MobileAction.Extensions
 
         /// <summary>
         /// Unlike the merges above, this changes and returns parameters and adds the new items to
-        /// it. If either list is null or empty, newParamenters is returned as given, and that can
-        /// be null.
+        /// it. If either list is null or empty, the other is returned as given, and that can be
+        /// null.
         /// </summary>
         public static List<PdfParameter> AddPdfParameters(this List<PdfParameter> parameters, List<PdfParameter> newParamenters, bool replace = true)
         {
@@ -139,7 +139,7 @@ namespace Telbera.MobileAction.Extensions
                 }
             }
             else
-                return newParamenters;
+                return parameters?.Count > 0 ? parameters : newParamenters;
             return parameters;
         }
     }

@@ -218,7 +218,8 @@ public partial class AutoCompleteView : StackLayout
                     }
                     
                     ResultsListView.ItemsSource = filteredItems;
-                    IsExpanded = filteredItems.Count > 0;
+                    // An item picked while the search ran keeps the panel closed.
+                    IsExpanded = filteredItems.Count > 0 && SelectedItem == null;
                 }
             }
             IsDataRetrieved = false;

@@ -30,7 +30,7 @@ namespace Telbera.MobileAction.Code
 
         public static string Demo = "Demo";
 
-        public static string ObjectCode => DateTime.Now.ToString("{0:yyyyMMddHHmmss}");
+        public static string ObjectCode => DateTime.Now.ToString("yyyyMMddHHmmss");
 
         public static string CloudError => "CloudError";
 

@@ -15,7 +15,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 		public string MainTitle { get; set; }
 		[Field("HIDESETTINGS")]
 		public bool HideSettings { get; set; }
-		[Field("HIDESETTINGS")]
+		[Field("HIDESSO")]
 		public bool HideSSO { get; set; }
 		[Field("APPOWNER")]
 		public string AppOwner { get; set; }

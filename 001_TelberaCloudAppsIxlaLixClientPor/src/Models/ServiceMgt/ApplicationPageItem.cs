@@ -27,10 +27,7 @@ namespace Telbera.Cloud.Apps.IxlaLix.Client.Portable.Models.ServiceMgt
 		public byte MainPage { get; set; }
 		[Field("FONTSIZEOPTION")]
 		public bool FontSizeOption { get; set; }
-		/// <summary>
-		/// Shares the "APPMAINPAGE" field name with the inherited AppMainPage string.
-		/// </summary>
-		[Field("APPMAINPAGE")]
+		[Field("ADDOPAGETYPE")]
 		public PageType AddoPageType { get; set; } = PageType.Regular;
 		[Field("BACKENDCODE")]
 		public string BackEndCode { get; set; } = string.Empty;

@@ -40,6 +40,13 @@ namespace Telbera.MobileAction.DAL.Tests
             }
         }
 
+        [Fact]
+        public void ACustomerLookupWithoutItsDatabaseFailsRatherThanFindingNoCustomer()
+        {
+            // This test program's config file names no MobileActionDbEntities connection.
+            Assert.ThrowsAny<Exception>(() => DataManagers.CustomerManager.GetCustomer(1));
+        }
+
         [X64Fact]
         public void RemovingAThemeCategoryRemovesItsToolsAndTheirProperties()
         {

@@ -7,8 +7,8 @@ namespace Telbera.MobileAction.DAL.DataManagers
     public class CustomerManager
     {
         /// <summary>
-        /// Returns null both when no customer has this id and when the query throws. The exception
-        /// is passed to ErrorManager, not rethrown.
+        /// Returns null when no customer has this id. A failed query is passed to ErrorManager and
+        /// rethrown, so the caller can tell it from a missing customer.
         /// </summary>
         public static Customer GetCustomer(int id)
         {
@@ -24,8 +24,8 @@ namespace Telbera.MobileAction.DAL.DataManagers
             catch (Exception ex)
             {
                 ErrorManager.UpdateError(ex);
+                throw;
             }
-            return null;            
         }
 
        

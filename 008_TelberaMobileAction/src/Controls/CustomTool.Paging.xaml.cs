@@ -364,12 +364,12 @@ namespace Telbera.MobileAction.Controls {
 					var isMaxMinValid = true;
 					var tParN = (AddoNumberBoxTool)ToolProperties;
 					if (!string.IsNullOrWhiteSpace(CustomToolItem.ToolValue)) {
-						// For NumberBox, MinLength and MaxLength are used as the value range, and
-						// they are checked against DisplayNumber. A range failure suppresses the
-						// required check below.
-						if (tParN.DisplayNumber < CustomToolItem.MinLength || tParN.DisplayNumber > CustomToolItem.MaxLength) {
+						// For NumberBox, the tool's MinLength and MaxLength are used as the value
+						// range, and they are checked against DisplayNumber. A range failure
+						// suppresses the required check below.
+						if (tParN.DisplayNumber < tParN.MinLength || tParN.DisplayNumber > tParN.MaxLength) {
 							result = string.Format(Properties.Resources.MinMaxRange, !string.IsNullOrEmpty(tParN.ToolTitle) ? tParN.ToolTitle : Properties.Resources.SomeFields,
-								CustomToolItem.MinLength, CustomToolItem.MaxLength);
+								tParN.MinLength, tParN.MaxLength);
 							isMaxMinValid = false;
 						}
 					}

@@ -354,7 +354,7 @@ namespace Telbera.MobileAction.Code
                 {
                     new FileSupport
                     {
-                        FileSource = "Document".ToEnum<FileSourceType>(),
+                        FileSource = "Documents".ToEnum<FileSourceType>(),
                         ClassName = attachmentClass,
                         ClassFormat = attachmentFormat,
                     }

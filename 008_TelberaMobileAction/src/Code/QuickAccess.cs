@@ -911,7 +911,7 @@ namespace Telbera.MobileAction.Code
 
         public static List<string> GetListProperty(string listString)
         {
-            return listString.Split(',').ToList();
+            return listString.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
         }
 
         /// <summary>

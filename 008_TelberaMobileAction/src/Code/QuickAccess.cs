@@ -354,7 +354,7 @@ namespace Telbera.MobileAction.Code
                 {
                     new FileSupport
                     {
-                        FileSource = "Documents".ToEnum<FileSourceType>(),
+                        FileSource = FileSourceType.Documents,
                         ClassName = attachmentClass,
                         ClassFormat = attachmentFormat,
                     }
